@@ -1,0 +1,57 @@
+using Fenvato.Smartpoint.Enterprise.Utilities.Enums.NonHostContent;
+using Fenvato.TravelData;
+using System.Xml.Linq;
+
+namespace Fenvato.Smartpoint.Plugins.APIRailCancel.Models
+{
+    /// <summary>
+    /// Carries the inputs of one rail refund request. Provider, Vendor, AgentId, BookingReference,
+    /// ContentType and CancelReason correspond to the fixed parameter keys in
+    /// NonLocalizableResources. The shown code applies no defaults or validation, so any property
+    /// may still be null when the object reaches the refund service, and each consumer has to check
+    /// for that itself.
+    /// </summary>
+    public class RefundParameters
+    {
+        /// <summary>
+        /// Property applies to all requests sourcing from Rail Project
+        /// </summary>
+        public string Provider { get; set; }
+
+        /// <summary>
+        /// Property applies to all requests sourcing from Rail Project
+        /// </summary>
+        public string Vendor { get; set; }
+
+        /// <summary>
+        /// Booking file Including the BookingContainer and the necessary 
+        /// parameters for the service call.
+        /// </summary>
+        public BookingFile BookingFile { get; set; }
+
+        /// <summary>
+        /// Request reference, used in history record
+        /// </summary>
+        public string BookingReference { get; set; }
+
+        /// <summary>
+        /// Request content, used in History record
+        /// </summary>
+        public eNonHostContentType ContentType { get; set; }
+
+        /// <summary>
+        /// Reason for cancel
+        /// </summary>
+        public string CancelReason { get; set; }
+
+        /// <summary>
+        /// Property applies to all requests sourcing from Rail Project
+        /// </summary>
+        public string AgentId { get; set; }
+
+        /// <summary>
+        /// Serialized Rail tickets XElement 
+        /// </summary>
+        public XElement TokenAry { get; set; }
+    }
+}
