@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Fenvato.Smartpoint.Common;
-using Fenvato.Smartpoint.Enterprise.Utilities.Enums;
+using Fenvato.Smartpoint.Enterprise.Utilities.Enums.NonHostContent;
 using Fenvato.Smartpoint.Helpers.Core;
 using Autofac;
 using Fenvato.SmartpointPro.Container;
@@ -51,8 +51,7 @@ namespace Fenvato.Smartpoint.Plugins.APIRailCancel
                 Properties.NonLocalizableResources.CANCELREASONparameterKey
             };
 
-            // Only the required keys are checked. The lookups below use literal keys, so they work
-            // only while the resource keys keep the same text.
+            // Only the required keys are checked. The lookups below use the same keys as literals.
             if(CheckParameters(parameters, requiredParameterKeys))
             {
                 RefundParameters refundParameters = new RefundParameters()
@@ -60,7 +59,7 @@ namespace Fenvato.Smartpoint.Plugins.APIRailCancel
                     Provider = parameters["PROVIDER"].ToString(),
                     Vendor = parameters["VENDOR"].ToString(),
                     BookingReference = parameters["BOOKINGREFERENCE"].ToString(),
-                    ContentType = (NonHostContent.eNonHostContentType)parameters["CONTENTTYPE"],
+                    ContentType = (eNonHostContentType)parameters["CONTENTTYPE"],
                     CancelReason = parameters["CANCELREASON"].ToString(),
                     BookingFile = bookingFileService.CurrentBookingFile
                 };

@@ -55,7 +55,7 @@ namespace Fenvato.Smartpoint.Plugins.APIRailCancel.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to BookingReference.
+        ///   Looks up a localized string similar to BOOKINGREFERENCE.
         /// </summary>
         public static string BOOKINGREFERENCEparameterKey {
             get {
@@ -64,7 +64,7 @@ namespace Fenvato.Smartpoint.Plugins.APIRailCancel.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to CancelReason.
+        ///   Looks up a localized string similar to CANCELREASON.
         /// </summary>
         public static string CANCELREASONparameterKey {
             get {
@@ -73,7 +73,7 @@ namespace Fenvato.Smartpoint.Plugins.APIRailCancel.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to content.
+        ///   Looks up a localized string similar to CONTENTTYPE.
         /// </summary>
         public static string CONTENTTYPEparameterKey {
             get {
@@ -127,7 +127,7 @@ namespace Fenvato.Smartpoint.Plugins.APIRailCancel.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Provider.
+        ///   Looks up a localized string similar to PROVIDER.
         /// </summary>
         public static string PROVIDERparameterKey {
             get {
@@ -226,7 +226,7 @@ namespace Fenvato.Smartpoint.Plugins.APIRailCancel.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Vendor.
+        ///   Looks up a localized string similar to VENDOR.
         /// </summary>
         public static string VENDORparameterKey {
             get {

@@ -144,7 +144,7 @@ namespace Fenvato.Smartpoint.Plugins.APIRailCancel.Properties {
         
         /// <summary>
         ///   Looks up a localized string similar to Rail Refund is Complete.
-        ///{0} Amount: {1} {2}, Card refunded: {3}, Go to &apos;Ticketing&apos; to complete the cancellation process..
+        ///Amount: {2:0.00} {3}, Card refunded: {0} {1}, Go to &apos;Ticketing&apos; to complete the cancellation process..
         /// </summary>
         public static string NHC_REFUND_SUCCEEDED_RAIL_MESSAGE_WITH_AMOUNT_AND_CARD {
             get {
@@ -154,7 +154,7 @@ namespace Fenvato.Smartpoint.Plugins.APIRailCancel.Properties {
         
         /// <summary>
         ///   Looks up a localized string similar to Rail Refund is complete.
-        ///{0} Amount: {1} {2}, Go to &apos;Ticketing&apos; to complete the cancellation process..
+        ///Amount: {0:0.00} {1}, Go to &apos;Ticketing&apos; to complete the cancellation process..
         /// </summary>
         public static string NHC_REFUND_SUCCEEDED_RAIL_MESSAGE_WITH_AMOUNT_WITHOUT_CARD {
             get {
@@ -164,7 +164,7 @@ namespace Fenvato.Smartpoint.Plugins.APIRailCancel.Properties {
         
         /// <summary>
         ///   Looks up a localized string similar to Rail Refund is complete.
-        ///{0} Go to &apos;Ticketing&apos; to complete the cancellation process..
+        ///Go to &apos;Ticketing&apos; to complete the cancellation process..
         /// </summary>
         public static string NHC_REFUND_SUCCEEDED_RAIL_MESSAGE_WITHOUT_AMOUNT_OR_CARD {
             get {
@@ -174,7 +174,7 @@ namespace Fenvato.Smartpoint.Plugins.APIRailCancel.Properties {
         
         /// <summary>
         ///   Looks up a localized string similar to Rail Refund is complete.
-        ///{0} Card refunded: {1}, Go to &apos;Ticketing&apos; to complete the cancellation process..
+        ///Card refunded: {0} {1}, Go to &apos;Ticketing&apos; to complete the cancellation process..
         /// </summary>
         public static string NHC_REFUND_SUCCEEDED_RAIL_MESSAGE_WITHOUT_AMOUNT_WITH_CARD {
             get {
@@ -192,7 +192,8 @@ namespace Fenvato.Smartpoint.Plugins.APIRailCancel.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Warning: Booking file was not saved!.
+        ///   Looks up a localized string similar to Warning: Booking file was not saved!
+        ///{0}.
         /// </summary>
         public static string NONPARAMETEROK {
             get {

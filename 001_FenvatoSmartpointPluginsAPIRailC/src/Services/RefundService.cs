@@ -567,13 +567,13 @@ namespace Fenvato.Smartpoint.Plugins.APIRailCancel.Services
 
             if (cancelRefundResult.RefundAmountReceived)
             {
-                message.AppendLine(string.Format("{0} {1:0.00} {2}", Resources.NHC_CANCEL_REFUND_AMOUNT, cancelRefundResult.RefundAmount, cancelRefundResult.RefundAmountCurrency));
+                message.AppendLine(string.Format(Resources.NHC_CANCEL_REFUND_AMOUNT, cancelRefundResult.RefundAmount.ToString("0.00"), cancelRefundResult.RefundAmountCurrency));
 
                 if (cancelRefundResult.FeeInfoCollection != null && cancelRefundResult.FeeInfoCollection.Any() && cancelRefundResult.FeeInfoCollection.Sum(x => x.Amount) > 0)
                 {
                     // The fee currency is taken from the first fee only, and that currency can be
                     // null when no price component has passenger references.
-                    message.AppendLine(string.Format("{0} {1:0.00} {2}", Resources.NHC_CANCEL_PENALTY_FEES, cancelRefundResult.FeeInfoCollection.Sum(x => x.Amount), cancelRefundResult.FeeInfoCollection.FirstOrDefault().Currency));
+                    message.AppendLine(string.Format(Resources.NHC_CANCEL_PENALTY_FEES, cancelRefundResult.FeeInfoCollection.Sum(x => x.Amount).ToString("0.00"), cancelRefundResult.FeeInfoCollection.FirstOrDefault().Currency));
                 }
             }
 
@@ -581,7 +581,7 @@ namespace Fenvato.Smartpoint.Plugins.APIRailCancel.Services
             {
                 message.AppendLine();
                 IEnumerable<string> messages = cancelRefundResult.WarningMessageList
-                                                                .Where(warning => !warning.ToLowerInvariant().Contains(NonLocalizableResources.ERROR_LANGUAGE_NO_REQUEST));
+                                                                .Where(warning => warning.IndexOf(NonLocalizableResources.ERROR_LANGUAGE_NO_REQUEST, StringComparison.OrdinalIgnoreCase) < 0);
                 _ = message.Append(this.GetJoinedTextFromTextList(messages, capitalized: true));
             }
 
@@ -626,7 +626,7 @@ namespace Fenvato.Smartpoint.Plugins.APIRailCancel.Services
             if (cancelRefundResult.WarningMessageList.Any())
             {
                 IEnumerable<string> warningsWithoutFirstNotification = cancelRefundResult.WarningMessageList
-                                                                                         .Where(warning => !warning.ToLowerInvariant().Contains(NonLocalizableResources.ERROR_LANGUAGE_NO_REQUEST));
+                                                                                         .Where(warning => warning.IndexOf(NonLocalizableResources.ERROR_LANGUAGE_NO_REQUEST, StringComparison.OrdinalIgnoreCase) < 0);
                 message.Append(this.GetJoinedTextFromTextList(warningsWithoutFirstNotification, capitalized: true));
                 message.AppendLine();
             }

@@ -1,0 +1,52 @@
+// Stand-in for the host SDK's plug-in contract (Fenvato.Smartpoint.Common): the base class the
+// host loads, the attributes it reads, and the host output that the other stand-ins write to.
+using System;
+using System.Collections.Generic;
+
+namespace Fenvato.Smartpoint.Common
+{
+    public interface IPlugin
+    {
+    }
+
+    public abstract class HostPlugin : IPlugin
+    {
+        public string Version { get; set; }
+
+        public virtual void Execute()
+        {
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public class SmartPointPluginAttribute : Attribute
+    {
+        public string Id { get; set; }
+        public string Organisation { get; set; }
+        public string Developer { get; set; }
+        public string Company { get; set; }
+        public string Description { get; set; }
+        public string Version { get; set; }
+        public string Build { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Method)]
+    public class PluginInvokedMethodAttribute : Attribute
+    {
+        public string Command { get; set; }
+    }
+
+    /// <summary>
+    /// What the host showed: messages, busy texts, notifier and terminal output, in order.
+    /// </summary>
+    public static class HostOutput
+    {
+        public static List<string> Lines { get; } = new List<string>();
+
+        public static void Write(string kind, string text)
+        {
+            Lines.Add(kind + ": " + text);
+            Console.WriteLine("  [" + kind + "] " + text);
+        }
+    }
+}

@@ -1,0 +1,102 @@
+// Stand-in for the host SDK's content-broker client (Fenvato.TravelData.ContentBroker): the
+// factories stand in for the remote booking service and refuse any request without a licence key.
+using System.Collections.Generic;
+using Fenvato.TravelData.ContentBroker.Enums;
+using Fenvato.TravelData.ContentBroker.Interfaces;
+using Fenvato.TravelData.Factory;
+
+namespace Fenvato.TravelData.ContentBroker.Enums
+{
+    public enum HttpVerb
+    {
+        GET,
+        POST,
+    }
+}
+
+namespace Fenvato.TravelData.ContentBroker.Interfaces
+{
+    public interface IBaseFactory
+    {
+        T GetDataFromService<T>(string licenseKey, object request, string service, ref List<string> errors, string method = "", HttpVerb verb = HttpVerb.POST);
+    }
+}
+
+namespace Fenvato.TravelData.ContentBroker.Factory
+{
+    /// <summary>
+    /// The remote booking service is not here: a request without a licence key is refused with
+    /// an error, and any other finds no service.
+    /// </summary>
+    public abstract class ContentBrokerFactoryBase : IBaseFactory
+    {
+        public const string NoLicenceKey = "Request refused: no licence key.";
+        public const string NoService = "The booking service cannot be reached.";
+
+        public T GetDataFromService<T>(string licenseKey, object request, string service, ref List<string> errors, string method = "", HttpVerb verb = HttpVerb.POST)
+        {
+            errors ??= new List<string>();
+            errors.Add(string.IsNullOrEmpty(licenseKey) ? NoLicenceKey : NoService);
+            return default;
+        }
+    }
+
+    public class RefundFactory : ContentBrokerFactoryBase
+    {
+    }
+}
+
+namespace Fenvato.TravelData.ContentBroker.Helpers
+{
+    public static class ShoppingHelper
+    {
+        /// <summary>
+        /// Refreshes TokenInfo from the shared-services session, which is not here: the tokens
+        /// stay as they are.
+        /// </summary>
+        public static void RefreshTokenInfo(GalileoFactory factory, bool force)
+        {
+        }
+    }
+}
+
+namespace Fenvato.TravelData.ContentBroker.Models
+{
+    public class PenaltyFee
+    {
+        public double Amount { get; set; }
+        public string Code { get; set; }
+        public string Currency { get; set; }
+    }
+
+    public class CancelRefundResult
+    {
+        public string Status { get; set; }
+
+        /// <summary>
+        /// A status that is neither Failed nor Error.
+        /// </summary>
+        public bool Succeeded => !string.IsNullOrEmpty(Status)
+            && !Status.Equals("Failed", System.StringComparison.OrdinalIgnoreCase)
+            && !Status.Equals("Error", System.StringComparison.OrdinalIgnoreCase);
+
+        public List<string> ErrorMessagesList { get; set; } = new List<string>();
+        public List<string> WarningMessageList { get; set; } = new List<string>();
+        public IEnumerable<string> VendorRemarksList { get; set; } = new List<string>();
+        public string RefundText { get; set; }
+        public double ForfeitAmount { get; set; }
+        public string ForfeitAmountCurrency { get; set; }
+        public double RefundAmount { get; set; }
+        public string RefundAmountCurrency { get; set; }
+        public double RefundFee { get; set; }
+        public string RefundFeeCurrency { get; set; }
+        public double RetainAmount { get; set; }
+        public string RetainAmountCurrency { get; set; }
+        public bool RefundAmountReceived { get; set; }
+        public List<PenaltyFee> FeeInfoCollection { get; set; } = new List<PenaltyFee>();
+        public string RefundDate { get; set; }
+        public string RefundTime { get; set; }
+        public string CardNumber { get; set; }
+        public string CardHolder { get; set; }
+    }
+}

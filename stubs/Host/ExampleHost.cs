@@ -1,0 +1,155 @@
+// The example host: does the host application's part and no more. It registers the host's
+// service stand-ins, loads the parts, creates and executes their plug-ins, raises the host's
+// events and runs a script of booking, entry and invoke lines.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Autofac;
+using Fenvato.Smartpoint.Common;
+using Fenvato.Smartpoint.Helpers.Core;
+using Fenvato.SmartpointPro.Container;
+using Fenvato.SmartpointPro.Framework.Interfaces;
+using Fenvato.TravelData;
+using Newtonsoft.Json;
+
+namespace ExampleHost
+{
+    public static class ExampleHost
+    {
+        /// <summary>
+        /// The assemblies of the parts, as the host finds them beside itself.
+        /// </summary>
+        public static readonly string[] Parts =
+        {
+            "Fenvato.Smartpoint.Plugins.APIRailCancel",
+            "Fenvato.Smartpoint.Plugins.APIContentReport",
+        };
+
+        public static IBookingFileService BookingFileService { get; } = new BookingFileService();
+
+        /// <summary>
+        /// Registers the host's services, loads every part's plug-ins, then raises plug-ins
+        /// loaded and ready.
+        /// </summary>
+        public static void Start()
+        {
+            PnrAssistContainer.Builder.RegisterType<SmartpointCoreService>().As<ISmartpointCoreService>().SingleInstance();
+            PnrAssistContainer.Builder.RegisterInstance(BookingFileService).As<IBookingFileService>();
+
+            foreach (Type type in Parts.SelectMany(LoadTypes))
+            {
+                var attribute = type.GetCustomAttribute<SmartPointPluginAttribute>();
+                if (attribute != null && typeof(HostPlugin).IsAssignableFrom(type))
+                {
+                    Report("plug-in " + type.FullName + " (" + attribute.Description + ")", () =>
+                    {
+                        var plugin = (HostPlugin)Activator.CreateInstance(type);
+                        plugin.Execute();
+                        CoreHelper.Instance.Plugins.Add(plugin);
+                        return "loaded";
+                    });
+                }
+            }
+
+            Report("plug-ins loaded", () => { CoreHelper.Instance.RaisePluginsLoaded(); return "raised"; });
+            Report("ready", () => { CoreHelper.Instance.RaiseSmartpointReady(); return "raised"; });
+        }
+
+        /// <summary>
+        /// Runs one script line: booking FILE, entry TEXT or invoke COMMAND key=value ...
+        /// </summary>
+        public static void Run(string line, string folder)
+        {
+            string[] words = line.Trim().Split(new[] { ' ' }, 2);
+            string rest = words.Length > 1 ? words[1].Trim() : string.Empty;
+            switch (words[0])
+            {
+                case "booking":
+                    Report(line, () =>
+                    {
+                        BookingFileService.CurrentBookingFile = JsonConvert.DeserializeObject<BookingFile>(File.ReadAllText(Path.Combine(folder, rest)));
+                        return "current booking " + BookingFileService.CurrentBookingFile.RecordLocator;
+                    });
+                    break;
+                case "entry":
+                    Report(line, () =>
+                    {
+                        TerminalEventArgs args = CoreHelper.Instance.TerminalCommunication.PreSend(rest);
+                        return (args.Handled ? "handled" : "not handled") + ", entry '" + args.TerminalEntry + "'";
+                    });
+                    break;
+                case "invoke":
+                    Report(line, () =>
+                    {
+                        string[] parts = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                        var parameters = parts.Skip(1).Select(p => p.Split(new[] { '=' }, 2))
+                            .ToDictionary(p => p[0], p => Value(p.Length > 1 ? p[1] : string.Empty));
+                        return Print(CoreHelper.Instance.InvokePluginCommand(parts[0], parameters));
+                    });
+                    break;
+                default:
+                    Console.WriteLine("? " + line);
+                    break;
+            }
+        }
+
+        public static int Main(string[] args)
+        {
+            string script = args.Length > 0 ? args[0] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "example", "example.script");
+            Start();
+            foreach (string line in File.ReadAllLines(script).Where(l => l.Trim().Length > 0 && !l.TrimStart().StartsWith("#")))
+            {
+                Run(line, Path.GetDirectoryName(Path.GetFullPath(script)));
+            }
+
+            return 0;
+        }
+
+        private static IEnumerable<Type> LoadTypes(string part)
+        {
+            try
+            {
+                return Assembly.Load(part).GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                foreach (Exception loaderException in e.LoaderExceptions.Where(l => l != null).GroupBy(l => l.Message).Select(g => g.First()))
+                {
+                    Console.WriteLine(part + ": " + loaderException.GetType().Name + ": " + loaderException.Message);
+                }
+
+                return e.Types.Where(t => t != null);
+            }
+        }
+
+        /// <summary>
+        /// A value written Enum.Member is that member of the host's enum; any other is a string.
+        /// </summary>
+        private static object Value(string text)
+        {
+            string[] names = text.Split('.');
+            Type enumType = names.Length == 2 ? typeof(HostPlugin).Assembly.GetTypes().FirstOrDefault(t => t.IsEnum && t.Name == names[0]) : null;
+            return enumType != null ? Enum.Parse(enumType, names[1]) : text;
+        }
+
+        private static string Print(Dictionary<string, object> result) =>
+            "{" + string.Join(", ", result.Select(p => p.Key + "=" + (p.Value is System.Collections.IEnumerable list && !(p.Value is string)
+                ? "[" + string.Join("; ", list.Cast<object>()) + "]" : p.Value))) + "}";
+
+        private static void Report(string what, Func<string> action)
+        {
+            Console.WriteLine("> " + what);
+            try
+            {
+                Console.WriteLine("  " + action());
+            }
+            catch (Exception e)
+            {
+                Exception inner = e is TargetInvocationException && e.InnerException != null ? e.InnerException : e;
+                Console.WriteLine("  " + inner.GetType().Name + ": " + inner.Message);
+            }
+        }
+    }
+}
