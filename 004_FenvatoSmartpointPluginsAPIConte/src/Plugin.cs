@@ -17,8 +17,6 @@ using Fenvato.Smartpoint.Plugins.APIContentImport.ViewModels;
 using Fenvato.Smartpoint.Plugins.APIContentImport.Wrappers;
 using Fenvato.SmartpointPro.ContentBroker.Business.Entities.Models.Request;
 using Fenvato.SmartpointPro.ContentBroker.Business.Entities.Models.Response;
-using Fenvato.SmartpointPro.ContentBroker.Business.Entities.OperationResults;
-using Fenvato.SmartpointPro.ContentBroker.Business.Entities.Rail;
 using Fenvato.SmartpointPro.Container;
 using Fenvato.SmartpointPro.Framework.Interfaces;
 using Fenvato.TravelData;

@@ -1,7 +1,9 @@
 // Stand-in for the host SDK's plug-in contract (Fenvato.Smartpoint.Common): the base class the
-// host loads, the attributes it reads, and the host output that the other stand-ins write to.
+// host loads, the attributes it reads, the host output that the other stand-ins write to, and the
+// host's wait for a task.
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace Fenvato.Smartpoint.Common
 {
@@ -48,5 +50,14 @@ namespace Fenvato.Smartpoint.Common
             Lines.Add(kind + ": " + text);
             Console.WriteLine("  [" + kind + "] " + text);
         }
+    }
+
+    public static class TaskExtensions
+    {
+        /// <summary>
+        /// Waits until the task has ended, without throwing its fault. The host pumps its window's
+        /// messages meanwhile; here there is no window.
+        /// </summary>
+        public static void WaitWithPumping(this Task task) => ((IAsyncResult)task).AsyncWaitHandle.WaitOne();
     }
 }

@@ -12,6 +12,13 @@ namespace Fenvato.TravelData.ContentBroker.Enums
         GET,
         POST,
     }
+
+    public enum MessageType
+    {
+        INFORMATION,
+        ERROR,
+        WARNING,
+    }
 }
 
 namespace Fenvato.TravelData.ContentBroker.Interfaces
@@ -42,6 +49,10 @@ namespace Fenvato.TravelData.ContentBroker.Factory
     }
 
     public class RefundFactory : ContentBrokerFactoryBase
+    {
+    }
+
+    public class ImportBookingFactory : ContentBrokerFactoryBase
     {
     }
 }

@@ -50,6 +50,9 @@ namespace Fenvato.Smartpoint.Helpers.Core
 
         public event EventHandler<CoreHelperEventArgs> OnPluginsLoaded;
         public event EventHandler<CoreHelperEventArgs> OnSmartpointReady;
+        public event EventHandler<CoreHelperEventArgs> OnUserEmulated;
+        public event EventHandler<CoreHelperEventArgs> OnWorkareaChanged;
+        public event EventHandler<CoreHelperEventArgs> OnUserSignedOff;
 
         public TerminalCommunication TerminalCommunication { get; } = new TerminalCommunication();
 

@@ -1,9 +1,13 @@
 // Stand-in for the host's enterprise helpers (Fenvato.Smartpoint.Enterprise.*): tenant and
-// licence checks, which give no token and no key here, and the rail segment helper.
+// licence checks, which give no token and no key here, the rail segment helper, the travel data
+// service and the configured non-host carriers; and the host's settings and resources.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Fenvato.Smartpoint.Enterprise.LocalModels;
+using Fenvato.Smartpoint.Enterprise.LocalModels.Enums;
 using Fenvato.TravelData;
+using Fenvato.TravelData.Factory;
 
 namespace Fenvato.Smartpoint.Enterprise.Utilities.Enums.NonHostContent
 {
@@ -69,8 +73,66 @@ namespace Fenvato.Smartpoint.Enterprise.Helpers
     }
 }
 
+namespace Fenvato.Smartpoint.Enterprise.Handlers
+{
+    public interface ITraveldataService
+    {
+        GalileoFactory CurrentFactory { get; }
+    }
+
+    /// <summary>
+    /// The travel data of the host session: its current Galileo factory.
+    /// </summary>
+    public class TraveldataService : ITraveldataService
+    {
+        public GalileoFactory CurrentFactory { get; } = new GalileoFactory();
+    }
+}
+
+namespace Fenvato.Smartpoint.Enterprise.LocalModels.Enums
+{
+    public enum NHCCarrierContentType
+    {
+        APIContentImport,
+    }
+}
+
+namespace Fenvato.Smartpoint.Enterprise.LocalModels
+{
+    public class NonHostCarrierModel
+    {
+        public NHCCarrierContentType ContentTpe { get; set; }
+        public string Carrier { get; set; }
+        public string IataCode { get; set; }
+    }
+}
+
+namespace Fenvato.Smartpoint.Enterprise.Models
+{
+    /// <summary>
+    /// The agency's configuration of non-host carriers. None is configured here.
+    /// </summary>
+    public class SmartpointProConfiguration
+    {
+        public static SmartpointProConfiguration Instance { get; } = new SmartpointProConfiguration();
+
+        /// <summary>
+        /// The carriers configured for the booking's agency.
+        /// </summary>
+        public IEnumerable<NonHostCarrierModel> GetConfiguredCarriersList(BookingFile bookingFile) => new List<NonHostCarrierModel>();
+    }
+}
+
 namespace Fenvato.Smartpoint.Properties
 {
+    /// <summary>
+    /// The host's own texts.
+    /// </summary>
+    public class Resources
+    {
+        public static string PNR_MENU => "PNR";
+    }
+
     /// <summary>
     /// The host's own settings.
     /// </summary>

@@ -1,11 +1,16 @@
 // Stand-in for the host's framework services (Fenvato.SmartpointPro.Framework.Interfaces) and the
-// implementations the example host registers for them. UI calls write to HostOutput.
+// implementations the example host registers for them. UI calls write to HostOutput; the core
+// service's events are the host's own (CoreHelper's).
 // Members that name WPF types are extension methods, so the services load without WPF.
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using Fenvato.Smartpoint.Common;
+using Fenvato.Smartpoint.Controls;
+using Fenvato.Smartpoint.Enterprise.Helpers;
+using Fenvato.Smartpoint.Helpers.Core;
 using Fenvato.TravelData;
 using Fenvato.TravelData.Factory;
 
@@ -15,11 +20,40 @@ namespace Fenvato.SmartpointPro.Framework.Interfaces
     {
         IHostConnection CurrentConnection { get; }
 
+        event EventHandler<TerminalEventArgs> OnTerminalPreSend;
+        event EventHandler<CoreHelperEventArgs> OnSmartpointReady;
+        event EventHandler<CoreHelperEventArgs> OnUserEmulated;
+        event EventHandler<CoreHelperEventArgs> OnWorkareaChanged;
+        event EventHandler<CoreHelperEventArgs> OnUserSignedOff;
+
+        TenantHelper CurrentTenantHelper { get; }
+
+        bool IsMultiWindowLayout { get; }
+
+        IEnumerable<ISmartTerminalWindow> SmartTerminalWindows { get; }
+
         void ShowBusy(string message);
 
         void HideBusy();
 
         void SendToNotifier(string source, string type, string message);
+
+        void ClearCurrentTEControl();
+
+        string GetExceptionMessages(Exception exception);
+
+        ISmartDialogWindow CreateNewSmartDialogWindow(string windowId);
+
+        void CloseWindowByWindowID(string windowId);
+    }
+
+    public interface ISmartDialogWindow
+    {
+        object Content { get; set; }
+
+        string Title { get; set; }
+
+        void Show();
     }
 
     public interface IHostConnection
@@ -63,6 +97,66 @@ namespace Fenvato.SmartpointPro.Framework.Interfaces
         public void HideBusy() => HostOutput.Write("busy", "hidden");
 
         public void SendToNotifier(string source, string type, string message) => HostOutput.Write("notifier", source + " " + type + " " + message);
+
+        public event EventHandler<TerminalEventArgs> OnTerminalPreSend
+        {
+            add => CoreHelper.Instance.TerminalCommunication.OnTerminalPreSend += value;
+            remove => CoreHelper.Instance.TerminalCommunication.OnTerminalPreSend -= value;
+        }
+
+        public event EventHandler<CoreHelperEventArgs> OnSmartpointReady
+        {
+            add => CoreHelper.Instance.OnSmartpointReady += value;
+            remove => CoreHelper.Instance.OnSmartpointReady -= value;
+        }
+
+        public event EventHandler<CoreHelperEventArgs> OnUserEmulated
+        {
+            add => CoreHelper.Instance.OnUserEmulated += value;
+            remove => CoreHelper.Instance.OnUserEmulated -= value;
+        }
+
+        public event EventHandler<CoreHelperEventArgs> OnWorkareaChanged
+        {
+            add => CoreHelper.Instance.OnWorkareaChanged += value;
+            remove => CoreHelper.Instance.OnWorkareaChanged -= value;
+        }
+
+        public event EventHandler<CoreHelperEventArgs> OnUserSignedOff
+        {
+            add => CoreHelper.Instance.OnUserSignedOff += value;
+            remove => CoreHelper.Instance.OnUserSignedOff -= value;
+        }
+
+        public TenantHelper CurrentTenantHelper => TenantHelper.Instance;
+
+        public bool IsMultiWindowLayout { get; }
+
+        /// <summary>
+        /// The host's terminal windows: none here, they are WPF windows.
+        /// </summary>
+        public IEnumerable<ISmartTerminalWindow> SmartTerminalWindows { get; } = new List<ISmartTerminalWindow>();
+
+        public void ClearCurrentTEControl() => HostOutput.Write("terminal", "cleared");
+
+        /// <summary>
+        /// The exception's message followed by those of its inner exceptions.
+        /// </summary>
+        public string GetExceptionMessages(Exception exception) =>
+            exception == null ? string.Empty : (exception.Message + " " + GetExceptionMessages(exception.InnerException)).Trim();
+
+        public ISmartDialogWindow CreateNewSmartDialogWindow(string windowId) => new SmartDialogWindow();
+
+        public void CloseWindowByWindowID(string windowId) => HostOutput.Write("window", "closed " + windowId);
+    }
+
+    public class SmartDialogWindow : ISmartDialogWindow
+    {
+        public object Content { get; set; }
+
+        public string Title { get; set; }
+
+        public void Show() => HostOutput.Write("window", Title);
     }
 
     /// <summary>

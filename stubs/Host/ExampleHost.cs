@@ -8,6 +8,7 @@ using System.Linq;
 using System.Reflection;
 using Autofac;
 using Fenvato.Smartpoint.Common;
+using Fenvato.Smartpoint.Enterprise.Handlers;
 using Fenvato.Smartpoint.Helpers.Core;
 using Fenvato.SmartpointPro.Container;
 using Fenvato.SmartpointPro.Framework.Interfaces;
@@ -25,6 +26,7 @@ namespace ExampleHost
         {
             "Fenvato.Smartpoint.Plugins.APIRailCancel",
             "Fenvato.Smartpoint.Plugins.APIContentReport",
+            "Fenvato.Smartpoint.Plugins.APIContentImport",
         };
 
         public static IBookingFileService BookingFileService { get; } = new BookingFileService();
@@ -37,6 +39,7 @@ namespace ExampleHost
         {
             PnrAssistContainer.Builder.RegisterType<SmartpointCoreService>().As<ISmartpointCoreService>().SingleInstance();
             PnrAssistContainer.Builder.RegisterInstance(BookingFileService).As<IBookingFileService>();
+            PnrAssistContainer.Builder.RegisterType<TraveldataService>().As<ITraveldataService>().SingleInstance();
 
             foreach (Type type in Parts.SelectMany(LoadTypes))
             {
