@@ -41,7 +41,7 @@ namespace ExampleHost
             PnrAssistContainer.Builder.RegisterInstance(BookingFileService).As<IBookingFileService>();
             PnrAssistContainer.Builder.RegisterType<TraveldataService>().As<ITraveldataService>().SingleInstance();
 
-            foreach (Type type in Parts.SelectMany(LoadTypes))
+            foreach (Type type in Parts.SelectMany(part => LoadTypes(Assembly.Load(part), true)))
             {
                 var attribute = type.GetCustomAttribute<SmartPointPluginAttribute>();
                 if (attribute != null && typeof(HostPlugin).IsAssignableFrom(type))
@@ -110,17 +110,20 @@ namespace ExampleHost
             return 0;
         }
 
-        private static IEnumerable<Type> LoadTypes(string part)
+        /// <summary>
+        /// The types of the assembly that load here; those that need WPF are reported when asked.
+        /// </summary>
+        private static IEnumerable<Type> LoadTypes(Assembly assembly, bool report)
         {
             try
             {
-                return Assembly.Load(part).GetTypes();
+                return assembly.GetTypes();
             }
             catch (ReflectionTypeLoadException e)
             {
-                foreach (Exception loaderException in e.LoaderExceptions.Where(l => l != null).GroupBy(l => l.Message).Select(g => g.First()))
+                foreach (Exception loaderException in e.LoaderExceptions.Where(l => report && l != null).GroupBy(l => l.Message).Select(g => g.First()))
                 {
-                    Console.WriteLine(part + ": " + loaderException.GetType().Name + ": " + loaderException.Message);
+                    Console.WriteLine(assembly.GetName().Name + ": " + loaderException.GetType().Name + ": " + loaderException.Message);
                 }
 
                 return e.Types.Where(t => t != null);
@@ -133,7 +136,7 @@ namespace ExampleHost
         private static object Value(string text)
         {
             string[] names = text.Split('.');
-            Type enumType = names.Length == 2 ? typeof(HostPlugin).Assembly.GetTypes().FirstOrDefault(t => t.IsEnum && t.Name == names[0]) : null;
+            Type enumType = names.Length == 2 ? LoadTypes(typeof(HostPlugin).Assembly, false).FirstOrDefault(t => t.IsEnum && t.Name == names[0]) : null;
             return enumType != null ? Enum.Parse(enumType, names[1]) : text;
         }
 
