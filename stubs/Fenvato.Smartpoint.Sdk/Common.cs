@@ -37,6 +37,32 @@ namespace Fenvato.Smartpoint.Common
     }
 
     /// <summary>
+    /// A host window that shows a part's view.
+    /// </summary>
+    public interface ISmartpointWindow
+    {
+        string SmartWindowID { get; }
+        string Title { get; set; }
+        object Content { get; set; }
+        System.Windows.ResizeMode ResizeMode { get; set; }
+        System.Windows.SizeToContent SizeToContent { get; set; }
+        System.Windows.WindowStartupLocation WindowStartupLocation { get; set; }
+
+        event System.ComponentModel.CancelEventHandler Closing;
+
+        bool? ShowDialog();
+
+        void Close();
+    }
+
+    /// <summary>
+    /// Keeps a part's user settings in the host's own settings file.
+    /// </summary>
+    public class IndividualConfigFileSettingsProvider : System.Configuration.LocalFileSettingsProvider
+    {
+    }
+
+    /// <summary>
     /// What the host showed: messages, busy texts, notifier and terminal output, in order.
     /// </summary>
     public static class HostOutput

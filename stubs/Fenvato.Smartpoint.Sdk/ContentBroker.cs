@@ -100,3 +100,113 @@ namespace Fenvato.TravelData.ContentBroker.Models
         public string CardHolder { get; set; }
     }
 }
+
+namespace Fenvato.TravelData.Factory
+{
+    using System;
+    using System.Linq;
+    using System.Xml.Linq;
+    using Fenvato.Smartpoint.Enterprise.Helpers;
+    using Fenvato.Smartpoint.Enterprise.Utilities.Enums.NonHostContent;
+    using Fenvato.TravelData.ContentBroker.Factory;
+
+    /// <summary>
+    /// The content broker client that takes the tenant's rail token. Like the other factories it
+    /// refuses a request without a licence key; having no error list to add to, it throws the
+    /// refusal.
+    /// </summary>
+    public class ContentBrokerFactory : ContentBrokerFactoryBase
+    {
+        public ContentBrokerFactory(string token)
+        {
+        }
+
+        public XElement RetrieveNonHostContentBooking(string providerLocator, XElement tokenArray, string carrier, eNonHostContentType contentType) =>
+            Request<XElement>(tokenArray, "RetrieveNonHostContentBooking");
+
+        public string ResendTicket(string bookingReference, string mail, string provider, string carrier, string vendorShortName, string jwt) =>
+            Request<string>(bookingReference, "ResendTicket");
+
+        public string GetReportingServiceByProviderLocator(string jwt, string providerLocator) =>
+            Request<string>(providerLocator, "ReportingByProviderLocator");
+
+        public string GetReportingWithProviderCode(string url, string jwt, string bookingReference, string providerReference) =>
+            Request<string>(bookingReference, url);
+
+        private T Request<T>(object request, string service)
+        {
+            List<string> errors = null;
+            T data = GetDataFromService<T>(AuthorizationHelper.Instance.GetLicenseKey(), request, service, ref errors);
+            if (errors.Any())
+            {
+                throw new InvalidOperationException(string.Join(" ", errors));
+            }
+
+            return data;
+        }
+    }
+}
+
+namespace Fenvato.TravelData.ContentBroker.Helpers
+{
+    using System.Linq;
+
+    /// <summary>
+    /// The vendors' reference data, which is not here: no short name.
+    /// </summary>
+    public class VendorHelper
+    {
+        public static VendorHelper Instance { get; } = new VendorHelper();
+
+        public string GetVendorShortNameFromCarrierCode(string carrierCode) => string.Empty;
+    }
+
+    /// <summary>
+    /// The rail stations' reference data, which is not here: no station is found.
+    /// </summary>
+    public class RailStationsHelper
+    {
+        public static RailStationsHelper Instance { get; } = new RailStationsHelper();
+
+        public IEnumerable<RailStation> GetStationsByUCode(string code, string vendorCode) => Enumerable.Empty<RailStation>();
+    }
+}
+
+namespace Fenvato.TravelData.ContentBroker.Helpers.TokenJWT
+{
+    /// <summary>
+    /// The JWT token service, which is not here: it gives no token.
+    /// </summary>
+    public static class TokenHelper
+    {
+        public static string GenerateToken(string endpoint) => null;
+    }
+}
+
+namespace Fenvato.TravelData.ContentBroker.Helpers.Serialization
+{
+    public class JsonValidatorService
+    {
+        public T GetValidatedObjectByJson<T>(string json) => Newtonsoft.Json.JsonConvert.DeserializeObject<T>(json);
+    }
+}
+
+namespace Fenvato.TravelData.ContentBroker.Models.Rail.Response
+{
+    public class BaseResponse
+    {
+        public List<string> Errors { get; set; } = new List<string>();
+    }
+}
+
+namespace Fenvato.TravelData.ContentBroker.Extensions
+{
+    public static class OtherSegmentExtensions
+    {
+        /// <summary>
+        /// The segment in the form the booking assistant takes.
+        /// </summary>
+        public static AirSegment ToAirSegment(this OtherSegment segment, BookingFile bookingFile) =>
+            new AirSegment { SegmentNumber = segment.SegmentNumber, SegmentStatusCode = segment.SegmentStatusCode, StartDateTime = segment.StartDateTime };
+    }
+}

@@ -27,6 +27,8 @@ namespace Fenvato.Smartpoint.Helpers.Core
     public class TEControl
     {
         public Gds Gds { get; set; } = Gds.Galileo;
+
+        public Fenvato.SmartpointPro.Framework.Interfaces.IHostConnection Connection { get; set; } = new Fenvato.SmartpointPro.Framework.Interfaces.HostConnection();
     }
 
     public class TerminalCommunication

@@ -41,6 +41,10 @@ namespace Fenvato.Smartpoint.Enterprise.Helpers
     /// <summary>
     /// Reads the rail booking data that the host keeps in a rail segment's free-text description:
     /// slash-separated fields, the booking reference as "CF-" followed by the reference.
+    /// The fields are vendor/class/leg/departure/departure time/destination/destination
+    /// time/destination date (yyyy-MM-dd), then CF-reference, TI-ticket image and a final CX
+    /// (cancelled) or CN (pending). What the host keeps elsewhere in the booking (names, prices,
+    /// fulfilment, hold dates) is not here: those getters give nothing, and the vendor rules are off.
     /// </summary>
     public class RailHelper
     {
@@ -48,6 +52,90 @@ namespace Fenvato.Smartpoint.Enterprise.Helpers
 
         public string GetRailSegmentBookingRef(OtherSegment segment) =>
             segment?.Description?.Split('/').FirstOrDefault(f => f.StartsWith("CF-"))?.Substring(3) ?? string.Empty;
+
+        public string GetRailSegmentTicketImage(OtherSegment segment) =>
+            segment?.Description?.Split('/').FirstOrDefault(f => f.StartsWith("TI-"))?.Substring(3) ?? string.Empty;
+
+        public string GetRailSegmentBookingLocator() => string.Empty;
+
+        public string GetRailSegmentCabinClassCode(OtherSegment segment) => Field(segment, 1);
+
+        public string GetRailSegmentDeparture(OtherSegment segment) => Field(segment, 3);
+
+        public string GetRailSegmentDepartureTime(OtherSegment segment) => Field(segment, 4);
+
+        public string GetRailSegmentDestination(OtherSegment segment) => Field(segment, 5);
+
+        public string GetRailSegmentDestinationTime(OtherSegment segment) => Field(segment, 6);
+
+        public string GetRailSegmentDestinationDate(OtherSegment segment) => Field(segment, 7);
+
+        public DateTime GetRailSegmentDepartureDateTime(OtherSegment segment) =>
+            segment.StartDateTime.Date + Time(GetRailSegmentDepartureTime(segment));
+
+        public DateTime GetRailSegmentArrivalDateTime(OtherSegment segment) =>
+            (DateTime.TryParse(GetRailSegmentDestinationDate(segment), out DateTime date) ? date : segment.StartDateTime.Date)
+            + Time(GetRailSegmentDestinationTime(segment));
+
+        public string GetRailVendorCode(BookingFile bookingFile, OtherSegment segment) => Field(segment, 0);
+
+        public string GetRealVendorCode(string vendorCode) => vendorCode;
+
+        public string GetDepartureRailStationCode(BookingFile bookingFile, OtherSegment segment) => GetRailSegmentDeparture(segment);
+
+        public string GetArrivalRailStationCode(BookingFile bookingFile, OtherSegment segment) => GetRailSegmentDestination(segment);
+
+        public string GetRailVendorName(BookingFile bookingFile, OtherSegment segment) => string.Empty;
+
+        public string GetTrainNumber(BookingFile bookingFile, OtherSegment segment) => string.Empty;
+
+        public string GetOperatedBy(BookingFile bookingFile, OtherSegment segment) => string.Empty;
+
+        public string GetRailProvider(BookingFile bookingFile, OtherSegment segment) => string.Empty;
+
+        public string GetRailCurrencyCode(BookingFile bookingFile, OtherSegment segment) => string.Empty;
+
+        public string GetRailFulfillmentType(BookingFile bookingFile, OtherSegment segment) => string.Empty;
+
+        public string GetRailPaymentType(BookingFile bookingFile, OtherSegment segment) => string.Empty;
+
+        public string GetRailSupportedFulfillmentType(BookingFile bookingFile, OtherSegment segment) => string.Empty;
+
+        public string GetRailLastHoldDate(BookingFile bookingFile, OtherSegment segment) => string.Empty;
+
+        public double GetRailTotalAmount(BookingFile bookingFile, OtherSegment segment) => 0;
+
+        public double GetRailTotalAmount(BookingFile bookingFile, List<OtherSegment> segments) => 0;
+
+        public bool IsLocatorRefunded(string bookingReference, BookingFile bookingFile) => false;
+
+        public bool IsSegmentQuotedOrOnHold(BookingFile bookingFile, OtherSegment segment, string bookingReference) => false;
+
+        public bool IsSegmentStored(BookingFile bookingFile, OtherSegment segment, string bookingReference) => false;
+
+        public bool IsModifiableSegment(BookingFile bookingFile, OtherSegment segment, string bookingReference) => false;
+
+        public bool IsSplitEnabled(string vendor) => false;
+
+        public bool IsVoidEnabled(string vendor, string bookingReference, OtherSegment segment) => false;
+
+        public bool IsCarrierModifyEnabled(string vendor) => false;
+
+        public bool IsRefundEnabled(string vendor, string bookingReference) => false;
+
+        public bool IsEmailAddressModifiable(string vendor) => false;
+
+        /// <summary>
+        /// The rail segments of the booking.
+        /// </summary>
+        public List<Segment> GetRailSegments(BookingFile bookingFile) =>
+            bookingFile.OtherSegments.Where(Extensions.RailSegmentExtensions.IsRailSegment).Cast<Segment>().ToList();
+
+        private static string Field(OtherSegment segment, int index) =>
+            segment?.Description?.Split('/').ElementAtOrDefault(index) ?? string.Empty;
+
+        private static TimeSpan Time(string hhmm) =>
+            int.TryParse(hhmm, out int time) ? new TimeSpan(time / 100, time % 100, 0) : TimeSpan.Zero;
 
         /// <summary>
         /// The rail segments of the booking that belong to the given booking reference.
@@ -66,6 +154,146 @@ namespace Fenvato.Smartpoint.Enterprise.Helpers
         /// </summary>
         public static string ToRailString(this OtherSegment segment, BookingFile bookingFile) =>
             segment.SegmentNumber + " " + segment.Description;
+    }
+}
+
+namespace Fenvato.Smartpoint.Enterprise.Extensions
+{
+    using Fenvato.Smartpoint.Enterprise.Helpers;
+
+    public static class RailSegmentExtensions
+    {
+        /// <summary>
+        /// A segment whose description holds the rail fields that RailHelper reads.
+        /// </summary>
+        public static bool IsRailSegment(this OtherSegment segment) =>
+            segment?.Description?.Split('/').Length > 7;
+
+        /// <summary>
+        /// The longest "departure -- destination" text among the booking's rail segments.
+        /// </summary>
+        public static int GetMaxLengthOfRailOriginDestinationInPNR(this BookingFile bookingFile) =>
+            bookingFile.OtherSegments.Where(IsRailSegment)
+                .Select(s => (RailHelper.Instance.GetRailSegmentDeparture(s) + " -- " + RailHelper.Instance.GetRailSegmentDestination(s)).Length)
+                .DefaultIfEmpty(0).Max();
+    }
+}
+
+namespace Fenvato.Smartpoint.Enterprise.Helpers
+{
+    /// <summary>
+    /// Builds the booking assistant's start parameters from the host's booking data, which is not
+    /// here: the dictionary starts empty.
+    /// </summary>
+    public class BookingAssistantHelper
+    {
+        public Dictionary<string, object> GetBookingAssistantParameters(string contentType, string vendor, string provider, Fenvato.TravelData.Factory.CommunicationFactory factory, string operation, string action) =>
+            new Dictionary<string, object>();
+
+        public Dictionary<string, object> GetBookingAssistantParameters(string contentType, BookingFile bookingFile, OtherSegment segment, Fenvato.TravelData.Factory.CommunicationFactory factory, string operation, string action) =>
+            new Dictionary<string, object>();
+    }
+}
+
+namespace Fenvato.Smartpoint.Enterprise.Utilities.Enums
+{
+    public enum OperationType
+    {
+        Modify,
+    }
+
+    public enum ModifyAction
+    {
+        ModifyBookingDetails,
+    }
+
+    public enum InfantSeatingType
+    {
+        WithSeat,
+        WithoutSeat,
+        NoSeatRequired,
+    }
+
+    public static class EnumHelper
+    {
+        /// <summary>
+        /// INS is an infant with a seat, INF an infant on a lap; any other code needs no seat rule.
+        /// </summary>
+        public static InfantSeatingType ConvertToInfantSeatingType(string code) =>
+            code == "INS" ? InfantSeatingType.WithSeat : code == "INF" ? InfantSeatingType.WithoutSeat : InfantSeatingType.NoSeatRequired;
+    }
+}
+
+namespace Fenvato.Smartpoint.Enterprise.Models
+{
+    using Fenvato.Smartpoint.Enterprise.Utilities.Enums;
+
+    public class SegmentAdditionalInfo
+    {
+        public Guid SegmentId { get; set; }
+        public string OriginSupplierCode { get; set; }
+        public string DestinationSupplierCode { get; set; }
+    }
+
+    public class ModifyOperationModel
+    {
+        public string BookingReference { get; set; }
+        public OperationType Type { get; set; }
+        public List<ModifyOperationDetailModel> OperationDetails { get; set; } = new List<ModifyOperationDetailModel>();
+    }
+
+    public class ModifyOperationDetailModel
+    {
+        public ModifyAction Action { get; set; }
+    }
+}
+
+namespace Fenvato.Smartpoint.Enterprise.LocalModels
+{
+    using System.Windows.Media;
+
+    /// <summary>
+    /// The host's configuration: the non-host carriers it is set up for and the LCC line colours.
+    /// </summary>
+    public class SmartpointProConfiguration
+    {
+        public static SmartpointProConfiguration Instance { get; } = new SmartpointProConfiguration();
+
+        public static SolidColorBrush LCC_BLUE_COLOR => Brushes.Blue;
+        public static SolidColorBrush LCC_BLACK_COLOR => Brushes.Black;
+        public static SolidColorBrush LCC_ORANGE_COLOR => Brushes.Orange;
+        public static SolidColorBrush LCC_GREEN_COLOR => Brushes.Green;
+
+        public List<NonHostCarrierModel> ConfiguredCarriers { get; set; } = new List<NonHostCarrierModel>();
+    }
+
+    public class NonHostCarrierModel
+    {
+        public string IataCode { get; set; }
+        public bool CarrierHoldType { get; set; }
+    }
+}
+
+namespace Fenvato.Smartpoint.Enterprise.LocalModels.Reporting.Response
+{
+    public class DomainReportingResponse
+    {
+        public List<DomainBooking> DomainBooking { get; set; } = new List<DomainBooking>();
+    }
+
+    public class DomainBooking
+    {
+        public ReportingBooking ReportingBooking { get; set; }
+    }
+
+    public class ReportingBooking
+    {
+        public List<ReportingBookingSegment> BookingSegments { get; set; } = new List<ReportingBookingSegment>();
+    }
+
+    public class ReportingBookingSegment
+    {
+        public string TicketLink { get; set; }
     }
 }
 

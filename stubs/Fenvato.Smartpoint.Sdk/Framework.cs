@@ -26,7 +26,21 @@ namespace Fenvato.SmartpointPro.Framework.Interfaces
     {
         object CommunicationFactory { get; }
 
+        ConnectionType ConnectionType { get; }
+
+        HostUserSettings HostUserSettings { get; }
+
         ReadOnlyCollection<string> SendEntry(string entry);
+    }
+
+    public class ConnectionType
+    {
+        public string TypeString { get; set; }
+    }
+
+    public class HostUserSettings
+    {
+        public string CurrentPcc { get; set; }
     }
 
     public interface IBookingFileService
@@ -74,6 +88,10 @@ namespace Fenvato.SmartpointPro.Framework.Interfaces
         public static BookingFile Booking { get; set; }
 
         public object CommunicationFactory { get; } = new GalileoFactory();
+
+        public ConnectionType ConnectionType { get; } = new ConnectionType();
+
+        public HostUserSettings HostUserSettings { get; } = new HostUserSettings();
 
         public ReadOnlyCollection<string> SendEntry(string entry)
         {

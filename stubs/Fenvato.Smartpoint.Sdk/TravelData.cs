@@ -1,5 +1,6 @@
 // Stand-in for the host's travel data model (Fenvato.TravelData): the booking file and its
 // segments, in the plain form the example host reads from a booking file.
+using System;
 using System.Collections.Generic;
 
 namespace Fenvato.TravelData
@@ -17,6 +18,10 @@ namespace Fenvato.TravelData
         public List<string> HeaderLines { get; set; } = new List<string>();
 
         public List<OtherSegment> OtherSegments { get; set; } = new List<OtherSegment>();
+
+        public List<Person> Passengers { get; set; } = new List<Person>();
+
+        public IEnumerable<Segment> Segments => OtherSegments;
     }
 
     public class Segment
@@ -24,20 +29,103 @@ namespace Fenvato.TravelData
         public int SegmentNumber { get; set; }
 
         public string SegmentStatusCode { get; set; }
+
+        public DateTime StartDateTime { get; set; }
+    }
+
+    public enum SegmentType
+    {
+        AUXILIARY_LINE,
     }
 
     public class OtherSegment : Segment
     {
         public string Description { get; set; }
+
+        public SegmentType SegmentType { get; set; }
+
+        public string VendorCode { get; set; }
+
+        public int NumberOfPersons { get; set; }
+    }
+
+    public class AirSegment : Segment
+    {
+        public Guid Id { get; set; } = Guid.NewGuid();
+    }
+
+    public class OpenAirSegment : Segment
+    {
+    }
+
+    public class ArrivalUnknownSegment : Segment
+    {
+    }
+
+    public class TrainSegment : Segment
+    {
+    }
+
+    public class HotelSegment : Segment
+    {
+    }
+
+    public class CarRentalSegment : Segment
+    {
+    }
+
+    public class CruiseSegment : Segment
+    {
+    }
+
+    public class DueOrPaidSegment : Segment
+    {
+    }
+
+    public enum PassengerType
+    {
+        ADT,
+        CHD,
+        INF,
+    }
+
+    public class Person
+    {
+        public PassengerType PassengerType { get; set; }
+
+        public string SpecificPassengerTypeCode { get; set; }
+    }
+
+    public static class PassengerTypeExtensions
+    {
+        /// <summary>
+        /// The passenger's type code: the specific code when there is one, else the type's own.
+        /// </summary>
+        public static string ToCode(this PassengerType type, string specificCode) =>
+            string.IsNullOrEmpty(specificCode) ? type.ToString() : specificCode;
+    }
+
+    public class RailStation
+    {
+        public string Code { get; set; }
+
+        public Dictionary<string, string> VendorStationCodes { get; set; } = new Dictionary<string, string>();
     }
 }
 
 namespace Fenvato.TravelData.Factory
 {
     /// <summary>
+    /// The host connection's communication factory.
+    /// </summary>
+    public class CommunicationFactory
+    {
+    }
+
+    /// <summary>
     /// The host connection's Galileo communication factory.
     /// </summary>
-    public class GalileoFactory
+    public class GalileoFactory : CommunicationFactory
     {
     }
 }
@@ -54,5 +142,18 @@ namespace Fenvato.TravelData.SharedServices
         public string SessionToken { get; set; }
 
         public string SecurityContextToken { get; set; }
+    }
+}
+
+namespace Fenvato.TravelData.Helpers
+{
+    public class ItineraryHelper
+    {
+        public static ItineraryHelper Instance { get; } = new ItineraryHelper();
+
+        /// <summary>
+        /// Segment numbers in the host's entry form: 1.2.3
+        /// </summary>
+        public string GetSegmentsFormatFromListOfNumbers(List<int> numbers) => string.Join(".", numbers);
     }
 }

@@ -6,13 +6,16 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using Autofac;
 using Fenvato.Smartpoint.Common;
+using Fenvato.Smartpoint.Controls;
 using Fenvato.Smartpoint.Helpers.Core;
 using Fenvato.SmartpointPro.Container;
 using Fenvato.SmartpointPro.Framework.Interfaces;
 using Fenvato.TravelData;
 using Newtonsoft.Json;
+using SmartpointPro.Environment;
 
 namespace ExampleHost
 {
@@ -25,9 +28,15 @@ namespace ExampleHost
         {
             "Fenvato.Smartpoint.Plugins.APIRailCancel",
             "Fenvato.Smartpoint.Plugins.APIContentReport",
+            "Fenvato.Smartpoint.PNRViewer.Module.ContentBroker",
         };
 
         public static IBookingFileService BookingFileService { get; } = new BookingFileService();
+
+        /// <summary>
+        /// The PNR viewer modules of the parts, which the host's PNR viewer asks about each segment.
+        /// </summary>
+        public static List<BasePNRViewer> Viewers { get; } = new List<BasePNRViewer>();
 
         /// <summary>
         /// Registers the host's services, loads every part's plug-ins, then raises plug-ins
@@ -37,6 +46,8 @@ namespace ExampleHost
         {
             PnrAssistContainer.Builder.RegisterType<SmartpointCoreService>().As<ISmartpointCoreService>().SingleInstance();
             PnrAssistContainer.Builder.RegisterInstance(BookingFileService).As<IBookingFileService>();
+            EnvironmentHelper.Instance.Endpoints["JWTEndpoint"] = "http://localhost/jwt";
+            EnvironmentHelper.Instance.Endpoints["ReportingService"] = "http://localhost/reporting";
 
             foreach (Type type in Parts.SelectMany(LoadTypes))
             {
@@ -49,6 +60,15 @@ namespace ExampleHost
                         plugin.Execute();
                         CoreHelper.Instance.Plugins.Add(plugin);
                         return "loaded";
+                    });
+                }
+
+                if (type.IsSubclassOf(typeof(BasePNRViewer)) && !type.IsAbstract)
+                {
+                    Report("PNR viewer " + type.FullName, () =>
+                    {
+                        Viewers.Add((BasePNRViewer)Activator.CreateInstance(type));
+                        return "created";
                     });
                 }
             }
@@ -72,6 +92,11 @@ namespace ExampleHost
                         BookingFileService.CurrentBookingFile = JsonConvert.DeserializeObject<BookingFile>(File.ReadAllText(Path.Combine(folder, rest)));
                         return "current booking " + BookingFileService.CurrentBookingFile.RecordLocator;
                     });
+                    foreach (OtherSegment segment in BookingFileService.CurrentBookingFile?.OtherSegments ?? new List<OtherSegment>())
+                    {
+                        Report("segment " + segment.SegmentNumber + " " + segment.Description, () => ShowSegment(segment));
+                    }
+
                     break;
                 case "entry":
                     Report(line, () =>
@@ -107,6 +132,22 @@ namespace ExampleHost
             return 0;
         }
 
+        /// <summary>
+        /// As the host's PNR viewer: the first PNR viewer that handles the segment draws its line.
+        /// </summary>
+        private static string ShowSegment(OtherSegment segment)
+        {
+            BasePNRViewer viewer = Viewers.FirstOrDefault(v => v.HandleOtherSegment(segment));
+            return viewer == null ? "no PNR viewer handles it" : DrawLine(viewer, segment);
+        }
+
+        /// <summary>
+        /// Kept apart because the line is a WPF Span: only this method needs WPF.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static string DrawLine(BasePNRViewer viewer, OtherSegment segment) =>
+            "drawn by " + viewer.GetType().Name + ": " + viewer.GetSpanLine(segment).GetType().Name;
+
         private static IEnumerable<Type> LoadTypes(string part)
         {
             try
@@ -130,8 +171,23 @@ namespace ExampleHost
         private static object Value(string text)
         {
             string[] names = text.Split('.');
-            Type enumType = names.Length == 2 ? typeof(HostPlugin).Assembly.GetTypes().FirstOrDefault(t => t.IsEnum && t.Name == names[0]) : null;
+            Type enumType = names.Length == 2 ? SdkTypes().FirstOrDefault(t => t.IsEnum && t.Name == names[0]) : null;
             return enumType != null ? Enum.Parse(enumType, names[1]) : text;
+        }
+
+        /// <summary>
+        /// The host SDK's types that load here: those that derive from WPF types do not.
+        /// </summary>
+        private static IEnumerable<Type> SdkTypes()
+        {
+            try
+            {
+                return typeof(HostPlugin).Assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                return e.Types.Where(t => t != null);
+            }
         }
 
         private static string Print(Dictionary<string, object> result) =>

@@ -4,7 +4,6 @@ using Fenvato.Smartpoint.CommonLibrary.Interfaces;
 using Fenvato.Smartpoint.Helpers.AgentAlerts;
 using Fenvato.MvvmHelper;
 using Fenvato.MvvmHelper.ViewModels;
-using Fenvato.Smartpoint.Extensions;
 using Fenvato.Smartpoint.Helpers;
 using Fenvato.Smartpoint.Helpers.UI;
 using Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.Helpers;

@@ -20,6 +20,8 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.Views
 
         private void ValidationUserControl_Loaded(object sender, RoutedEventArgs e)
         {
+            // The view model looks up the booking's e-mail address once the screen is shown.
+            (this.DataContext as ViewModels.LccMailPopUpViewModel)?.LoadedCommand.Execute(null);
         }
     }
 }

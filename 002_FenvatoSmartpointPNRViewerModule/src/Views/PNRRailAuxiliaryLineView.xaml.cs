@@ -1,7 +1,8 @@
-using Fenvato.MvvmHelper.Extensions;
 using Fenvato.Smartpoint.Controls.Pnr.Views;
 using Fenvato.Smartpoint.Helpers.UI;
+using Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.ViewModels;
 using System;
+using System.ComponentModel;
 using System.Windows;
 
 namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.Views
@@ -20,7 +21,24 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.Views
             // The handler is tied to Unloaded, so the view model is disposed every time this view
             // leaves the tree.
             this.Unloaded += this.OnDispatcherShutDownStarted;
+            // The detail lines are a Span that the view model builds, and inlines cannot be bound,
+            // so the view shows each new one itself.
+            this.DataContextChanged += (sender, e) =>
+            {
+                if (e.NewValue is INotifyPropertyChanged viewModel)
+                {
+                    viewModel.PropertyChanged += this.OnViewModelPropertyChanged;
+                }
+            };
+        }
 
+        private void OnViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "ExpanderSpan")
+            {
+                this.ExpanderDetail.Inlines.Clear();
+                this.ExpanderDetail.Inlines.Add(((PNRRailAuxiliaryLineViewModel)sender).ExpanderSpan);
+            }
         }
 
         private void OnDispatcherShutDownStarted(object sender, EventArgs eventArgs)

@@ -1,4 +1,4 @@
-namespace Fenvato.Quavanor.PNRViewer.Module.ContentBroker.Properties {
+namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.Properties {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
     [System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
@@ -16,7 +16,7 @@ namespace Fenvato.Quavanor.PNRViewer.Module.ContentBroker.Properties {
         public static System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    System.Resources.ResourceManager temp = new System.Resources.ResourceManager("Fenvato.Quavanor.PNRViewer.Module.ContentBroker.Properties.Resources", typeof(Resources).Assembly);
+                    System.Resources.ResourceManager temp = new System.Resources.ResourceManager("Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.Properties.Resources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
