@@ -1,5 +1,5 @@
-// Stand-in for the host's environment settings (SmartpointPro.Environment): the service endpoints,
-// by name. None is configured here.
+// Stand-in for the host's environment settings (SmartpointPro.Environment): the service endpoints
+// by name, which the host sets.
 using System.Collections.Generic;
 
 namespace SmartpointPro.Environment

@@ -60,7 +60,21 @@ namespace Fenvato.SmartpointPro.Framework.Interfaces
     {
         object CommunicationFactory { get; }
 
+        ConnectionType ConnectionType { get; }
+
+        HostUserSettings HostUserSettings { get; }
+
         ReadOnlyCollection<string> SendEntry(string entry);
+    }
+
+    public class ConnectionType
+    {
+        public string TypeString { get; set; }
+    }
+
+    public class HostUserSettings
+    {
+        public string CurrentPcc { get; set; }
     }
 
     public interface IBookingFileService
@@ -168,6 +182,10 @@ namespace Fenvato.SmartpointPro.Framework.Interfaces
         public static BookingFile Booking { get; set; }
 
         public object CommunicationFactory { get; } = new GalileoFactory();
+
+        public ConnectionType ConnectionType { get; } = new ConnectionType();
+
+        public HostUserSettings HostUserSettings { get; } = new HostUserSettings();
 
         public ReadOnlyCollection<string> SendEntry(string entry)
         {

@@ -6,14 +6,17 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using Autofac;
 using Fenvato.Smartpoint.Common;
 using Fenvato.Smartpoint.Enterprise.Handlers;
+using Fenvato.Smartpoint.Controls;
 using Fenvato.Smartpoint.Helpers.Core;
 using Fenvato.SmartpointPro.Container;
 using Fenvato.SmartpointPro.Framework.Interfaces;
 using Fenvato.TravelData;
 using Newtonsoft.Json;
+using SmartpointPro.Environment;
 
 namespace ExampleHost
 {
@@ -27,9 +30,15 @@ namespace ExampleHost
             "Fenvato.Smartpoint.Plugins.APIRailCancel",
             "Fenvato.Smartpoint.Plugins.APIContentReport",
             "Fenvato.Smartpoint.Plugins.APIContentImport",
+            "Fenvato.Smartpoint.PNRViewer.Module.ContentBroker",
         };
 
         public static IBookingFileService BookingFileService { get; } = new BookingFileService();
+
+        /// <summary>
+        /// The PNR viewer modules of the parts, which the host's PNR viewer asks about each segment.
+        /// </summary>
+        public static List<BasePNRViewer> Viewers { get; } = new List<BasePNRViewer>();
 
         /// <summary>
         /// Registers the host's services, loads every part's plug-ins, then raises plug-ins
@@ -40,6 +49,8 @@ namespace ExampleHost
             PnrAssistContainer.Builder.RegisterType<SmartpointCoreService>().As<ISmartpointCoreService>().SingleInstance();
             PnrAssistContainer.Builder.RegisterInstance(BookingFileService).As<IBookingFileService>();
             PnrAssistContainer.Builder.RegisterType<TraveldataService>().As<ITraveldataService>().SingleInstance();
+            EnvironmentHelper.Instance.Endpoints["JWTEndpoint"] = "http://localhost/jwt";
+            EnvironmentHelper.Instance.Endpoints["ReportingService"] = "http://localhost/reporting";
 
             foreach (Type type in Parts.SelectMany(part => LoadTypes(Assembly.Load(part), true)))
             {
@@ -52,6 +63,15 @@ namespace ExampleHost
                         plugin.Execute();
                         CoreHelper.Instance.Plugins.Add(plugin);
                         return "loaded";
+                    });
+                }
+
+                if (type.IsSubclassOf(typeof(BasePNRViewer)) && !type.IsAbstract)
+                {
+                    Report("PNR viewer " + type.FullName, () =>
+                    {
+                        Viewers.Add((BasePNRViewer)Activator.CreateInstance(type));
+                        return "created";
                     });
                 }
             }
@@ -75,6 +95,11 @@ namespace ExampleHost
                         BookingFileService.CurrentBookingFile = JsonConvert.DeserializeObject<BookingFile>(File.ReadAllText(Path.Combine(folder, rest)));
                         return "current booking " + BookingFileService.CurrentBookingFile.RecordLocator;
                     });
+                    foreach (OtherSegment segment in BookingFileService.CurrentBookingFile?.OtherSegments ?? new List<OtherSegment>())
+                    {
+                        Report("segment " + segment.SegmentNumber + " " + segment.Description, () => ShowSegment(segment));
+                    }
+
                     break;
                 case "entry":
                     Report(line, () =>
@@ -109,6 +134,22 @@ namespace ExampleHost
 
             return 0;
         }
+
+        /// <summary>
+        /// As the host's PNR viewer: the first PNR viewer that handles the segment draws its line.
+        /// </summary>
+        private static string ShowSegment(OtherSegment segment)
+        {
+            BasePNRViewer viewer = Viewers.FirstOrDefault(v => v.HandleOtherSegment(segment));
+            return viewer == null ? "no PNR viewer handles it" : DrawLine(viewer, segment);
+        }
+
+        /// <summary>
+        /// Kept apart because the line is a WPF Span: only this method needs WPF.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static string DrawLine(BasePNRViewer viewer, OtherSegment segment) =>
+            "drawn by " + viewer.GetType().Name + ": " + viewer.GetSpanLine(segment).GetType().Name;
 
         /// <summary>
         /// The types of the assembly that load here; those that need WPF are reported when asked.
