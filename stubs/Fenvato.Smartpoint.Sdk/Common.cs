@@ -1,7 +1,10 @@
 // Stand-in for the host SDK's plug-in contract (Fenvato.Smartpoint.Common): the base class the
-// host loads, the attributes it reads, and the host output that the other stand-ins write to.
+// host loads, the attributes it reads, and the host output that the other stand-ins write to;
+// also the host's windows, task waiting and settings provider.
 using System;
 using System.Collections.Generic;
+using System.Configuration;
+using System.Threading.Tasks;
 
 namespace Fenvato.Smartpoint.Common
 {
@@ -48,5 +51,32 @@ namespace Fenvato.Smartpoint.Common
             Lines.Add(kind + ": " + text);
             Console.WriteLine("  [" + kind + "] " + text);
         }
+    }
+
+    /// <summary>
+    /// A window the host shows, found again by its id.
+    /// </summary>
+    public interface ISmartpointWindow
+    {
+        string SmartWindowID { get; }
+
+        void Close();
+    }
+
+    public static class TaskExtensions
+    {
+        /// <summary>
+        /// Waits for the task while the host's window stays responsive; a faulted task does not
+        /// throw here.
+        /// </summary>
+        public static void WaitWithPumping(this Task task) => ((IAsyncResult)task).AsyncWaitHandle.WaitOne();
+    }
+
+    /// <summary>
+    /// The host's provider that keeps each plug-in's settings in its own file; here the
+    /// framework's local file provider.
+    /// </summary>
+    public class IndividualConfigFileSettingsProvider : LocalFileSettingsProvider
+    {
     }
 }

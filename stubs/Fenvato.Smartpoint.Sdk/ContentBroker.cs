@@ -1,6 +1,9 @@
 // Stand-in for the host SDK's content-broker client (Fenvato.TravelData.ContentBroker): the
 // factories stand in for the remote booking service and refuse any request without a licence key.
 using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using Fenvato.TravelData;
 using Fenvato.TravelData.ContentBroker.Enums;
 using Fenvato.TravelData.ContentBroker.Interfaces;
 using Fenvato.TravelData.Factory;
@@ -44,6 +47,19 @@ namespace Fenvato.TravelData.ContentBroker.Factory
     public class RefundFactory : ContentBrokerFactoryBase
     {
     }
+
+    public class CommercialCardsFactory : ContentBrokerFactoryBase
+    {
+        /// <summary>
+        /// The rail reference-data service is not here either: the request finds no service.
+        /// </summary>
+        public XElement GetDataFromRestService<TReq>(TReq request, string service, ref List<string> errors, string method)
+        {
+            errors ??= new List<string>();
+            errors.Add(NoService);
+            return null;
+        }
+    }
 }
 
 namespace Fenvato.TravelData.ContentBroker.Helpers
@@ -57,6 +73,21 @@ namespace Fenvato.TravelData.ContentBroker.Helpers
         public static void RefreshTokenInfo(GalileoFactory factory, bool force)
         {
         }
+    }
+
+    /// <summary>
+    /// The rail stations the host knows, looked up by their code.
+    /// </summary>
+    public class RailStationsHelper
+    {
+        public static RailStationsHelper Instance { get; } = new RailStationsHelper();
+
+        /// <summary>
+        /// Host side: the known stations (none until the host adds some).
+        /// </summary>
+        public List<RailStation> Stations { get; } = new List<RailStation>();
+
+        public List<RailStation> GetStationsByUCode(string code, string vendorCode) => Stations.Where(s => s.Code == code).ToList();
     }
 }
 

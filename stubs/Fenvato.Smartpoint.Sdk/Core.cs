@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using Fenvato.Smartpoint.Common;
+using Fenvato.SmartpointPro.Framework.Interfaces;
 using Fenvato.TravelData;
 
 namespace Fenvato.Smartpoint.Helpers.Core
@@ -27,6 +28,8 @@ namespace Fenvato.Smartpoint.Helpers.Core
     public class TEControl
     {
         public Gds Gds { get; set; } = Gds.Galileo;
+
+        public IHostConnection Connection { get; set; } = new HostConnection();
     }
 
     public class TerminalCommunication

@@ -1,5 +1,6 @@
 // Stand-in for the host's enterprise helpers (Fenvato.Smartpoint.Enterprise.*): tenant and
-// licence checks, which give no token and no key here, and the rail segment helper.
+// licence checks, which give no token and no key here, the rail segment helper, and the
+// configured non-host carriers with their models.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -29,6 +30,14 @@ namespace Fenvato.Smartpoint.Enterprise.Helpers
     }
 
     /// <summary>
+    /// The XML form of the tenant's rail activation token.
+    /// </summary>
+    public class AuthorizationToken
+    {
+        public string LicenseKey { get; set; }
+    }
+
+    /// <summary>
     /// The agency's licence. There is no licence key here.
     /// </summary>
     public class AuthorizationHelper
@@ -54,6 +63,12 @@ namespace Fenvato.Smartpoint.Enterprise.Helpers
         /// </summary>
         public List<Segment> GetTurSegments(BookingFile bookingFile, string bookingReference) =>
             bookingFile?.OtherSegments.Where(s => GetRailSegmentBookingRef(s) == bookingReference).Cast<Segment>().ToList() ?? new List<Segment>();
+
+        /// <summary>
+        /// Whether the supplier looks cards up by the holder's name and date of birth; every
+        /// supplier does here.
+        /// </summary>
+        public bool IsRetrieveCardsByPassengerDetailsAllowed(string supplierCode) => true;
     }
 
     public static class RailExtensions
@@ -66,6 +81,89 @@ namespace Fenvato.Smartpoint.Enterprise.Helpers
         /// </summary>
         public static string ToRailString(this OtherSegment segment, BookingFile bookingFile) =>
             segment.SegmentNumber + " " + segment.Description;
+    }
+}
+
+namespace Fenvato.Smartpoint.Enterprise.LocalModels.Enums
+{
+    public enum NHCVendorAction
+    {
+        PURCHASECARDS,
+        VOIDCARDS,
+    }
+
+    public enum ReferenceDataType
+    {
+        Class,
+        Payment,
+        Fulfilment,
+    }
+}
+
+namespace Fenvato.Smartpoint.Enterprise.LocalModels
+{
+    using Fenvato.Smartpoint.Enterprise.LocalModels.Enums;
+
+    /// <summary>
+    /// A non-host carrier the agency has configured, with the card actions it allows.
+    /// </summary>
+    public class NonHostCarrierModel
+    {
+        public string Carrier { get; set; }
+        public string IataCode { get; set; }
+        public bool Enabled { get; set; }
+        public List<NHCVendorAction> Actions { get; set; } = new List<NHCVendorAction>();
+
+        public bool IsPurchaseCardsEnabled() => Actions.Contains(NHCVendorAction.PURCHASECARDS);
+
+        public bool IsVoidCardsEnabled() => Actions.Contains(NHCVendorAction.VOIDCARDS);
+    }
+
+    public class BindableBaseModel
+    {
+    }
+
+    /// <summary>
+    /// A rail card offer as the trip-quote wishlist takes it.
+    /// </summary>
+    public class RailCardOptionModel
+    {
+        public string CardTypeText { get; set; }
+        public string Action { get; set; }
+        public string VendorCode { get; set; }
+        public string VendorName { get; set; }
+        public string FromZoneName { get; set; }
+        public string ToZoneName { get; set; }
+        public DateTime ValidFrom { get; set; }
+        public DateTime ValidTo { get; set; }
+        public string ClassName { get; set; }
+        public string ClassCode { get; set; }
+        public string OperatedBy { get; set; }
+        public string Equipment { get; set; }
+        public string TariffCode { get; set; }
+        public string PassengerTypeCode { get; set; }
+        public double Discount { get; set; }
+        public double Price { get; set; }
+        public string Rules { get; set; }
+        public string TravelerName { get; set; }
+        public string CardNumber { get; set; }
+        public string CurrencyCode { get; set; }
+        public string ReceiptNumber { get; set; }
+    }
+}
+
+namespace Fenvato.Smartpoint.Enterprise.Models
+{
+    using Fenvato.Smartpoint.Enterprise.LocalModels;
+
+    /// <summary>
+    /// The agency's configuration: the non-host carriers it has set up (none until the host sets them).
+    /// </summary>
+    public class SmartpointProConfiguration
+    {
+        public static SmartpointProConfiguration Instance { get; } = new SmartpointProConfiguration();
+
+        public List<NonHostCarrierModel> ConfiguredCarriers { get; } = new List<NonHostCarrierModel>();
     }
 }
 

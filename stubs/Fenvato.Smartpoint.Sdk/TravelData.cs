@@ -30,6 +30,11 @@ namespace Fenvato.TravelData
     {
         public string Description { get; set; }
     }
+
+    public class RailStation
+    {
+        public string Code { get; set; }
+    }
 }
 
 namespace Fenvato.TravelData.Factory

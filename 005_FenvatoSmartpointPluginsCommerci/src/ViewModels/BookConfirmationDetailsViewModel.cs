@@ -10,8 +10,6 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
     using Plugins.CommercialCards.Models;
     using Fenvato.MvvmHelper.ViewModels;
     using Fenvato.Smartpoint.Enterprise.LocalModels.CommercialCardsModels.ResponseModels;
-    using Fenvato.Smartpoint.Plugins.CommercialCards.Controls;
-    using Fenvato.Smartpoint.Plugins.CommercialCards.Enums;
     using Fenvato.Smartpoint.Plugins.CommercialCards.Properties;
     using System.Collections.ObjectModel;
 

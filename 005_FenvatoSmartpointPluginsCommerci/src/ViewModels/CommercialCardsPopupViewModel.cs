@@ -9,7 +9,6 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
     using Fenvato.Smartpoint.Enterprise.Models;
     using Fenvato.MvvmHelper;
     using System.Collections.ObjectModel;
-    using Fenvato.Smartpoint.Enterprise.Interfaces;
     using Fenvato.Smartpoint.Helpers.Core;
     using Fenvato.Smartpoint.Enterprise.LocalModels;
     using Fenvato.Smartpoint.Enterprise.LocalModels.Enums;

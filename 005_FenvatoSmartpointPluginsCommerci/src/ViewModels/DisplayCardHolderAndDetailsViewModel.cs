@@ -7,7 +7,6 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
     using Fenvato.Smartpoint.Enterprise.LocalModels.CommercialCardsModels.ResponseModels;
     using Fenvato.Smartpoint.Plugins.CommercialCards.Helpers;
     using Fenvato.Smartpoint.Enterprise.Models;
-    using Telerik.Windows.Controls;
     using Properties;
     using System.Globalization;
     using Models;

@@ -438,8 +438,9 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
         }
 
         /// <summary>
-        /// Only the first purchase step can disable Next. It needs either display-all mode or valid
-        /// card reference details; every other step leaves Next enabled.
+        /// Only the first purchase step can disable Next. It needs either passenger-details mode,
+        /// which retrieves all the holder's cards, or valid card reference details; every other
+        /// step leaves Next enabled.
         /// </summary>
         public bool CheckNextButtonEnabled()
         {
@@ -447,7 +448,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
             if (ActualView is EnterCardHolderView)
             {
                 EnterCardHolderViewModel enterCardHolderVM = GetDataContextFromViewType<EnterCardHolderViewModel, EnterCardHolderView>();
-                nextButtonEnabled = enterCardHolderVM.InformationType == InformationTypeRadioButton.DisplayAllCards || enterCardHolderVM.IsCardReferenceInformationValid();
+                nextButtonEnabled = enterCardHolderVM.InformationType == InformationTypeRadioButton.PassengerDetails || enterCardHolderVM.IsCardReferenceInformationValid();
             }
             IsEnabledNextButton = nextButtonEnabled;
             return nextButtonEnabled;
@@ -799,7 +800,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                 }
                 else
                 {
-                    checkPermision.Add(string.Format(Resources.ERROR_FILE_PATH_NOT_EXIST, path));
+                    checkPermision.Add(string.Format(Resources.ERROR_FILE_PATH_NOT_EXIST, path, nameof(Settings.Default.APIRailCardBackOfficeFileLocation)));
                 }
             }
             #endregion
