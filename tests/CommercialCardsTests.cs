@@ -15,8 +15,10 @@ using Xunit;
 namespace Fenvato.Smartpoint.Tests
 {
     [Collection("host")]
-    public class CommercialCardsTests
+    public class CommercialCardsTests : IDisposable
     {
+        public void Dispose() => SmartpointProConfiguration.Instance.ConfiguredCarriers.Clear();
+
         /// <summary>
         /// The SNCF card catalogue: one card for each passenger type, and one from another issuer.
         /// </summary>
@@ -31,12 +33,10 @@ namespace Fenvato.Smartpoint.Tests
             return new CommercialCardsResponseModel { DiscountCardsPerVendor = { new VendorCodes { VendorDiscountCards = cards } } };
         }
 
-        [Theory]
-        [InlineData(true, "PURCHASECARDS", "", "PURCHASE")]
-        [InlineData(true, "VOIDCARDS", "PURCHASECARDS", "VOID")]
-        [InlineData(true, "PURCHASECARDS VOIDCARDS", "", "PURCHASE VOID")]
-        [InlineData(false, "", "PURCHASECARDS VOIDCARDS", "")]
-        public void ThePopupOffersTheActionsOfTheEnabledCarriers(bool visible, string enabledActions, string disabledActions, string options)
+        /// <summary>
+        /// The agency's carriers: an enabled and a disabled one, each with the card actions given.
+        /// </summary>
+        private static void ConfigureCarriers(string enabledActions, string disabledActions)
         {
             SmartpointProConfiguration.Instance.ConfiguredCarriers.Clear();
             foreach (var carrier in new[] { (true, enabledActions), (false, disabledActions) })
@@ -49,6 +49,32 @@ namespace Fenvato.Smartpoint.Tests
                     Actions = carrier.Item2.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(a => (NHCVendorAction)Enum.Parse(typeof(NHCVendorAction), a)).ToList(),
                 });
             }
+        }
+
+        [Fact]
+        public void EachPopupOptionOpensItsWizardThroughTheHost()
+        {
+            ConfigureCarriers("PURCHASECARDS VOIDCARDS", "");
+
+            var popup = new CommercialCardsPopupViewModel();
+
+            Assert.Equal(2, popup.PopupMenuOptions.Count);
+            foreach (var option in popup.PopupMenuOptions)
+            {
+                // The plug-in's command builds the wizard, whose window and views need WPF.
+                Exception wizard = Record.Exception(() => popup.SendInvokedCommand.Execute(option.InvokedMethod));
+                Assert.Contains("PresentationFramework", wizard?.Message);
+            }
+        }
+
+        [Theory]
+        [InlineData(true, "PURCHASECARDS", "", "PURCHASE")]
+        [InlineData(true, "VOIDCARDS", "PURCHASECARDS", "VOID")]
+        [InlineData(true, "PURCHASECARDS VOIDCARDS", "", "PURCHASE VOID")]
+        [InlineData(false, "", "PURCHASECARDS VOIDCARDS", "")]
+        public void ThePopupOffersTheActionsOfTheEnabledCarriers(bool visible, string enabledActions, string disabledActions, string options)
+        {
+            ConfigureCarriers(enabledActions, disabledActions);
 
             var popup = new CommercialCardsPopupViewModel();
 

@@ -3,6 +3,7 @@
 // also the host's windows, task waiting and settings provider.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Configuration;
 using System.Threading.Tasks;
 
@@ -59,6 +60,16 @@ namespace Fenvato.Smartpoint.Common
     public interface ISmartpointWindow
     {
         string SmartWindowID { get; }
+
+        string Title { get; set; }
+
+        object Content { get; set; }
+
+        event CancelEventHandler Closing;
+
+        event EventHandler Closed;
+
+        void Show();
 
         void Close();
     }

@@ -25,6 +25,7 @@ namespace ExampleHost
         {
             "Fenvato.Smartpoint.Plugins.APIRailCancel",
             "Fenvato.Smartpoint.Plugins.APIContentReport",
+            "0220.00.CommercialCards",
         };
 
         public static IBookingFileService BookingFileService { get; } = new BookingFileService();

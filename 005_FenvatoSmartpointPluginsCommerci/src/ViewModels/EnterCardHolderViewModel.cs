@@ -469,11 +469,13 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
             switch ((String)parameter)
             {
                 case "CardReference":
+                    InformationType = InformationTypeRadioButton.CardReference;
                     ActualInformationView = InformationTypeViews.First(v => v.GetType() == typeof(EnterCardReferenceView));
                     break;
 
                 case "PassengerDetails":
                 default:
+                    InformationType = InformationTypeRadioButton.PassengerDetails;
                     ActualInformationView = InformationTypeViews.First(v => v.GetType() == typeof(PassengerDetailsView));
                     break;
             }

@@ -10,6 +10,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Views
     {
         public DisplayShopView()
         {
+            InitializeComponent();
             DataContext = new DisplayShopViewModel();
         }
     }

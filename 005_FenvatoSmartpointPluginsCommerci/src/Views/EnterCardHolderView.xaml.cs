@@ -10,7 +10,17 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Views
     {
         public EnterCardHolderView()
         {
+            InitializeComponent();
             DataContext = new EnterCardHolderViewModel();
+        }
+
+        /// <summary>
+        /// A supplier chosen, or preselected when the step is loaded, loads that supplier's
+        /// corporate and discount cards.
+        /// </summary>
+        private void OnSupplierChanged(object sender, SelectionChangedEventArgs e)
+        {
+            ((EnterCardHolderViewModel)DataContext).LoadCommercialCardsCommand.Execute(null);
         }
     }
 }

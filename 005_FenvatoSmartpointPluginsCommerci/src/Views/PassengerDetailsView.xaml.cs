@@ -7,5 +7,9 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Views
     /// </summary>
     public partial class PassengerDetailsView : UserControl
     {
+        public PassengerDetailsView()
+        {
+            InitializeComponent();
+        }
     }
 }

@@ -10,6 +10,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Views
     {
         public SummaryPurchaseView()
         {
+            InitializeComponent();
             DataContext = new SummaryPurchaseViewModel();
         }
     }

@@ -10,6 +10,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Views
     {
         public VoidSelectCardView()
         {
+            InitializeComponent();
             DataContext = new VoidSelectCardViewModel();
         }
     }

@@ -10,6 +10,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Views
     {
         public VoidSummaryPurchaseView()
         {
+            InitializeComponent();
             DataContext = new VoidSummaryPurchaseViewModel();
         }
     }
