@@ -1,6 +1,6 @@
 // Stand-in for the host SDK's plug-in contract (Fenvato.Smartpoint.Common): the base class the
-// host loads, the attributes it reads, the host output that the other stand-ins write to, and the
-// host's wait for a task.
+// host loads, the attributes it reads, the host output that the other stand-ins write to, the
+// host's windows, its wait for a task and its settings provider.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -51,6 +51,10 @@ namespace Fenvato.Smartpoint.Common
         System.Windows.WindowStartupLocation WindowStartupLocation { get; set; }
 
         event System.ComponentModel.CancelEventHandler Closing;
+
+        event EventHandler Closed;
+
+        void Show();
 
         bool? ShowDialog();
 

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using Fenvato.Smartpoint.Common;
+using Fenvato.SmartpointPro.Framework.Interfaces;
 using Fenvato.TravelData;
 
 namespace Fenvato.Smartpoint.Helpers.Core

@@ -1,6 +1,6 @@
-// Stand-in for the host's UI, PNR and tracing helpers (Fenvato.Smartpoint.Helpers.*): the current
-// terminal, its booking, the host's windows, busy indicator, agent alerts and trace. UI calls write
-// to HostOutput; members that name WPF types fail only when called.
+// Stand-in for the host's PNR, tracing and agent-alert helpers (Fenvato.Smartpoint.Helpers.*):
+// the terminal's booking, the busy indicator, the web link window, agent alerts and trace. UI
+// calls write to HostOutput; members that name WPF types fail only when called.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -44,40 +44,6 @@ namespace Fenvato.Smartpoint.Helpers.AgentAlerts
 
 namespace Fenvato.Smartpoint.Helpers.UI
 {
-    /// <summary>
-    /// A host dialog window: showing and closing it are written to the console.
-    /// </summary>
-    public class SmartDialogWindow : ISmartpointWindow
-    {
-        public SmartDialogWindow(string id) => SmartWindowID = id;
-
-        public string SmartWindowID { get; }
-        public string Title { get; set; }
-        public object Content { get; set; }
-        public ResizeMode ResizeMode { get; set; }
-        public SizeToContent SizeToContent { get; set; }
-        public WindowStartupLocation WindowStartupLocation { get; set; }
-
-        public event CancelEventHandler Closing;
-
-        public bool? ShowDialog()
-        {
-            HostOutput.Write("window", "shown " + Title);
-            return true;
-        }
-
-        public void Close()
-        {
-            var args = new CancelEventArgs();
-            Closing?.Invoke(this, args);
-            if (!args.Cancel)
-            {
-                UIHelper.Instance.SmartpointWindows.Remove(this);
-                HostOutput.Write("window", "closed " + Title);
-            }
-        }
-    }
-
     public class CommonHelper
     {
         public static CommonHelper Instance { get; } = new CommonHelper();

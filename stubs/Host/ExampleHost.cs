@@ -31,6 +31,7 @@ namespace ExampleHost
             "Fenvato.Smartpoint.Plugins.APIContentReport",
             "Fenvato.Smartpoint.Plugins.APIContentImport",
             "Fenvato.Smartpoint.PNRViewer.Module.ContentBroker",
+            "0220.00.CommercialCards",
         };
 
         public static IBookingFileService BookingFileService { get; } = new BookingFileService();
