@@ -14,3 +14,15 @@ namespace Fenvato.SmartpointPro.Container
         public static void Initialize() => Instance = Builder.Build();
     }
 }
+
+namespace Fenvato.Smartpoint.Container
+{
+    public static class SmartpointContainer
+    {
+        public static ContainerBuilder Builder { get; } = new ContainerBuilder();
+
+        public static IContainer Instance { get; private set; }
+
+        public static void Initialize() => Instance = Builder.Build();
+    }
+}

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using Fenvato.Smartpoint.Common;
+using Fenvato.Smartpoint.Controls;
 using Fenvato.TravelData;
 
 namespace Fenvato.Smartpoint.Helpers.Core
@@ -27,6 +28,17 @@ namespace Fenvato.Smartpoint.Helpers.Core
     public class TEControl
     {
         public Gds Gds { get; set; } = Gds.Galileo;
+
+        /// <summary>
+        /// Kept as object, so that the terminal loads without WPF.
+        /// </summary>
+        private object smartpointUserControl;
+
+        public SmartpointUserControl SmartpointUserControl
+        {
+            get => (SmartpointUserControl)smartpointUserControl;
+            set => smartpointUserControl = value;
+        }
     }
 
     public class TerminalCommunication
@@ -50,6 +62,8 @@ namespace Fenvato.Smartpoint.Helpers.Core
 
         public event EventHandler<CoreHelperEventArgs> OnPluginsLoaded;
         public event EventHandler<CoreHelperEventArgs> OnSmartpointReady;
+        public event EventHandler<CoreHelperEventArgs> OnUserEmulated;
+        public event EventHandler<CoreHelperEventArgs> OnWorkareaChanged;
 
         public TerminalCommunication TerminalCommunication { get; } = new TerminalCommunication();
 
@@ -61,6 +75,12 @@ namespace Fenvato.Smartpoint.Helpers.Core
         public void RaisePluginsLoaded() => OnPluginsLoaded?.Invoke(this, new CoreHelperEventArgs());
 
         public void RaiseSmartpointReady() => OnSmartpointReady?.Invoke(this, new CoreHelperEventArgs());
+
+        public void RaiseUserEmulated() => OnUserEmulated?.Invoke(this, new CoreHelperEventArgs());
+
+        public void RaiseWorkareaChanged() => OnWorkareaChanged?.Invoke(this, new CoreHelperEventArgs());
+
+        public void RestartSmartpoint() => HostOutput.Write("host", "restart");
 
         /// <summary>
         /// Calls the loaded plug-in method whose PluginInvokedMethod command matches, with the

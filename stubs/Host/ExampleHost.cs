@@ -8,7 +8,9 @@ using System.Linq;
 using System.Reflection;
 using Autofac;
 using Fenvato.Smartpoint.Common;
+using Fenvato.Smartpoint.Container;
 using Fenvato.Smartpoint.Helpers.Core;
+using Fenvato.Smartpoint.HybridCommonModule.Interfaces;
 using Fenvato.SmartpointPro.Container;
 using Fenvato.SmartpointPro.Framework.Interfaces;
 using Fenvato.TravelData;
@@ -25,18 +27,30 @@ namespace ExampleHost
         {
             "Fenvato.Smartpoint.Plugins.APIRailCancel",
             "Fenvato.Smartpoint.Plugins.APIContentReport",
+            "Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin",
         };
 
         public static IBookingFileService BookingFileService { get; } = new BookingFileService();
 
+        public static PnrHelperWrapper PnrHelperWrapper { get; } = new PnrHelperWrapper();
+
         /// <summary>
-        /// Registers the host's services, loads every part's plug-ins, then raises plug-ins
-        /// loaded and ready.
+        /// Registers the host's services, loads every part's plug-ins, builds the Smartpoint
+        /// container, then raises plug-ins loaded and ready.
         /// </summary>
         public static void Start()
         {
             PnrAssistContainer.Builder.RegisterType<SmartpointCoreService>().As<ISmartpointCoreService>().SingleInstance();
             PnrAssistContainer.Builder.RegisterInstance(BookingFileService).As<IBookingFileService>();
+            SmartpointContainer.Builder.RegisterInstance(PnrHelperWrapper).As<IPnrHelperWrapper>();
+            SmartpointContainer.Builder.RegisterType<UIHelperWrapper>().As<IUIHelperWrapper>().AsSelf().SingleInstance();
+            SmartpointContainer.Builder.RegisterType<EnvHelperWrapper>().As<IEnvHelperWrapper>();
+            SmartpointContainer.Builder.RegisterType<InfoHelperWrapper>().As<IInfoHelperWrapper>();
+            SmartpointContainer.Builder.RegisterType<WebRequestWrapper>().As<IWebRequestWrapper>();
+            SmartpointContainer.Builder.RegisterInstance(new BrowserHelperWrapper
+            {
+                CommonSettings = { ["EnvEnableCommand"] = "#ENVON", ["EnvDisableCommand"] = "#ENVOFF", ["UatEnable"] = "#UATON", ["UatDisable"] = "#UATOFF" },
+            }).As<IBrowserHelperWrapper>();
 
             foreach (Type type in Parts.SelectMany(LoadTypes))
             {
@@ -53,6 +67,7 @@ namespace ExampleHost
                 }
             }
 
+            SmartpointContainer.Initialize();
             Report("plug-ins loaded", () => { CoreHelper.Instance.RaisePluginsLoaded(); return "raised"; });
             Report("ready", () => { CoreHelper.Instance.RaiseSmartpointReady(); return "raised"; });
         }
@@ -70,6 +85,7 @@ namespace ExampleHost
                     Report(line, () =>
                     {
                         BookingFileService.CurrentBookingFile = JsonConvert.DeserializeObject<BookingFile>(File.ReadAllText(Path.Combine(folder, rest)));
+                        PnrHelperWrapper.RaiseBookingFileDisplayed(BookingFileService.CurrentBookingFile);
                         return "current booking " + BookingFileService.CurrentBookingFile.RecordLocator;
                     });
                     break;
