@@ -86,9 +86,9 @@ namespace Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin.Extensions
             //Fare Quote with single segment terminal entry : SV1
             const string SINGLE_SEGMENT_PATTERN = "^?[S][0-9]?";
             //Fare Quote with multiple segment terminal entry : SV1-3 or SV1-4 or SV1-5
-            const string RANGE_SEGMENT_PATTERN = "^?[S][0-9]{1}?\\p{Pd}[0-9]";
+            const string RANGE_SEGMENT_PATTERN = "^?[S][0-9]+\\p{Pd}[0-9]+";
             //Fare Quote with selected segment terminal entry : SV1.3 or SV1.4 or SV1.5
-            const string SELECTED_SEGMENT_PATTERN = "^?[S][0-9]{1}?\\.[0-9]";
+            const string SELECTED_SEGMENT_PATTERN = "^?[S][0-9]+(\\.[0-9]+)+";
 
             var bookingFileAirSegments = new System.Collections.Generic.List<string>();
             //For single segment
