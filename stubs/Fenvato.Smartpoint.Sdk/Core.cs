@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using Fenvato.Smartpoint.Common;
 using Fenvato.SmartpointPro.Framework.Interfaces;
+using Fenvato.Smartpoint.Controls;
 using Fenvato.TravelData;
 
 namespace Fenvato.Smartpoint.Helpers.Core
@@ -30,6 +31,8 @@ namespace Fenvato.Smartpoint.Helpers.Core
         public Gds Gds { get; set; } = Gds.Galileo;
 
         public Fenvato.SmartpointPro.Framework.Interfaces.IHostConnection Connection { get; set; } = new Fenvato.SmartpointPro.Framework.Interfaces.HostConnection();
+
+        public SmartpointUserControl SmartpointUserControl { get; set; }
     }
 
     public class TerminalCommunication
@@ -42,7 +45,7 @@ namespace Fenvato.Smartpoint.Helpers.Core
         public TerminalEventArgs PreSend(string entry)
         {
             var args = new TerminalEventArgs { TerminalEntry = entry, TEControl = new TEControl() };
-            OnTerminalPreSend?.Invoke(this, args);
+            CoreHelper.Raise(OnTerminalPreSend, this, args);
             return args;
         }
     }
@@ -64,9 +67,30 @@ namespace Fenvato.Smartpoint.Helpers.Core
         /// </summary>
         public List<HostPlugin> Plugins { get; } = new List<HostPlugin>();
 
-        public void RaisePluginsLoaded() => OnPluginsLoaded?.Invoke(this, new CoreHelperEventArgs());
+        public void RaisePluginsLoaded() => Raise(OnPluginsLoaded, this, new CoreHelperEventArgs());
 
-        public void RaiseSmartpointReady() => OnSmartpointReady?.Invoke(this, new CoreHelperEventArgs());
+        public void RaiseSmartpointReady() => Raise(OnSmartpointReady, this, new CoreHelperEventArgs());
+
+        /// <summary>
+        /// Host side: calls each plug-in's handler in turn; one that fails is reported, and the
+        /// others still run.
+        /// </summary>
+        internal static void Raise<T>(EventHandler<T> handlers, object sender, T args)
+        {
+            foreach (EventHandler<T> handler in handlers?.GetInvocationList() ?? new Delegate[0])
+            {
+                try
+                {
+                    handler(sender, args);
+                }
+                catch (Exception e)
+                {
+                    HostOutput.Write("plug-in", handler.Method.DeclaringType?.FullName + ": " + e.GetType().Name + ": " + e.Message);
+                }
+            }
+        }
+
+        public void RestartSmartpoint() => HostOutput.Write("host", "restart");
 
         /// <summary>
         /// Calls the loaded plug-in method whose PluginInvokedMethod command matches, with the

@@ -1,7 +1,9 @@
 // Stand-in for the host's travel data model (Fenvato.TravelData): the booking file and its
-// segments, in the plain form the example host reads from a booking file.
+// segments, in the plain form the example host reads from a booking file, and the search models.
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
 
 namespace Fenvato.TravelData
 {
@@ -9,6 +11,11 @@ namespace Fenvato.TravelData
     {
         Galileo,
         GalileoRailV2,
+    }
+
+    public enum SegmentStatusCode
+    {
+        HK,
     }
 
     public class BookingFile
@@ -21,7 +28,19 @@ namespace Fenvato.TravelData
 
         public List<Person> Passengers { get; set; } = new List<Person>();
 
-        public IEnumerable<Segment> Segments => OtherSegments;
+        public IEnumerable<Segment> Segments => AirSegments.Cast<Segment>().Concat(OtherSegments);
+
+        public bool BookingFileContainsNoData { get; set; }
+
+        public List<AirSegment> AirSegments { get; set; } = new List<AirSegment>();
+
+        public List<VendorLocator> VendorLocators { get; set; } = new List<VendorLocator>();
+
+        public bool IsVendorLocatorDataExists => VendorLocators.Any();
+
+        public List<Remark> Remarks { get; set; } = new List<Remark>();
+
+        public List<Remark> InvoiceRemarks { get; set; } = new List<Remark>();
     }
 
     public class Segment
@@ -47,11 +66,6 @@ namespace Fenvato.TravelData
         public string VendorCode { get; set; }
 
         public int NumberOfPersons { get; set; }
-    }
-
-    public class AirSegment : Segment
-    {
-        public Guid Id { get; set; } = Guid.NewGuid();
     }
 
     public class OpenAirSegment : Segment
@@ -110,6 +124,69 @@ namespace Fenvato.TravelData
         public string Code { get; set; }
 
         public Dictionary<string, string> VendorStationCodes { get; set; } = new Dictionary<string, string>();
+    }
+
+    public class AirSegment : Segment
+    {
+        public Guid Id { get; set; } = Guid.NewGuid();
+
+        public Carrier Carrier { get; set; }
+
+        public bool FlightHaveBeenFlown { get; set; }
+
+        public string Origin { get; set; }
+
+        public string Destination { get; set; }
+
+        public DateTime DepartureDate { get; set; }
+    }
+
+    public class Carrier
+    {
+        public string Code { get; set; }
+    }
+
+    /// <summary>
+    /// The booking's reference at a vendor (for an NDC booking, the airline).
+    /// </summary>
+    public class VendorLocator
+    {
+        public Carrier Vendor { get; set; }
+    }
+
+    public class Remark
+    {
+        public string Text { get; set; }
+    }
+}
+
+namespace Fenvato.TravelData.Search
+{
+    public class AirAvailabilitySearch
+    {
+        public string Origin { get; set; }
+
+        public string Destination { get; set; }
+
+        public DateTime DepartureDate { get; set; }
+    }
+
+    public class LowCostFareResponse
+    {
+        public List<AirSegment> AllAirSegments { get; set; } = new List<AirSegment>();
+    }
+}
+
+namespace Fenvato.TravelData.Shopping
+{
+    using Fenvato.TravelData.Search;
+
+    /// <summary>
+    /// A low-fare search: its legs.
+    /// </summary>
+    public class LowFareSearch
+    {
+        public Collection<AirAvailabilitySearch> Routing { get; set; } = new Collection<AirAvailabilitySearch>();
     }
 }
 

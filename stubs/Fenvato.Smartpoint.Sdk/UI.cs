@@ -1,5 +1,5 @@
 // Stand-in for the host's UI helper (Fenvato.Smartpoint.Helpers.UI): its window events, the
-// current terminal, the host's open windows, its dialog windows, its command toolbar and the
+// current terminal and its user control, the host's open windows, its dialog windows, its command toolbar and the
 // toolbar's toggle button. UI calls write to HostOutput; members that name WPF types fail only
 // when called.
 using System;
@@ -8,6 +8,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using Fenvato.Smartpoint.Common;
+using Fenvato.Smartpoint.Controls;
 using Fenvato.Smartpoint.Helpers.Core;
 using Fenvato.SmartpointPro.Framework.Interfaces;
 
@@ -30,6 +31,11 @@ namespace Fenvato.Smartpoint.Helpers.UI
         /// The terminal the agent works in.
         /// </summary>
         public TEControl CurrentTEControl { get; set; } = new TEControl();
+
+        /// <summary>
+        /// The current terminal's user control.
+        /// </summary>
+        public SmartpointUserControl CurrentSmartpointUserControl { get; set; }
 
         /// <summary>
         /// The host's open windows.

@@ -11,7 +11,9 @@ using Autofac;
 using Fenvato.Smartpoint.Common;
 using Fenvato.Smartpoint.Enterprise.Handlers;
 using Fenvato.Smartpoint.Controls;
+using Fenvato.Smartpoint.Container;
 using Fenvato.Smartpoint.Helpers.Core;
+using Fenvato.Smartpoint.HybridCommonModule.Interfaces;
 using Fenvato.SmartpointPro.Container;
 using Fenvato.SmartpointPro.Framework.Interfaces;
 using Fenvato.TravelData;
@@ -32,9 +34,12 @@ namespace ExampleHost
             "Fenvato.Smartpoint.Plugins.APIContentImport",
             "Fenvato.Smartpoint.PNRViewer.Module.ContentBroker",
             "0220.00.CommercialCards",
+            "Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin",
         };
 
         public static IBookingFileService BookingFileService { get; } = new BookingFileService();
+
+        public static PnrHelperWrapper PnrHelperWrapper { get; } = new PnrHelperWrapper();
 
         /// <summary>
         /// The PNR viewer modules of the parts, which the host's PNR viewer asks about each segment.
@@ -42,8 +47,8 @@ namespace ExampleHost
         public static List<BasePNRViewer> Viewers { get; } = new List<BasePNRViewer>();
 
         /// <summary>
-        /// Registers the host's services, loads every part's plug-ins, then raises plug-ins
-        /// loaded and ready.
+        /// Registers the host's services, loads every part's plug-ins, builds the Smartpoint
+        /// container, then raises plug-ins loaded and ready.
         /// </summary>
         public static void Start()
         {
@@ -52,6 +57,15 @@ namespace ExampleHost
             PnrAssistContainer.Builder.RegisterType<TraveldataService>().As<ITraveldataService>().SingleInstance();
             EnvironmentHelper.Instance.Endpoints["JWTEndpoint"] = "http://localhost/jwt";
             EnvironmentHelper.Instance.Endpoints["ReportingService"] = "http://localhost/reporting";
+            SmartpointContainer.Builder.RegisterInstance(PnrHelperWrapper).As<IPnrHelperWrapper>();
+            SmartpointContainer.Builder.RegisterType<UIHelperWrapper>().As<IUIHelperWrapper>().AsSelf().SingleInstance();
+            SmartpointContainer.Builder.RegisterType<EnvHelperWrapper>().As<IEnvHelperWrapper>();
+            SmartpointContainer.Builder.RegisterType<InfoHelperWrapper>().As<IInfoHelperWrapper>();
+            SmartpointContainer.Builder.RegisterType<WebRequestWrapper>().As<IWebRequestWrapper>();
+            SmartpointContainer.Builder.RegisterInstance(new BrowserHelperWrapper
+            {
+                CommonSettings = { ["EnvEnableCommand"] = "#ENVON", ["EnvDisableCommand"] = "#ENVOFF", ["UatEnable"] = "#UATON", ["UatDisable"] = "#UATOFF" },
+            }).As<IBrowserHelperWrapper>();
 
             foreach (Type type in Parts.SelectMany(part => LoadTypes(Assembly.Load(part), true)))
             {
@@ -77,6 +91,7 @@ namespace ExampleHost
                 }
             }
 
+            SmartpointContainer.Initialize();
             Report("plug-ins loaded", () => { CoreHelper.Instance.RaisePluginsLoaded(); return "raised"; });
             Report("ready", () => { CoreHelper.Instance.RaiseSmartpointReady(); return "raised"; });
         }
@@ -94,6 +109,7 @@ namespace ExampleHost
                     Report(line, () =>
                     {
                         BookingFileService.CurrentBookingFile = JsonConvert.DeserializeObject<BookingFile>(File.ReadAllText(Path.Combine(folder, rest)));
+                        PnrHelperWrapper.RaiseBookingFileDisplayed(BookingFileService.CurrentBookingFile);
                         return "current booking " + BookingFileService.CurrentBookingFile.RecordLocator;
                     });
                     foreach (OtherSegment segment in BookingFileService.CurrentBookingFile?.OtherSegments ?? new List<OtherSegment>())
