@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Autofac;
-using Fenvato.CrypticConverter;
 using Fenvato.Smartpoint.Common;
 using Fenvato.Smartpoint.Container;
 using Fenvato.Smartpoint.Helpers.Core;
@@ -191,7 +190,6 @@ namespace Fenvato.Smartpoint.Tests
             NdcParameters parameters = helper.PopulateSearchFromSegments(new NdcParameters());
             Assert.Equal("{\"OnDs\":[{\"Origin\":\"LHR\",\"Destination\":\"JFK\",\"DepartureDate\":\"2030-03-01\"}]}", parameters.GetSearchPanelInfo());
 
-            ConversionFactory.LowFareSearches["FSLONPAR01APR"] = new LowFareSearch { Routing = { new AirAvailabilitySearch { Origin = "LON", Destination = "PAR", DepartureDate = new DateTime(2030, 4, 1) } } };
             Resolve<UIHelperWrapper>().FareShop = true;
             try
             {
@@ -200,7 +198,9 @@ namespace Fenvato.Smartpoint.Tests
                 Assert.Equal("LHR", parameters.SearchPanelCollection.OnDs.Single().Origin);
 
                 helper.PopulateSearchFromShop(parameters, Resolve<IConversionHelperWrapper>().GetRoutingObject("FSLONPAR01APR"));
-                Assert.Equal("LON PAR 2030-04-01", string.Join(" ", parameters.SearchPanelCollection.OnDs.Select(o => o.Origin + " " + o.Destination + " " + o.DepartureDate)));
+                DateTime april = new DateTime(DateTime.Today.Year, 4, 1);
+                string day = (april < DateTime.Today ? april.AddYears(1) : april).ToString("yyyy-MM-dd");
+                Assert.Equal("LON PAR " + day, string.Join(" ", parameters.SearchPanelCollection.OnDs.Select(o => o.Origin + " " + o.Destination + " " + o.DepartureDate)));
             }
             finally
             {
