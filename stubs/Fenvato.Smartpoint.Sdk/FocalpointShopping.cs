@@ -10,12 +10,6 @@ namespace Fenvato.Smartpoint.Plugins.FocalpointShopping
     public class Plugin
     {
         public static event EventHandler<FocalpointShoppingEventArgs> FocalpointShoppingReceivedResponse;
-
-        /// <summary>
-        /// Host side: the plug-in has received shopping responses.
-        /// </summary>
-        public static void RaiseReceivedResponse(Collection<LowCostFareResponse> response) =>
-            FocalpointShoppingReceivedResponse?.Invoke(null, new FocalpointShoppingEventArgs { Response = response });
     }
 }
 

@@ -11,6 +11,7 @@ using Fenvato.Smartpoint.Common;
 using Fenvato.Smartpoint.Controls;
 using Fenvato.Smartpoint.Enterprise.Helpers;
 using Fenvato.Smartpoint.Helpers.Core;
+using Fenvato.Smartpoint.Helpers.UI;
 using Fenvato.TravelData;
 using Fenvato.TravelData.Factory;
 
@@ -159,18 +160,9 @@ namespace Fenvato.SmartpointPro.Framework.Interfaces
         public string GetExceptionMessages(Exception exception) =>
             exception == null ? string.Empty : (exception.Message + " " + GetExceptionMessages(exception.InnerException)).Trim();
 
-        public ISmartDialogWindow CreateNewSmartDialogWindow(string windowId) => new SmartDialogWindow();
+        public ISmartDialogWindow CreateNewSmartDialogWindow(string windowId) => new SmartDialogWindow(windowId);
 
-        public void CloseWindowByWindowID(string windowId) => HostOutput.Write("window", "closed " + windowId);
-    }
-
-    public class SmartDialogWindow : ISmartDialogWindow
-    {
-        public object Content { get; set; }
-
-        public string Title { get; set; }
-
-        public void Show() => HostOutput.Write("window", Title);
+        public void CloseWindowByWindowID(string windowId) => UIHelper.Instance.GetSmartDialogWindow(windowId)?.Close();
     }
 
     /// <summary>

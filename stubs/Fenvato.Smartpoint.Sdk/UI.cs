@@ -63,7 +63,7 @@ namespace Fenvato.Smartpoint.Helpers.UI
     /// A host dialog window: shows its title on the console and is among the host's windows while
     /// it is open.
     /// </summary>
-    public class SmartDialogWindow : ISmartpointWindow
+    public class SmartDialogWindow : ISmartpointWindow, ISmartDialogWindow
     {
         public SmartDialogWindow(string smartWindowID)
         {
