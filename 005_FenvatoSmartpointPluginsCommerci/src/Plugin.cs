@@ -85,19 +85,20 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards
         }
 
         /// <summary>
-        /// The wizard in a host dialog window found again by SCREEN_ID; the view model refuses to
-        /// close it while a request runs.
+        /// The wizard in the host's dialog window for SCREEN_ID (a new one when there is none), shown
+        /// as a dialog so only one wizard is open; the view model refuses to close it while a
+        /// request runs.
         /// </summary>
         private void ShowCommercialCardsWindow(EnumsCards enumCard)
         {
             var viewModel = new MainCommercialCardsViewModel();
-            ISmartpointWindow window = UIHelper.Instance.CreateNewSmartDialogWindow(NonLocalizableResources.SCREEN_ID);
+            ISmartpointWindow window = UIHelper.Instance.GetSmartDialogWindow(NonLocalizableResources.SCREEN_ID) ?? UIHelper.Instance.CreateNewSmartDialogWindow(NonLocalizableResources.SCREEN_ID);
             window.Title = Resources.APP_TITLE;
             window.Content = new MainCommercialCardsView { DataContext = viewModel };
             window.Closing += viewModel.MainCommercialCardsViewModel_Closing;
             window.Closed += viewModel.MainCommercialCardsViewModel_Closed;
             viewModel.MainCommercialCardsView(enumCard);
-            window.Show();
+            window.ShowDialog();
         }
 
         #endregion

@@ -342,7 +342,6 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Helpers
             CommercialCardsFactory factory = new CommercialCardsFactory();
             CardsResponse data = factory.GetDataFromService<CardsResponse>(
                 LicenseKey, request.Cards, "CommercialCardsReporting", ref errors, uri, HttpVerb.POST);
-            errors.AddRange(errors);
             return data;
         }
 

@@ -505,7 +505,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                 else
                 {
                     CardAndHolderDetailsVisibility = false;
-                    mainViewModel.SetErrors(Resources.NO_MATCHING_CARD);
+                    mainViewModel.SetErrors(string.Format(Resources.NO_MATCHING_CARD, CardReference));
                 }
             }
             // Re-evaluated on every path, including a failed validation, because
