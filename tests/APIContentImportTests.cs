@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -11,6 +12,7 @@ using Fenvato.SmartpointPro.ContentBroker.Business.Entities.Models.Request.Booki
 using Fenvato.SmartpointPro.ContentBroker.Business.Entities.Models.Response;
 using Fenvato.TravelData.ContentBroker.Factory;
 using Xunit;
+using RailLineKeys = Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.Properties.NonLocalizableResources;
 
 namespace Fenvato.Smartpoint.Tests
 {
@@ -73,8 +75,9 @@ namespace Fenvato.Smartpoint.Tests
             parameters["SHOW_DIALOG"] = showDialog;
             int shown = HostOutput.Lines.Count;
 
-            // Both branches stop at WPF here: the dialog's view, or the import's message box.
-            Assert.NotNull(Record.Exception(() => CoreHelper.Instance.InvokePluginCommand(Command, parameters)));
+            // Both branches stop at WPF here: the dialog's view, or the resolved import service's
+            // message box (an unresolved service would fail otherwise).
+            Assert.IsType<TypeLoadException>(Record.Exception(() => CoreHelper.Instance.InvokePluginCommand(Command, parameters)));
             Assert.Equal(dialog, HostOutput.Lines.Skip(shown).Contains("toggle: closed"));
         }
 
@@ -101,13 +104,19 @@ namespace Fenvato.Smartpoint.Tests
         }
 
         [Theory]
-        [InlineData("KO", null, "UNSUCCESSFUL", "ERROR")]
-        [InlineData("OK", "Seat not confirmed", "WITHWARNINGS", "WARNING")]
-        [InlineData("OK", null, "SUCCESSFUL", null)]
+        [InlineData("KO", null, "failed", "ERROR")]
+        [InlineData("OK", "Seat not confirmed", "warned", "WARNING")]
+        [InlineData("OK", null, "done", null)]
         public void TheOutcomeTakesTheCallersTextAndReachesTheNotifier(string status, string warning, string outcome, string notifierType)
         {
-            // As part 002 sends them.
-            var messages = new[] { "PROGRESS", "SUCCESSFUL", "UNSUCCESSFUL", "WITHWARNINGS" }.ToDictionary(k => "IMPORTBOOKING_" + k, k => "text " + k);
+            // Under the keys part 002's rail line sends them.
+            var messages = new Dictionary<string, string>
+            {
+                { RailLineKeys.MESSAGEKEY_PROGRESS, "busy" },
+                { RailLineKeys.MESSAGEKEY_SUCCESSFUL, "done" },
+                { RailLineKeys.MESSAGEKEY_UNSUCCESSFUL, "failed" },
+                { RailLineKeys.MESSAGEKEY_WITHWARNINGS, "warned" },
+            };
             var response = new BaseResponse { Status = status, Errors = { "refused" } };
             if (warning != null)
             {
@@ -116,7 +125,7 @@ namespace Fenvato.Smartpoint.Tests
 
             int shown = HostOutput.Lines.Count;
 
-            Assert.Equal("text " + outcome, Call("GetResponseMessage", response, "2C", "SNCF", "ABC12345", messages));
+            Assert.Equal(outcome, Call("GetResponseMessage", response, "2C", "SNCF", "ABC12345", messages));
             Assert.Equal(notifierType == null ? new string[0] : new[] { notifierType },
                 HostOutput.Lines.Skip(shown).Where(line => line.StartsWith("notifier: NOTIFIER_IMPORTBOOKING ")).Select(line => line.Split(' ')[2]));
         }

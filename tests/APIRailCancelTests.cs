@@ -1,8 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Autofac;
 using Fenvato.Smartpoint.Enterprise.Utilities.Enums.NonHostContent;
 using Fenvato.Smartpoint.Helpers.Core;
-using Fenvato.Smartpoint.Plugins.APIRailCancel.Properties;
+using Fenvato.Smartpoint.Plugins.APIRailCancel.Interfaces;
+using Fenvato.SmartpointPro.Container;
+using Fenvato.TravelData.ContentBroker.Models;
 using Xunit;
 
 namespace Fenvato.Smartpoint.Tests
@@ -29,8 +34,9 @@ namespace Fenvato.Smartpoint.Tests
         {
             Exception refusal = Record.Exception(() => CoreHelper.Instance.InvokePluginCommand(Command, LineParameters()));
 
-            // Past the check the refund service shows its dialogs, which need WPF here.
-            Assert.False(refusal is ArgumentException, refusal?.Message);
+            // Past the check the registered refund service quotes the refund; its dialogs need WPF here.
+            Assert.IsType<FileNotFoundException>(refusal);
+            Assert.Contains("PresentationFramework", refusal.Message);
         }
 
         [Theory]
@@ -51,17 +57,18 @@ namespace Fenvato.Smartpoint.Tests
             Assert.DoesNotContain("PROVIDER", refusal.Message);
         }
 
-        [Fact]
-        public void EachRefundSuccessMessageTakesTheArgumentsItIsGiven()
+        [Theory]
+        [InlineData("4111", "Amount: 15.50 EUR, Card refunded: 4111 J SMITH")]
+        [InlineData(null, "Amount: 15.50 EUR,")]
+        public void TheRefundMessageShowsTheAmountAndCardInTheirPlaces(string cardNumber, string shown)
         {
-            // As GetRefundQuantitiesMessage passes them: card number, holder, amount, currency,
-            // or amount and currency when there is no card.
-            string withCard = string.Format(Resources.NHC_REFUND_SUCCEEDED_RAIL_MESSAGE_WITH_AMOUNT_AND_CARD, "4111", "J SMITH", 15.5, "EUR");
-            string withoutCard = string.Format(Resources.NHC_REFUND_SUCCEEDED_RAIL_MESSAGE_WITH_AMOUNT_WITHOUT_CARD, 15.5, "EUR");
+            var result = new CancelRefundResult { CardNumber = cardNumber, CardHolder = "J SMITH", RefundAmount = 15.5, RefundAmountCurrency = "EUR" };
+            IRefundService service = PnrAssistContainer.Instance.Resolve<IRefundService>();
 
-            Assert.Contains("Amount: 15.50 EUR, Card refunded: 4111 J SMITH", withCard);
-            Assert.Contains("Amount: 15.50 EUR,", withoutCard);
-            Assert.Contains("Card refunded: 4111 J SMITH", string.Format(Resources.NHC_REFUND_SUCCEEDED_RAIL_MESSAGE_WITHOUT_AMOUNT_WITH_CARD, "4111", "J SMITH", 0, null));
+            // The refund's success dialog needs WPF here; its amount and card lines do not.
+            object message = service.GetType().GetMethod("GetRefundQuantitiesMessage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, new object[] { result, true });
+
+            Assert.Contains(shown, (string)message);
         }
     }
 }

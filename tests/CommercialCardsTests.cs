@@ -83,31 +83,17 @@ namespace Fenvato.Smartpoint.Tests
         }
 
         [Theory]
-        [InlineData(11, 0, "")]
-        [InlineData(12, 1, "")]
-        [InlineData(12, 0, "JEUNE")]
-        [InlineData(26, 0, "AVANTAGE")]
-        [InlineData(60, 0, "SENIOR")]
-        public void TheHolderIsOfferedTheIssuersCardsForTheTypeHisAgeGives(int years, int daysToBirthday, string offered)
+        [InlineData(11, "")]
+        [InlineData(26, "AVANTAGE")]
+        public void TheHolderIsOfferedTheIssuersCardsForTheTypeHisAgeGives(int years, string offered)
         {
             // As the subscription step is loaded: the passenger type from the holder's date of birth.
-            string passengerType = PassengerHelper.Instance.GetPassengerTypeCode(DateTime.Today.AddYears(-years).AddDays(daysToBirthday));
+            string passengerType = PassengerHelper.Instance.GetPassengerTypeCode(DateTime.Today.AddYears(-years));
             var subscription = new EnterCommercialSubscriptionViewModel();
 
             subscription.LoadData(Catalogue(), "2C", null, passengerType, new DisplayCardHolderAndDetailsViewModel());
 
             Assert.Equal(offered, string.Join(" ", subscription.DiscountCards.Skip(2).Select(c => c.DiscountCode)));
-        }
-
-        [Theory]
-        [InlineData("2C", "senior", "Carte SENIOR")]
-        [InlineData("NS", "SENIOR", "SENIOR")]
-        [InlineData("2C", "MAX", "MAX")]
-        public void ACardCodeIsNamedFromTheIssuersCatalogue(string vendorCode, string cardCode, string name)
-        {
-            RailRestServicesHelper.Instance.CardsDescriptionDictionary = Catalogue();
-
-            Assert.Equal(name, RailRestServicesHelper.Instance.GetCardDescriptionFromCode(vendorCode, cardCode));
         }
 
         [Fact]

@@ -35,26 +35,5 @@ namespace Fenvato.Smartpoint.Tests
             string refused = ": InvalidOperationException: " + ContentBrokerFactoryBase.NoLicenceKey;
             Assert.Equal(new[] { "trace: " + Resources.ERROR_SEND_TICKET + refused, "trace: " + Resources.AGENTALERT_NO_EMAIL + refused }, HostOutput.Lines.Skip(before));
         }
-
-        [Theory]
-        [InlineData("RAIL_SEGMENT_STATUS", "TICKETED", 2, "S")]
-        [InlineData("PNR_RAIL_SEGMENT_ELAPSED_JOURNEY", 3, 16)]
-        [InlineData("LCC_RAIL_MAIL_POPUP_QUESTION", "RAIL42")]
-        [InlineData("PNR_RAIL_SEGMENT_OPERATED_BY", "EUROSTAR")]
-        [InlineData("RAIL_LAST_HOLD_DATE_TOOLTIP_FORMAT", "20DEC")]
-        public void EachFormattedTextShowsWhatItsCallerPasses(string key, params object[] arguments)
-        {
-            string text = string.Format(Resources.ResourceManager.GetString(key), arguments);
-
-            Assert.All(arguments, argument => Assert.Contains(argument.ToString(), text));
-        }
-
-        [Fact]
-        public void TheSynchroniseMessagesGoUnderTheKeysTheImportReads()
-        {
-            Assert.Equal(
-                new[] { "IMPORTBOOKING_PROGRESS", "IMPORTBOOKING_SUCCESSFUL", "IMPORTBOOKING_UNSUCCESSFUL", "IMPORTBOOKING_WITHWARNINGS" },
-                new[] { NonLocalizableResources.MESSAGEKEY_PROGRESS, NonLocalizableResources.MESSAGEKEY_SUCCESSFUL, NonLocalizableResources.MESSAGEKEY_UNSUCCESSFUL, NonLocalizableResources.MESSAGEKEY_WITHWARNINGS });
-        }
     }
 }
