@@ -7,6 +7,7 @@ using Fenvato.Smartpoint.Enterprise.Utilities.Enums.NonHostContent;
 using Fenvato.Smartpoint.Helpers.Core;
 using Fenvato.Smartpoint.Plugins.APIRailCancel.Interfaces;
 using Fenvato.SmartpointPro.Container;
+using Fenvato.SmartpointPro.ContentBroker.Business.Entities.RCS.Models.Response;
 using Fenvato.TravelData.ContentBroker.Models;
 using Xunit;
 
@@ -40,13 +41,14 @@ namespace Fenvato.Smartpoint.Tests
         }
 
         [Theory]
-        [InlineData("CANCELREASON", null)]
-        [InlineData("BOOKINGREFERENCE", " ")]
-        public void AMissingOrBlankKeyIsRefusedByName(string key, string blank)
+        [InlineData("CANCELREASON", false, null)]
+        [InlineData("BOOKINGREFERENCE", true, " ")]
+        [InlineData("VENDOR", true, null)]
+        public void AMissingOrBlankKeyIsRefusedByName(string key, bool present, string blank)
         {
             Dictionary<string, object> parameters = LineParameters();
             parameters.Remove(key);
-            if (blank != null)
+            if (present)
             {
                 parameters[key] = blank;
             }
@@ -69,6 +71,17 @@ namespace Fenvato.Smartpoint.Tests
             object message = service.GetType().GetMethod("GetRefundQuantitiesMessage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, new object[] { result, true });
 
             Assert.Contains(shown, (string)message);
+        }
+
+        [Fact]
+        public void AReplyWithoutErrorListsStillGivesAResult()
+        {
+            IRefundService service = PnrAssistContainer.Instance.Resolve<IRefundService>();
+            var reply = new CancelResponse { Status = "Succeeded", Errors = null, Warnings = null };
+
+            var result = (CancelRefundResult)service.GetType().GetMethod("ParseRefundQuoteResponse", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, new object[] { reply });
+
+            Assert.Equal("Succeeded", result.Status);
         }
     }
 }

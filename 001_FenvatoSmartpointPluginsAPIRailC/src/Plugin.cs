@@ -120,10 +120,9 @@ namespace Fenvato.Smartpoint.Plugins.APIRailCancel
         /// <param name="parameterKeys">List of required parameters keys</param>
         private bool CheckParameters(Dictionary<string, object> parameters, string[] parameterKeys)
         {
-            // A key also counts as missing when its value prints as blank. A null value makes
-            // ToString throw NullReferenceException, not ArgumentException.
+            // A key also counts as missing when its value is null or prints as blank.
             var missingKeys = parameterKeys.Where(key =>
-                !parameters.ContainsKey(key) || string.IsNullOrWhiteSpace(parameters[key].ToString()));
+                !parameters.ContainsKey(key) || string.IsNullOrWhiteSpace(parameters[key]?.ToString()));
 
             var check = !missingKeys.Any();
             // This never returns false. The result is either true or an exception listing each

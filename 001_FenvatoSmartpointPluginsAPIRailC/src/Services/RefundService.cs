@@ -530,8 +530,8 @@ namespace Fenvato.Smartpoint.Plugins.APIRailCancel.Services
 
                 // Errors and warnings are copied even when the response failed the correctness
                 // check. In that case only these lists and Status are filled.
-                cancelRefundResultModel.ErrorMessagesList.AddRange(response.Errors);
-                cancelRefundResultModel.WarningMessageList.AddRange(response.Warnings);
+                cancelRefundResultModel.ErrorMessagesList.AddRange(response.Errors ?? Enumerable.Empty<string>());
+                cancelRefundResultModel.WarningMessageList.AddRange(response.Warnings ?? Enumerable.Empty<string>());
                 // Any error, or a missing status, forces the failed status. The caller then treats
                 // the result as unsuccessful even if the service reported success.
                 cancelRefundResultModel.Status = cancelRefundResultModel.ErrorMessagesList.Any() || string.IsNullOrEmpty(response.Status) ? NonLocalizableResources.RESULT_STATUS_FAILED : response.Status;
@@ -599,6 +599,11 @@ namespace Fenvato.Smartpoint.Plugins.APIRailCancel.Services
             if (cancelRefundResult?.ErrorMessagesList != null || cancelRefundResult?.WarningMessageList != null)
             {
                 _ = message.Append(string.Join("\n", cancelRefundResult.ErrorMessagesList.Select(errorMessage => errorMessage.Replace(NonLocalizableResources.PROVIDER_ERROR, string.Empty).Trim())));
+                if (cancelRefundResult.ErrorMessagesList.Any() && cancelRefundResult.WarningMessageList.Any())
+                {
+                    _ = message.AppendLine();
+                }
+
                 _ = message.Append(string.Join("\n", cancelRefundResult.WarningMessageList.Select(warningMessage => warningMessage.Replace(NonLocalizableResources.DISTRIBUTOR_ERROR, string.Empty).Trim())));
             }
             else
