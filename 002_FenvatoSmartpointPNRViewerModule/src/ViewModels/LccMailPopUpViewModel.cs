@@ -230,8 +230,9 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.ViewModels
             }
             catch (Exception ex)
             {
-                // A failure is only logged. No alert tells the agent about it.
+                // A failure is logged, and an alert tells the agent about it.
                 Tracing.LogError(ex, Resources.ERROR_SEND_TICKET);
+                MessagesHelper.CleanAndDisplayMessage(Properties.NonLocalizableResources.AGENTALERT_CATEGORY, Resources.ERROR_SEND_TICKET, MessageTypeEnum.Error);
             }
             finally
             {
@@ -302,9 +303,10 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.ViewModels
                         this.FormText = string.Format(Resources.LCC_RAIL_MAIL_POPUP_QUESTION, this.BookingReference); 
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
-                    throw;
+                    Tracing.LogError(ex, Resources.ERROR_RETRIEVING_BOOKING);
+                    MessagesHelper.CleanAndDisplayMessage(Properties.NonLocalizableResources.AGENTALERT_CATEGORY, Resources.ERROR_RETRIEVING_BOOKING, MessageTypeEnum.Error);
                 }
                 finally
                 {

@@ -1227,7 +1227,7 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.ViewModels
             List<Segment> segmentList = RailHelper.Instance.GetTurSegments(this.bookingFileProperty, RailLocator);
 
             // Segments is null rather than an empty list when no segments share the locator.
-            // ConvertSegments and GetTotalPrice depend on it being populated.
+            // ConvertSegments and GetTotalPrice then take FirstSegment alone.
             Segments = segmentList != null && segmentList.Any() ? segmentList : null;
 
             // When no related segments are found, this line's own segment stands in as
@@ -1464,7 +1464,7 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.ViewModels
 
         private List<OtherSegment> ConvertSegments()
         {
-            return new List<OtherSegment>(Segments.Select(segment => (OtherSegment)segment));
+            return new List<OtherSegment>((Segments ?? new List<Segment> { FirstSegment }).Select(segment => (OtherSegment)segment));
         }
 
         /// <summary>
@@ -1505,7 +1505,7 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.ViewModels
                 // arrival. For example, departure 2330 and arrival 0115 give an arrival date one
                 // day later, so the elapsed journey is 1 h 45 min rather than a negative span.
                 // Equal times also roll over by a day.
-                DateTime arrivalDate = arrivalHoursInt <= int.Parse(this.departureTime) ? departureDate.AddDays(1) : departureDate;
+                DateTime arrivalDate = arrivalHoursInt <= hours * 100 + minutes ? departureDate.AddDays(1) : departureDate;
                 DateTime destinationDate = new DateTime(arrivalDate.Year, arrivalDate.Month, arrivalDate.Day, int.Parse(this.ArrivalTime.Substring(0, 2)), int.Parse(this.ArrivalTime.Substring(2)), 0);
                 TimeSpan time = destinationDate.Subtract(departureDate);
 
@@ -1694,8 +1694,8 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.ViewModels
         {
             string data = null;
 
-            // Any failure in building or calling the reporting request is logged and turns into a
-            // null result, not an exception.
+            // Any failure in building or calling the reporting request is logged, shown to the
+            // agent and turns into a null result, not an exception.
             try
             {
                 var url = EnvironmentHelper.Instance.Endpoints["ReportingService"];
@@ -1710,6 +1710,7 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.ViewModels
             catch (Exception ex)
             {
                 Fenvato.Smartpoint.Helpers.Tracing.LogError(ex, Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.Properties.Resources.ERROR_REPORTING_SERVICE);
+                MessagesHelper.CleanAndDisplayMessage(Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.Properties.NonLocalizableResources.AGENTALERT_CATEGORY, Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.Properties.Resources.ERROR_REPORTING_SERVICE, MessageTypeEnum.Error);
             }
 
             return data;
