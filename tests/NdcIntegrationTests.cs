@@ -119,6 +119,9 @@ namespace Fenvato.Smartpoint.Tests
         [InlineData("FQ", false)]
         [InlineData("FQS9-10", false)]
         [InlineData("FQS1.2.10", false)]
+        [InlineData("FQS2-1", true)]
+        [InlineData("FQS9-11", false)]
+        [InlineData("FQS4.11", false)]
         public void AFareQuoteOnAMixedBookingPassesOnlyForSegmentsOfOneKind(string entry, bool passes)
         {
             NdcCarrierHelper.NdcCarrierList = new List<string> { "BA" };
@@ -170,11 +173,12 @@ namespace Fenvato.Smartpoint.Tests
         }
 
         [Fact]
-        public void AShoppingResponseIsNdcWhenItsFirstSegmentsHaveAListedCarrier()
+        public void AShoppingResponseIsNdcWhenAnyOfItsSegmentsHaveAListedCarrier()
         {
             NdcSegmentHelper helper = Resolve<NdcSegmentHelper>();
 
             Assert.True(helper.ValidateNdcCarriers(Responses(null, new[] { "XX", "LH" })));
+            Assert.True(helper.ValidateNdcCarriers(Responses(new[] { "XX" }, new[] { "LH" })));
             Assert.False(helper.ValidateNdcCarriers(Responses(new[] { "XX" })));
             Assert.True(NdcCarrierHelper.AnyNdcCarrier(new List<string> { "XX", "LH" }));
             Assert.False(NdcCarrierHelper.AnyNdcCarrier(new List<string> { "XX" }));

@@ -70,14 +70,13 @@ namespace Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin.Common
             var ndcCarriers = _referenceDataHelperWrapper.GetNdcCarrierList();
             if (ndcCarriers.Any())
             {
-                // Only the first response with non-null segments decides the result. Later
-                // responses are never checked, even if this one has no NDC carrier.
+                // The first response with a segment of an NDC carrier decides the result.
                 foreach (var fareResponse in lowCostFareResponse)
                 {
                     var airSegments = fareResponse.AllAirSegments;
-                    if (airSegments != null)
+                    if (airSegments != null && airSegments.Any(o => ndcCarriers.Any(n => n == o.Carrier.Code)))
                     {
-                        return airSegments.Any(o => ndcCarriers.Any(n => n == o.Carrier.Code));
+                        return true;
                     }
                 }
             }

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin.Common;
@@ -99,25 +100,24 @@ namespace Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin.Extensions
             //For multiple segments
             if (Regex.IsMatch(terminalEntry, RANGE_SEGMENT_PATTERN))
             {
-                var selectedAirSegments = Regex.Match(terminalEntry, RANGE_SEGMENT_PATTERN).Value.Replace("S", string.Empty)
-                    .Split('-')
+                var selectedAirSegments = Regex.Split(Regex.Match(terminalEntry, RANGE_SEGMENT_PATTERN).Value.Replace("S", string.Empty), "\\p{Pd}")
                     .Select(int.Parse)
                     .ToList();
                 if (selectedAirSegments.Any())
                 {
                     // Expands the end points to every number between them, for example "S1-3"
-                    // gives 1, 2 and 3, which are all checked.
+                    // or "S3-1" gives 1, 2 and 3, which are all checked.
                     selectedAirSegments =
-                        Enumerable.Range(selectedAirSegments.First(),
-                                selectedAirSegments.Last() - selectedAirSegments.First() + 1)
+                        Enumerable.Range(Math.Min(selectedAirSegments.First(), selectedAirSegments.Last()),
+                                Math.Abs(selectedAirSegments.Last() - selectedAirSegments.First()) + 1)
                             .ToList();
 
                     foreach (var segmentNumbersEnum in selectedAirSegments)
                     {
-                        // FirstOrDefault gives null for a segment number not in the booking, and
-                        // reading its status then throws.
+                        // FirstOrDefault gives null for a segment number not in the booking, whose
+                        // status then counts as null.
                         var airSegmentNumber = bookingFile.AirSegments.FirstOrDefault(airSegments => airSegments.SegmentNumber == segmentNumbersEnum);
-                        bookingFileAirSegments.Add(airSegmentNumber.SegmentStatusCode);
+                        bookingFileAirSegments.Add(airSegmentNumber?.SegmentStatusCode);
                     }
                 }
             }
@@ -131,7 +131,7 @@ namespace Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin.Extensions
                     foreach (var segmentNumbersEnum in selectedAirSegments)
                     {
                         var airSegmentNumber = bookingFile.AirSegments.FirstOrDefault(airSegments => airSegments.SegmentNumber == segmentNumbersEnum);
-                        bookingFileAirSegments.Add(airSegmentNumber.SegmentStatusCode);
+                        bookingFileAirSegments.Add(airSegmentNumber?.SegmentStatusCode);
                     }
                 }
             }
