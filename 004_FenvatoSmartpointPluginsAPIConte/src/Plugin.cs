@@ -312,6 +312,7 @@ namespace Fenvato.Smartpoint.Plugins.APIContentImport
                 foreach (var terminalWindow in smartpointCoreService.SmartTerminalWindows)
                 {
                     RemoveMenuItemFromPNRMenu(terminalWindow);
+                    RemoveButtonFromPNRCustomToolbar(terminalWindow);
                 }
             }
             else
