@@ -96,6 +96,21 @@ namespace Fenvato.Smartpoint.Tests
             Assert.Equal(offered, string.Join(" ", subscription.DiscountCards.Skip(2).Select(c => c.DiscountCode)));
         }
 
+        [Theory]
+        [InlineData("4111", "AVANTAGE")]
+        [InlineData("4222", "UNASSIGNED")]
+        public void TheChosenCardStaysForTheSameHolderAndIsClearedForAnother(string nextHolderCard, string kept)
+        {
+            string passengerType = PassengerHelper.Instance.GetPassengerTypeCode(DateTime.Today.AddYears(-26));
+            var subscription = new EnterCommercialSubscriptionViewModel();
+            subscription.LoadData(Catalogue(), "2C", null, passengerType, new DisplayCardHolderAndDetailsViewModel { CardNumber = "4111" });
+            subscription.SelectedDiscountCard = subscription.DiscountCards.Single(c => c.DiscountCode == "AVANTAGE");
+
+            subscription.LoadData(Catalogue(), "2C", null, passengerType, new DisplayCardHolderAndDetailsViewModel { CardNumber = nextHolderCard });
+
+            Assert.Equal(kept, subscription.SelectedDiscountCard.DiscountCode);
+        }
+
         [Fact]
         public void WithoutARailActivationTokenTheServiceHelperDoesNotStart()
         {
@@ -106,13 +121,13 @@ namespace Fenvato.Smartpoint.Tests
         [Fact]
         public void StationsAreOfferedCityFirstThenStationCodeThenNameStartThenNameText()
         {
-            RailStationModel Station(string name, string stationCode, string city = null) =>
-                new RailStationModel(new RailStation { Code = name }, "2C") { Name = name, IATACity = new IATACity { Code = city ?? "XXX" }, CityIndicator = city != null, VendorStationCodes = { { "2C", stationCode } } };
-            var stations = new List<RailStationModel> { Station("Lyon", "FRLYS"), Station("Gare de Paris", "FRGDP"), Station("Parma", "ITPMA"), Station("Alpha", "XPARX"), Station("Zone Paris", "FRZPX", "PAR") };
+            RailStationModel Station(string name, string stationCode, string city = null, string vendor = "2C") =>
+                new RailStationModel(new RailStation { Code = name }, vendor) { Name = name, IATACity = new IATACity { Code = city ?? "XXX" }, CityIndicator = city != null, VendorStationCodes = { { "2C", stationCode } } };
+            var stations = new List<RailStationModel> { Station("Lyon", "FRLYS"), Station("Gare de Paris", "FRGDP"), Station("Parma", "ITPMA"), Station("Alpha", "XPARX"), Station("Zone Paris", "FRZPX", "PAR"), Station("Paris Nord", "FRPNO", vendor: null) };
 
             var offered = new AutocompleteCustomFilteringBehavior().FindMatchingItems("par", stations, null, null, default);
 
-            Assert.Equal("Zone Paris,Alpha,Parma,Gare de Paris", string.Join(",", offered.Cast<RailStationModel>().Select(s => s.Name)));
+            Assert.Equal("Zone Paris,Alpha,Paris Nord,Parma,Gare de Paris", string.Join(",", offered.Cast<RailStationModel>().Select(s => s.Name)));
         }
     }
 }

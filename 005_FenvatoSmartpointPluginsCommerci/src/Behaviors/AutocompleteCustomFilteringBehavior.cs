@@ -42,18 +42,18 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Behaviors
           // With no vendor code, any vendor's station code may match; otherwise only the code for
           // the station's own vendor counts.
           if (string.IsNullOrEmpty(rs.VendorCode) && rs.VendorStationCodes.Values.Any(v => v.Contains(searchText, StringComparison.InvariantCultureIgnoreCase)) ||
-            rs.VendorStationCodes.ContainsKey(rs.VendorCode) && rs.VendorStationCodes[rs.VendorCode].Contains(searchText, StringComparison.InvariantCultureIgnoreCase))
+            rs.VendorCode != null && rs.VendorStationCodes.ContainsKey(rs.VendorCode) && rs.VendorStationCodes[rs.VendorCode].Contains(searchText, StringComparison.InvariantCultureIgnoreCase))
             results.Add(rs);
         });
         railStationModels.Where(rs => !results.Contains(rs)).ToList().ForEach(rs =>
         {
           if (string.IsNullOrEmpty(rs.VendorCode) && rs.Name.StartsWith(searchText, StringComparison.InvariantCultureIgnoreCase) ||
-            rs.VendorStationCodes.ContainsKey(rs.VendorCode) && rs.Name.ToUpper().StartsWith(searchText, StringComparison.InvariantCultureIgnoreCase))
+            rs.VendorCode != null && rs.VendorStationCodes.ContainsKey(rs.VendorCode) && rs.Name.ToUpper().StartsWith(searchText, StringComparison.InvariantCultureIgnoreCase))
             results.Add(rs);
         });
         railStationModels.Where(rs => !results.Contains(rs)).ToList().ForEach(rs =>
         {
-          if ((string.IsNullOrEmpty(rs.VendorCode) && rs.Name.Contains(searchText, StringComparison.InvariantCultureIgnoreCase)) || rs.VendorStationCodes.ContainsKey(rs.VendorCode) && rs.Name.ToUpper().Contains(searchText, StringComparison.InvariantCultureIgnoreCase))
+          if ((string.IsNullOrEmpty(rs.VendorCode) && rs.Name.Contains(searchText, StringComparison.InvariantCultureIgnoreCase)) || rs.VendorCode != null && rs.VendorStationCodes.ContainsKey(rs.VendorCode) && rs.Name.ToUpper().Contains(searchText, StringComparison.InvariantCultureIgnoreCase))
             results.Add(rs);
         });
 

@@ -215,8 +215,8 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Helpers
             if (addError)
             {
                 // This replaces the caller's list with the response errors, so anything the
-                // factory call added to it is dropped.
-                errors = response.Errors;
+                // factory call added to it is dropped. Without a response the factory's errors stay.
+                errors = response?.Errors ?? errors;
             }
 
             return response;
@@ -308,8 +308,8 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Helpers
             CommercialCardsFactory factory = new CommercialCardsFactory();
             CommercialCardsShopResponseDomainModel data = factory.GetDataFromService<CommercialCardsShopResponseDomainModel>(
                 LicenseKey, request, "CommercialCardsShop", ref errors, uri, HttpVerb.POST);
-            // The caller's list is replaced by the shop response errors.
-            errors = data.Errors;
+            // The caller's list is replaced by the shop response errors, if there is a response.
+            errors = data?.Errors ?? errors;
             return data;
         }
 
@@ -326,7 +326,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Helpers
             BookCardsResponse data = factory.GetDataFromService<BookCardsResponse>(
                                             LicenseKey, request, "CommercialCardsBook", ref errors, uri, HttpVerb.POST);
             // Booking errors are appended to those already in the list, not swapped in.
-            errors.AddRange(data.BaseResponse.Errors);
+            errors.AddRange(data?.BaseResponse.Errors ?? new List<string>());
             return data;
         }
 
@@ -389,7 +389,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Helpers
             else if (data.Descendants(businessModel + "Error").Any())
             {
                 // The error text comes from the matched Error elements, not from a status code.
-                errors.Add("Error from RailRestService: " + data.Descendants(businessModel + "Error"));
+                errors.Add("Error from RailRestService: " + string.Join(", ", data.Descendants(businessModel + "Error").Select(e => e.Value)));
             }
             else
             {
@@ -487,7 +487,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Helpers
             {
                 NameOnCard = data.PassengerDetails.Surname,
                 AdditionalInfo = null,
-                CardNumber = data.PassengerDetails.DiscountCode != null ? data.PassengerDetails.DiscountCode.Find(x => !string.IsNullOrEmpty(x.EffectiveDate) && !string.IsNullOrEmpty(x.ExpireDate)).Reference : string.Empty,
+                CardNumber = data.PassengerDetails.DiscountCode != null ? data.PassengerDetails.DiscountCode.Find(x => !string.IsNullOrEmpty(x.EffectiveDate) && !string.IsNullOrEmpty(x.ExpireDate))?.Reference ?? string.Empty : string.Empty,
                 CurrencyCode = data.CardFareDetails.CurrencyCode,
                 VendorPCC = data.PseudoCityCode,
                 FirstNameOnCard = data.PassengerDetails.Name,
@@ -500,8 +500,8 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Helpers
                 CardHolderDateOfBirth = this.FormatDateString(data.PassengerDetails.DateOfBirth, true),
                 CardHolderEmail = data.PassengerDetails.EmailAddress,
                 CardStatus = data.BookingStatus,
-                CardTypeCode = !data.PassengerDetails.DiscountCode[0].Code.Equals(string.Empty, StringComparison.InvariantCultureIgnoreCase) ? data.PassengerDetails.DiscountCode[0].Code : NonLocalizableResources.UNASSIGNED_CODE,
-                CardType = RailRestServicesHelper.Instance.GetCardDescriptionFromCode(displayShopModel.VendorCode, data.PassengerDetails.DiscountCode.First().Code, enterCardHolderViewModel),
+                CardTypeCode = !string.IsNullOrEmpty(data.PassengerDetails.DiscountCode?.FirstOrDefault()?.Code) ? data.PassengerDetails.DiscountCode[0].Code : NonLocalizableResources.UNASSIGNED_CODE,
+                CardType = RailRestServicesHelper.Instance.GetCardDescriptionFromCode(displayShopModel.VendorCode, data.PassengerDetails.DiscountCode?.FirstOrDefault()?.Code, enterCardHolderViewModel),
                 Description = data.FareConditions != null ? data.FareConditions[0].Value : null,
                 FromZone = data.Origin.Description,
                 FromZoneCode = enterCommercialSubscriptionViewModel.OriginStations.Any(x => x.Code.Equals(data.Origin.Code)) ? enterCommercialSubscriptionViewModel.OriginStations.First(x => x.Code.Equals(data.Origin.Code)).StationCode : RailStationsHelper.Instance.GetStationsByUCode(data.Origin.Code, data.CompanyNameCode).First(x => x.Code.Equals(data.Origin.Code)).Code,

@@ -81,15 +81,14 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                     // in EUR becomes "49.50 EUR".
                     this.TotalPrice = $"{book.CardFareDetails.TotalAmount.ToString("F2", CultureInfo.InvariantCulture)} {this.Currency}";
                     // Takes the first discount code carrying both an effective and an expiry date;
-                    // if none matches, Find returns null and reading Reference throws.
-                    this.CardNumber = (book.PassengerDetails.DiscountCode != null) ? book.PassengerDetails.DiscountCode.Find(x => !string.IsNullOrEmpty(x.EffectiveDate) && !string.IsNullOrEmpty(x.ExpireDate)).Reference : string.Empty;
+                    // if none matches, the card number is empty.
+                    this.CardNumber = (book.PassengerDetails.DiscountCode != null) ? book.PassengerDetails.DiscountCode.Find(x => !string.IsNullOrEmpty(x.EffectiveDate) && !string.IsNullOrEmpty(x.ExpireDate))?.Reference ?? string.Empty : string.Empty;
                     this.CarrierLogo = logo;
                     this.VendorLocator = book.UniqueID;
                     this.SendReceiptTQ = true;
                     this.BookResults = book;
-                    // Uses the first discount code's Code without a null check, unlike CardNumber
-                    // above, so a missing DiscountCode list throws here.
-                    this.CardName = RailRestServicesHelper.Instance.GetCardDescriptionFromCode(displayShopModel.VendorCode,book.PassengerDetails.DiscountCode.First().Code);
+                    // Uses the first discount code's Code; without one the card has no name.
+                    this.CardName = RailRestServicesHelper.Instance.GetCardDescriptionFromCode(displayShopModel.VendorCode,book.PassengerDetails.DiscountCode?.FirstOrDefault()?.Code);
                     // The ticket number is the mirror of the receipt: the first ticketing entry
                     // that does carry a fare reference.
                     this.TicketNumber = book.Ticketing == null || !book.Ticketing.Any(x => !string.IsNullOrEmpty(x.FareRefNumber)) ? string.Empty : book.Ticketing.Find(x => !string.IsNullOrEmpty(x.FareRefNumber)).TicketNumber;

@@ -495,9 +495,9 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                 this.CardName = summaryModel.CardName;
                 this.CardNumber = cardNumber;
                 this.DateOfBirth = summaryModel.DateOfBirth;
-                // "G" uses the current culture, so the format differs from the MM/dd/yyyy text
-                // shown after a retrieval.
-                this.FormattedDateOfBirth = summaryModel.DateOfBirth.ToString("G", CultureInfo.CurrentCulture);
+                // "d" uses the current culture's short date, so the format differs from the
+                // MM/dd/yyyy text shown after a retrieval.
+                this.FormattedDateOfBirth = summaryModel.DateOfBirth.ToString("d", CultureInfo.CurrentCulture);
                 this.PassengerTypeCode = summaryModel.PassengerTypeCode;
                 this.EMail = summaryModel.EMail;               
                 this.Equipment = summaryModel.Equipment;

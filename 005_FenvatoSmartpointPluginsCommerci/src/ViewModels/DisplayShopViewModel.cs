@@ -140,8 +140,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
         /// </summary>
         private static void CalculatePeriodContainerColors(DisplayShopModel displayShopModel)
         {
-            // The colours follow container order, and only positions 1 to 3 have one. With a
-            // fourth container, First finds no matching key and throws InvalidOperationException.
+            // The colours follow container order, and from the fourth container on they repeat.
             var colors = new Dictionary<int, string>();
             colors.Add(1, "#2191EB");
             colors.Add(2, "#0E4AC0");
@@ -149,7 +148,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
             var countProperty = 1;
             foreach (var periodContainer in displayShopModel.PeriodContainers)
             {
-                periodContainer.HexColor = colors.First(m => m.Key == countProperty).Value;
+                periodContainer.HexColor = colors.First(m => m.Key == (countProperty - 1) % colors.Count + 1).Value;
                 countProperty++;
             }
         }
@@ -513,7 +512,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                 ToZoneName = this.DisplayShopModel.ZoneTo,
                 ValidFrom = selectedPeriod.ValidFrom,
                 ValidTo = selectedPeriod.ExpirationDate,
-                ClassName = GetClassDescription(selectedPeriod.ClassCode),
+                ClassName = selectedPeriod.ClassDescription,
                 ClassCode = selectedPeriod.ClassCodeCode,
                 OperatedBy = selectedPeriod.OperatedBy,
                 Equipment = selectedPeriod.Equipement,

@@ -479,9 +479,9 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
         private bool ScreenHasChanges(DisplayCardHolderAndDetailsViewModel cardViewModel)
         {
             // This is true when no view model has been loaded yet, or when card number, supplier
-            // code and card type code all equal those of the loaded one. In those cases the
+            // code or card type code differ from those of the loaded one. In those cases the
             // selections are cleared.
-            return this.DisplayCardHolderViewModel == null || (cardViewModel.CardNumber == this.DisplayCardHolderViewModel.CardNumber &&
+            return this.DisplayCardHolderViewModel == null || !(cardViewModel.CardNumber == this.DisplayCardHolderViewModel.CardNumber &&
                         cardViewModel.SupplierCode == this.DisplayCardHolderViewModel.SupplierCode &&
                         cardViewModel.CardTypeCode == this.displayCardHolderViewModel.CardTypeCode);
         }
@@ -650,10 +650,10 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                 int dayStart = 0;
                 int.TryParse(this.SelectedDiscountCard.ValidityStarts, out dayStart);
 
-                // Both dates are reset to tomorrow every time a card is selected, whatever date
-                // was entered before.
-                this.ValidFrom = DateTime.Today.AddDays(1);
-                this.ValidFromStart = DateTime.Today.AddDays(1);
+                // Both dates are reset to the card's validity start, counted in days from today,
+                // every time a card is selected, whatever date was entered before.
+                this.ValidFrom = DateTime.Today.AddDays(dayStart);
+                this.ValidFromStart = DateTime.Today.AddDays(dayStart);
 
                 // Stations are loaded only when the card restricts both origin and destination. If
                 // either list is null or empty, the fixed stations panel is hidden.
@@ -736,24 +736,27 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
             {
                 allowedStations.ForEach(or =>
                 {
-                    // Each station code is looked up through the helper at most once per view
-                    // model. Later cards reuse the cached model. This code match is
-                    // case-sensitive, unlike the selection match.
-                    if (!this.railStations.Any(r => ((TravelData.RailStation)r).Code.Equals(or)))
+                    lock (this.railStations)
                     {
-                        List<TravelData.RailStation> railStationList = TravelData.ContentBroker.Helpers.RailStationsHelper.Instance.GetStationsByUCode(or, this.vendorCode);
-                        // Codes the helper cannot resolve are skipped, so the result can be
-                        // shorter than the allowed list. Its order follows the allowed codes.
-                        if (railStationList != null && railStationList.Any())
+                        // Each station code is looked up through the helper at most once per view
+                        // model. Later cards reuse the cached model. This code match is
+                        // case-sensitive, unlike the selection match.
+                        if (!this.railStations.Any(r => ((TravelData.RailStation)r).Code.Equals(or)))
                         {
-                            this.railStations.Add(new RailStationModel(railStationList.First(), this.vendorCode));
+                            List<TravelData.RailStation> railStationList = TravelData.ContentBroker.Helpers.RailStationsHelper.Instance.GetStationsByUCode(or, this.vendorCode);
+                            // Codes the helper cannot resolve are skipped, so the result can be
+                            // shorter than the allowed list. Its order follows the allowed codes.
+                            if (railStationList != null && railStationList.Any())
+                            {
+                                this.railStations.Add(new RailStationModel(railStationList.First(), this.vendorCode));
+                            }
                         }
-                    }
 
-                    var stationModel = this.railStations.FirstOrDefault(r => ((TravelData.RailStation)r).Code.Equals(or));
-                    if (stationModel != null)
-                    {
-                        stations.Add(stationModel);
+                        var stationModel = this.railStations.FirstOrDefault(r => ((TravelData.RailStation)r).Code.Equals(or));
+                        if (stationModel != null)
+                        {
+                            stations.Add(stationModel);
+                        }
                     }
                 });
             }

@@ -431,6 +431,10 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                 IsBusy = true;
                 GetCommercialCardDetails();
             }
+            catch (Exception ex)
+            {
+                SetErrors(ex.Message);
+            }
             finally
             {
                 IsBusy = false;
@@ -996,7 +1000,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                     // Class codes arrive HTML-encoded and are decoded before display and lookup.
                     summaryPurchaseModel.CabinClassCode = WebUtility.HtmlDecode(selectedDiscountCard.ClassCode);
                     summaryPurchaseModel.CabinClassCodeCode = WebUtility.HtmlDecode(selectedDiscountCard.ClassCodeCode);
-                    summaryPurchaseModel.CabinClassName = WebUtility.HtmlDecode(GetClassDescription(summaryPurchaseModel.CabinClassCode, summaryPurchaseModel.SupplierCode));
+                    summaryPurchaseModel.CabinClassName = WebUtility.HtmlDecode(selectedDiscountCard.ClassDescription);
                     summaryPurchaseModel.Equipment = selectedDiscountCard.Equipement;
                     summaryPurchaseModel.TariffCode = selectedDiscountCard.PeriodIdentifier;
                     summaryPurchaseModel.PassengerTypeCode = selectedDiscountCard.PassengerTypeCode;
@@ -1201,13 +1205,16 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                         {
                             Task<SelectableItemSummaryModel> getItemSummaryModelTask = Task<SelectableItemSummaryModel>.Factory.StartNew(() => GetItemSummaryModel(card, voidEnterCardHolderVM, ref errors));
                             getItemSummaryModelTask.WaitWithPumping();
-                            if (getItemSummaryModelTask.IsFaulted)
+                            lock (voidableCardDictionary)
                             {
-                                errors.Add(getItemSummaryModelTask.Exception?.Message);
-                            }
-                            else 
-                            {
-                                voidableCardDictionary.Add(getItemSummaryModelTask.Result);
+                                if (getItemSummaryModelTask.IsFaulted)
+                                {
+                                    errors.Add(getItemSummaryModelTask.Exception?.Message);
+                                }
+                                else 
+                                {
+                                    voidableCardDictionary.Add(getItemSummaryModelTask.Result);
+                                }
                             }
                         });
 
@@ -1279,7 +1286,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                 refSummaryPurchaseModel.ValidTo = DateTime.Parse(retrieveCardDetailsResponse.CardDetails.ExpirationDate, CultureInfo.InvariantCulture).ToString("G", CultureInfo.CurrentCulture);
                 refSummaryPurchaseModel.SupplierName = retrieveCardDetailsResponse.CardDetails.Vendor?.Description;
                 refSummaryPurchaseModel.CabinClassCode = retrieveCardDetailsResponse.CardDetails.ClassCode?.Code;
-                refSummaryPurchaseModel.CabinClassName = GetClassDescription(retrieveCardDetailsResponse.CardDetails.Type?.Code, refSummaryPurchaseModel.SupplierCode);
+                refSummaryPurchaseModel.CabinClassName = GetClassDescription(retrieveCardDetailsResponse.CardDetails.ClassCode?.Class, refSummaryPurchaseModel.SupplierCode);
                 refSummaryPurchaseModel.Equipment = retrieveCardDetailsResponse.CardDetails.Equipment;
                 refSummaryPurchaseModel.TariffCode = "TariffCode";
                 refSummaryPurchaseModel.PassengerTypeCode = "PassengerTypeCode";
@@ -1378,7 +1385,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
 
             if (!errors.Any())
             {
-                if (!enterCardHolderVM.CommercialCardsCache.ContainsKey(enterCardHolderVM.SupplierCode))
+                if (!commercialCardsLocalLoackTask.IsFaulted && !enterCardHolderVM.CommercialCardsCache.ContainsKey(enterCardHolderVM.SupplierCode))
                 {
                     enterCardHolderVM.CommercialCardsCache.Add(enterCardHolderVM.SupplierCode, commercialCardsLocalLoackTask.Result);
                 }
@@ -1389,7 +1396,8 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                 throw new Exception(string.Join("\r\n", errors));
             }
 
-            commercialCardsData = enterCardHolderVM.CommercialCardsCache[enterCardHolderVM.SupplierCode];
+            // After a faulted fetch a supplier not yet cached has no card data; the warning says why.
+            enterCardHolderVM.CommercialCardsCache.TryGetValue(enterCardHolderVM.SupplierCode, out commercialCardsData);
             enterCardHolderVM.FillCardDetails("CorporateCards", commercialCardsData, enterCardHolderVM.SupplierCode);
             enterCardHolderVM.FillCardDetails("DiscountCards", commercialCardsData, enterCardHolderVM.SupplierCode);
             // The warning panel also opens when the supplier has no card types, even if the
@@ -1450,11 +1458,11 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
             var suppCodes = enterCardHolderViewModel.SuppliersCode.First(s => s.Code.IsEqual(enterCardHolderViewModel.SupplierCode));
 
             // This changes the first step's view model. From here on DateOfBirth always has a
-            // value, DateTime.MinValue when none was entered, and the booking request later reads
-            // DateOfBirth.Value directly.
+            // value, the looked-up holder's (DateTime.MinValue without one) when none was entered,
+            // and the booking request later reads DateOfBirth.Value directly.
             if (!enterCardHolderViewModel.DateOfBirth.HasValue)
             {
-                enterCardHolderViewModel.DateOfBirth = DateTime.MinValue;
+                enterCardHolderViewModel.DateOfBirth = enterCardHolderViewModel.DisplayCardHolderViewModel?.DateOfBirth ?? DateTime.MinValue;
             }
             var cardReferenceNumber = string.IsNullOrWhiteSpace(enterCommercialCardsViewModel.CardReferenceNumber) ? null : enterCommercialCardsViewModel.CardReferenceNumber;
             var holderCardNumber = enterCardHolderViewModel.DisplayCardHolderViewModel?.CardNumber;
@@ -1736,9 +1744,9 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                     closeWindow.Close();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                SetErrors(ex.Message);
             }
 
         }
@@ -1766,7 +1774,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                 ToZoneName = enterBookConfirmationDetailsViewModel.BookResults.Destination.Description,
                 ValidFrom = DateTime.TryParse(formattedDepartureDateTime,CultureInfo.InvariantCulture,DateTimeStyles.None,out outboundTravelDate) ? outboundTravelDate : default(DateTime),
                 ValidTo = DateTime.TryParse(formattedArrivalDateTime,CultureInfo.InvariantCulture,DateTimeStyles.None,out outboundTravelDate) ? outboundTravelDate : default(DateTime),
-                ClassName = GetClassDescription(selectedDiscountCard.ClassCode, displayShopViewModel.DisplayShopModel.VendorCode),
+                ClassName = selectedDiscountCard.ClassDescription,
                 ClassCode = enterBookConfirmationDetailsViewModel.BookResults.ClassCodeCode,
                 OperatedBy = selectedDiscountCard.OperatedBy,
                 Equipment = enterBookConfirmationDetailsViewModel.BookResults.EquipmentDescription,

@@ -317,6 +317,10 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
             {
                 CountryCode = Countries.First().Code;
             }
+            else
+            {
+                CountryCode = countryCode;
+            }
                   
             DisplayCardHolderViewModel.LoadData(summaryPurchaseModel, mainViewModel, cardNumber, false);
 
@@ -358,7 +362,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
         }
         private bool ValidateEmail()
         {
-            Regex EmailRegex = new Regex(@"^[a-zA-Z0-9._]+@[a-zA-Z0-9.-]+$");
+            Regex EmailRegex = new Regex(@"^[a-zA-Z0-9._%+-]+@[a-zA-Z0-9.-]+$");
             return EmailRegex.Match(EMail).Success;
         }
 
