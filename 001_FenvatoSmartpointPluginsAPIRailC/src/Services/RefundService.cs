@@ -331,9 +331,14 @@ namespace Fenvato.Smartpoint.Plugins.APIRailCancel.Services
             catch (FaultException ex)
             {
                 // Retry once on an authentication fault; if it fails again the exception is thrown
+                // Any other fault is a failed result that carries its message.
                 if (ex.Message.Contains(NonLocalizableResources.EXCEPTION_AUTH_TEXT))
                 {
                     refundQuoteResult = this.GetRefundQuoteResult(refundParameters);
+                }
+                else
+                {
+                    refundQuoteResult = new CancelRefundResult { Status = NonLocalizableResources.RESULT_STATUS_FAILED, ErrorMessagesList = { ex.Message } };
                 }
             }
 
@@ -351,9 +356,14 @@ namespace Fenvato.Smartpoint.Plugins.APIRailCancel.Services
             catch (FaultException ex)
             {
                 // Retry once on an authentication fault; if it fails again the exception is thrown
+                // Any other fault is a failed result that carries its message.
                 if (ex.Message.Contains(NonLocalizableResources.EXCEPTION_AUTH_TEXT))
                 {
                     refundResult = this.GetRefundResult(cancelRefundQuoteResult, refundParameters);
+                }
+                else
+                {
+                    refundResult = new CancelRefundResult { Status = NonLocalizableResources.RESULT_STATUS_FAILED, ErrorMessagesList = { ex.Message } };
                 }
             }
 
