@@ -314,6 +314,8 @@ namespace Fenvato.Smartpoint.Plugins.APIContentImport
                     RemoveMenuItemFromPNRMenu(terminalWindow);
                     RemoveButtonFromPNRCustomToolbar(terminalWindow);
                 }
+
+                RemoveMenuItemFromMenuControl(SmartMenuPNRItem);
             }
             else
             {
