@@ -9,8 +9,8 @@ namespace Fenvato.Smartpoint.Plugins.APIRailCancel.Models
     /// Carries the inputs for one refund quote. The plug-in fills every property from the
     /// invocation parameters except BookingFile, which comes from the open booking.
     /// Provider, Vendor, BookingReference, ContentType and CancelReason correspond to the fixed
-    /// parameter keys in NonLocalizableResources. The shown code applies no defaults or
-    /// validation, so any property may still be null when the object reaches the refund service,
+    /// parameter keys in NonLocalizableResources. No defaults or validation are
+    /// applied, so any property may still be null when the object reaches the refund service,
     /// and each consumer has to check for that itself.
     /// </summary>
     public class RefundParameters : IRefundParameters

@@ -496,8 +496,8 @@ namespace Fenvato.Smartpoint.Plugins.APIRailCancel.Services
                     // The fares described as "Refund Fee" are summed on the next line and stored
                     // as RefundFee. Description matching ignores case, and a fare with a null
                     // Description throws.
-                    double retainAmount = refundFares.Sum(f => f.Price.Total.Amount);
-                    double refundAmount = penaltyFares.Sum(f => f.Price.Total.Amount);
+                    double forfeitAmount = refundFares.Sum(f => f.Price.Total.Amount);
+                    double refundFeeAmount = penaltyFares.Sum(f => f.Price.Total.Amount);
                     // Cancel rule amounts arrive as whole minor units and are scaled by the first
                     // rule's DecimalPlaces. For example, amounts 1250 and 300 with DecimalPlaces 2
                     // give 1550 / 10^2 = 15.50. Rules without AmountSpecified are left out of the
@@ -505,7 +505,7 @@ namespace Fenvato.Smartpoint.Plugins.APIRailCancel.Services
                     double refundQuoteAmount = Math.Round((double)response.CancelInfo.CancelRules.Where(c => c.AmountSpecified).Sum(c => c.Amount) / Math.Pow(10, decimalPlaces), decimalPlaces);
 
                     cancelRefundResultModel.RefundText = response.HasComments ? string.Join(". ", response.Comments) : string.Empty;
-                    cancelRefundResultModel.ForfeitAmount = retainAmount;
+                    cancelRefundResultModel.ForfeitAmount = forfeitAmount;
                     cancelRefundResultModel.ForfeitAmountCurrency = currencyCode;
                     // This flag decides later whether the confirmation and success dialogs show an
                     // amount. It is true as soon as any rule has AmountSpecified, so a total of
@@ -513,7 +513,7 @@ namespace Fenvato.Smartpoint.Plugins.APIRailCancel.Services
                     cancelRefundResultModel.RefundAmountReceived = response.CancelInfo.CancelRules.Any(x => x.AmountSpecified);
                     cancelRefundResultModel.RefundAmount = refundQuoteAmount;
                     cancelRefundResultModel.RefundAmountCurrency = currencyCode;
-                    cancelRefundResultModel.RefundFee = refundAmount;
+                    cancelRefundResultModel.RefundFee = refundFeeAmount;
                     cancelRefundResultModel.RefundFeeCurrency = currencyCode;
                     // RetainAmount mirrors the fee total, not the "Refund" fare sum computed
                     // above.
@@ -715,18 +715,18 @@ namespace Fenvato.Smartpoint.Plugins.APIRailCancel.Services
 
         private string GetJoinedTextFromTextList(IEnumerable<string> textList, bool capitalized = false)
         {
-            string letter = string.Empty;
+            string joinedText = string.Empty;
 
             if (textList != null && textList.Any())
             {
                 // Each item becomes a "• " bullet, and items are joined with "\n" with no trailing
                 // newline. An empty or null list gives an empty string.
-                letter = capitalized ?
+                joinedText = capitalized ?
                     string.Join("\n", textList.Select(text => "• " + text.Capitalize())) :
                     string.Join("\n", textList.Select(text => "• " + text));
             }
 
-            return letter;
+            return joinedText;
         }
     }
 }
