@@ -347,7 +347,7 @@ namespace Fenvato.Smartpoint.Plugins.APIContentImport
             if (smartpointCoreService.CurrentTenantHelper.IsNonHostContentRailAuthorized() && window != null && window.SmartpointUserControl.SmartTerminalMenu != null)
             {
                 SmartMenuItem pnrMenuItem = GetPNRMenuItem(window);
-                var importBookingMenuItem = CreatesImportBookingMenuItem();
+                var importBookingMenuItem = CreateImportBookingMenuItem();
 
                 // Items are matched by Name rather than by reference, because a fresh item is
                 // created on every call.
@@ -444,7 +444,7 @@ namespace Fenvato.Smartpoint.Plugins.APIContentImport
             return pnrMenuItem;
         }
 
-        private SmartMenuItem CreatesImportBookingMenuItem()
+        private SmartMenuItem CreateImportBookingMenuItem()
         {
             var importBookingMenuItem = new SmartMenuItem { Name = NonLocalizableResources.NAME_IMPORTMENUITEM, Header = Resources.MENU_RAILIMPORTBOOKING };
             importBookingMenuItem.Click += (a, e) =>
@@ -462,15 +462,15 @@ namespace Fenvato.Smartpoint.Plugins.APIContentImport
         private void AddInPnrCustomToolBarDialogs(ISmartTerminalWindow window)
         {
             RemoveButtonFromPNRCustomToolbar(window);
-            var PnrCustomToolbarDialogs = window.PnrCustomToolbar.FirstOrDefault(button => button is PnrCustomToolbarDialogs);
+            var pnrCustomToolbarDialogs = window.PnrCustomToolbar.FirstOrDefault(button => button is PnrCustomToolbarDialogs);
 
-            if (smartpointCoreService.CurrentTenantHelper.IsNonHostContentRailAuthorized() && PnrCustomToolbarDialogs != null)
+            if (smartpointCoreService.CurrentTenantHelper.IsNonHostContentRailAuthorized() && pnrCustomToolbarDialogs != null)
             {
                 // This assumes the dialogs toolbar view is a StackPanel; any other view type makes
                 // the cast yield null.
-                if (!((PnrCustomToolbarDialogs).View as StackPanel).Children.OfType<Button>().Any(button => button.Name.Equals(Fenvato.Smartpoint.Plugins.APIContentImport.Properties.NonLocalizableResources.NAME_IMPORTMENUITEM, StringComparison.InvariantCultureIgnoreCase)))
+                if (!(pnrCustomToolbarDialogs.View as StackPanel).Children.OfType<Button>().Any(button => button.Name.Equals(NonLocalizableResources.NAME_IMPORTMENUITEM, StringComparison.InvariantCultureIgnoreCase)))
                 {
-                    ((PnrCustomToolbarDialogs).View as StackPanel).Children.Add(CreateImportBookingButton());
+                    (pnrCustomToolbarDialogs.View as StackPanel).Children.Add(CreateImportBookingButton());
                 }
             }
         }
@@ -497,7 +497,7 @@ namespace Fenvato.Smartpoint.Plugins.APIContentImport
 
                     if (smartpointCoreService.CurrentTenantHelper.IsNonHostContentRailAuthorized())
                     {
-                        var importBookingMenuItem = CreatesImportBookingMenuItem();
+                        var importBookingMenuItem = CreateImportBookingMenuItem();
 
                         if (SmartMenuPNRItem != null && !SmartMenuPNRItem.Items.OfType<SmartMenuItem>().Any(menuItem => menuItem.Name.Equals(importBookingMenuItem.Name, StringComparison.InvariantCultureIgnoreCase)))
                         {
@@ -549,14 +549,14 @@ namespace Fenvato.Smartpoint.Plugins.APIContentImport
 
         private void RemoveButtonFromPNRCustomToolbar(ISmartTerminalWindow window)
         {
-            var PnrCustomToolbarDialogs = window.PnrCustomToolbar.FirstOrDefault(button => button is PnrCustomToolbarDialogs);
+            var pnrCustomToolbarDialogs = window.PnrCustomToolbar.FirstOrDefault(button => button is PnrCustomToolbarDialogs);
 
-            if (PnrCustomToolbarDialogs != null)
+            if (pnrCustomToolbarDialogs != null)
             {
-                if (((PnrCustomToolbarDialogs).View as StackPanel).Children.OfType<Button>().Any(button => button.Name.Equals(Fenvato.Smartpoint.Plugins.APIContentImport.Properties.NonLocalizableResources.NAME_IMPORTMENUITEM, StringComparison.InvariantCultureIgnoreCase)))
+                if ((pnrCustomToolbarDialogs.View as StackPanel).Children.OfType<Button>().Any(button => button.Name.Equals(NonLocalizableResources.NAME_IMPORTMENUITEM, StringComparison.InvariantCultureIgnoreCase)))
                 {
-                    var buttonToRemove = ((PnrCustomToolbarDialogs).View as StackPanel).Children.OfType<Button>().First(button => button.Name.Equals(Fenvato.Smartpoint.Plugins.APIContentImport.Properties.NonLocalizableResources.NAME_IMPORTMENUITEM, StringComparison.InvariantCultureIgnoreCase));
-                    ((PnrCustomToolbarDialogs).View as StackPanel).Children.Remove(buttonToRemove);
+                    var buttonToRemove = (pnrCustomToolbarDialogs.View as StackPanel).Children.OfType<Button>().First(button => button.Name.Equals(NonLocalizableResources.NAME_IMPORTMENUITEM, StringComparison.InvariantCultureIgnoreCase));
+                    (pnrCustomToolbarDialogs.View as StackPanel).Children.Remove(buttonToRemove);
                 }
             }
         }

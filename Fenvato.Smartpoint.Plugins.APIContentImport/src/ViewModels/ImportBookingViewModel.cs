@@ -117,9 +117,9 @@ namespace Fenvato.Smartpoint.Plugins.APIContentImport.ViewModels
             smartpointCoreService.CloseWindowByWindowID(NonLocalizableResources.SCREEN_ID);
         }
 
-        private void ImportBooking(object sender)
+        private void ImportBooking(object commandArgument)
         {
-            BindingGroup bindingGroup = sender as BindingGroup;
+            BindingGroup bindingGroup = commandArgument as BindingGroup;
             if(bindingGroup != null)
             {
                 // Every binding is pushed to the source before CommitEdit, so the validation rule
