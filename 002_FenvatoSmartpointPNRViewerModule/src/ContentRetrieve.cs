@@ -35,15 +35,15 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker
             // through to the exception instead of building a rail view.
             if (otherSegment.IsRailSegment())
             {
-                var pnrRailAuxliaryLineViewModel = new PNRRailAuxiliaryLineViewModel(otherSegment);
+                var pnrRailAuxiliaryLineViewModel = new PNRRailAuxiliaryLineViewModel(otherSegment);
                 // Data is loaded before the view exists and before binding. The view therefore
                 // first binds to a filled view model, not an empty one.
-                pnrRailAuxliaryLineViewModel.LoadData();
-                SpanPNRSegment pnrRailAuxliaryLineView = new PNRRailAuxiliaryLineView();
+                pnrRailAuxiliaryLineViewModel.LoadData();
+                SpanPNRSegment pnrRailAuxiliaryLineView = new PNRRailAuxiliaryLineView();
                 // The view takes ownership of this view model and disposes it when the view
                 // unloads, so the same instance must not be shared with another view.
-                pnrRailAuxliaryLineView.DataContext = pnrRailAuxliaryLineViewModel;
-                return pnrRailAuxliaryLineView;
+                pnrRailAuxiliaryLineView.DataContext = pnrRailAuxiliaryLineViewModel;
+                return pnrRailAuxiliaryLineView;
             }
             
             // Reached only for an auxiliary line that is not rail. HandleOtherSegment returns

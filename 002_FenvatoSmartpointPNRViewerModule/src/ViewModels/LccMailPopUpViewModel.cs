@@ -202,7 +202,7 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.ViewModels
                 // The resend call runs off the UI thread, so the busy indicator stays responsive.
                 var output = await Task.Run(() => LccFactoryHelper.Instance.PerformResendTicket(this.BookingReference, this.Mail, this.Provider, this.CarrierCode, vendorShortName));
 
-                string log = string.Empty;
+                string alertText = string.Empty;
                 // A reply containing "status" is treated as a JSON response. Anything else,
                 // including null, is shown raw after the error text. For example, a null output
                 // gives the error resource followed by an empty line.
@@ -211,15 +211,15 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.ViewModels
                     var response = JsonConvert.DeserializeObject<BaseResponse>(output);
                     // If any error is returned, only the first one is shown. An empty error list
                     // produces the sent message.
-                    log = response.Errors.Any() ? Resources.ERROR_BOOK_RESEND_TICKET + Environment.NewLine + response.Errors.FirstOrDefault() : Properties.NonLocalizableResources.MESSAGE_WARNING_SEND;
+                    alertText = response.Errors.Any() ? Resources.ERROR_BOOK_RESEND_TICKET + Environment.NewLine + response.Errors.FirstOrDefault() : Properties.NonLocalizableResources.MESSAGE_WARNING_SEND;
                 }
                 else
-                    log = Resources.ERROR_BOOK_RESEND_TICKET + Environment.NewLine + output;
+                    alertText = Resources.ERROR_BOOK_RESEND_TICKET + Environment.NewLine + output;
                      
 
                 var message = MessagesHelper.CreateAgentAlertMessage(
                     Properties.NonLocalizableResources.AGENTALERT_CATEGORY,
-                    log,
+                    alertText,
                     Fenvato.Smartpoint.CommonLibrary.Interfaces.MessageTypeEnum.Information);
 
                 // Clears earlier alerts of this category before displaying, so the agent sees only

@@ -131,7 +131,7 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.ViewModels
 
         private RelayCommand segmentStatusCodeCommand;
 
-        private RelayCommand segmentStatusIdentifierCommand;
+        private RelayCommand segmentIdentifierCommand;
 
         private RelayCommand trainNumberCommand;
 
@@ -980,12 +980,12 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.ViewModels
         {
             get
             {
-                if (segmentStatusIdentifierCommand == null)
+                if (segmentIdentifierCommand == null)
                 {
-                    segmentStatusIdentifierCommand = new RelayCommand(a => this.ShowSegmentIdentifier());
+                    segmentIdentifierCommand = new RelayCommand(a => this.ShowSegmentIdentifier());
                 }
 
-                return segmentStatusIdentifierCommand;
+                return segmentIdentifierCommand;
             }
         }
 
@@ -1071,7 +1071,7 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.ViewModels
             {
                 if (operatingCarrierCommand == null)
                 {
-                    operatingCarrierCommand = new RelayCommand(a => this.ShowOperatingCarrierCommand());
+                    operatingCarrierCommand = new RelayCommand(a => this.ShowOperatingCarrier());
                 }
 
                 return operatingCarrierCommand;
@@ -1167,7 +1167,7 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.ViewModels
         {
             get
             {
-                return lccOptionsCommand ?? (lccOptionsCommand = new RelayCommand(o => this.OptionsCommand(o)));
+                return lccOptionsCommand ?? (lccOptionsCommand = new RelayCommand(o => this.ShowLccOptions(o)));
             }
         }
 
@@ -1233,7 +1233,7 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.ViewModels
             // When no related segments are found, this line's own segment stands in as
             // FirstSegment. The many (OtherSegment)FirstSegment casts below depend on it being
             // set.
-            FirstSegment = segmentList != null && segmentList.Any() ? segmentList.First() : (Segment)(this.AuxiliarSegment);
+            FirstSegment = segmentList != null && segmentList.Any() ? segmentList.First() : this.AuxiliarSegment;
 
             // The vendor is looked up from the booking first. The segment's own vendor code is the
             // fallback when that lookup is empty. VendorName falls back to the same code.
@@ -1299,14 +1299,14 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.ViewModels
         /// </summary>
         private bool GetCarrierHoldType(string vendor)
         {
-            bool argumentedHoldType = false;
+            bool carrierHoldType = false;
             NonHostCarrierModel configuredCarrier = SmartpointProConfiguration.Instance.ConfiguredCarriers.FirstOrDefault(c => c.IataCode.Equals(vendor, StringComparison.InvariantCultureIgnoreCase));
             if (configuredCarrier != null)
             {
-                argumentedHoldType = configuredCarrier.CarrierHoldType;
+                carrierHoldType = configuredCarrier.CarrierHoldType;
             }
 
-            return argumentedHoldType;
+            return carrierHoldType;
         }
 
         /// <summary>
@@ -1355,10 +1355,10 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.ViewModels
                 foreach (var element in elements)
                 {
                     var contentElem = element.Descendants("Content").FirstOrDefault();
-                    var complementaryElem = element.Descendants("Reference").FirstOrDefault() == null ? string.Empty : element.Descendants("Reference").FirstOrDefault().Value + ": ";
+                    var referencePrefix = element.Descendants("Reference").FirstOrDefault() == null ? string.Empty : element.Descendants("Reference").FirstOrDefault().Value + ": ";
 
                     // Each ConditionsModel element is assumed to contain a Content child.
-                    rulesAndRestrictions += string.Format("{0}{1}{2}", complementaryElem, contentElem.Value, Environment.NewLine);
+                    rulesAndRestrictions += string.Format("{0}{1}{2}", referencePrefix, contentElem.Value, Environment.NewLine);
                 }
             }
 
@@ -1395,10 +1395,10 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.ViewModels
         }
 
         /// <summary>
-        /// Options command.
+        /// Opens the options context menu.
         /// </summary>
         /// <param name="value">The element holding the context menu.</param>
-        private void OptionsCommand(object value)
+        private void ShowLccOptions(object value)
         {
             bool isSegmentQuotedOrOnHold = RailHelper.Instance.IsSegmentQuotedOrOnHold(bookingFileProperty, (OtherSegment)FirstSegment, RailLocator);
 
@@ -1578,8 +1578,8 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.ViewModels
 
             // The "S" is a plural suffix passed to the format. With one person it is empty, with
             // two or more it is "S".
-            string decodedStatus = this.AuxiliarSegment.NumberOfPersons > 1 ? "S" : string.Empty;
-            return string.Format(Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.Properties.Resources.RAIL_SEGMENT_STATUS, segmentStatus, this.AuxiliarSegment.NumberOfPersons, decodedStatus);
+            string pluralSuffix = this.AuxiliarSegment.NumberOfPersons > 1 ? "S" : string.Empty;
+            return string.Format(Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.Properties.Resources.RAIL_SEGMENT_STATUS, segmentStatus, this.AuxiliarSegment.NumberOfPersons, pluralSuffix);
         }
 
         private void GetValuesFromSegmentDescription()
@@ -1603,10 +1603,10 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.ViewModels
                 // locator was found. DecodeSegmentStatus relies on this being empty to detect
                 // unconfirmed GalileoRailV2 bookings.
                 this.ConfirmationTag = string.IsNullOrEmpty(this.RailLocator) ? string.Empty : "CF-" + this.RailLocator;
-                string internalLocator = RailHelper.Instance.GetRailSegmentTicketImage(this.AuxiliarSegment);
+                string ticketImage = RailHelper.Instance.GetRailSegmentTicketImage(this.AuxiliarSegment);
                 // "TI-N" stands in the tag when the segment carries no ticket image value.
                 // Otherwise the tag is "TI-" plus that value.
-                this.TicketImageTag = string.IsNullOrEmpty(internalLocator) ? "TI-N" : "TI-" + internalLocator;
+                this.TicketImageTag = string.IsNullOrEmpty(ticketImage) ? "TI-N" : "TI-" + ticketImage;
                 this.ArrivalDate = RailHelper.Instance.GetRailSegmentDestinationDate(this.AuxiliarSegment);
                 // The tooltip and tag are reset on every decode, so a segment that no longer
                 // crosses midnight loses a stale marker.
@@ -2114,14 +2114,14 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.ViewModels
             // Passengers are grouped by type, and the average is taken over the number of groups,
             // not passengers. For example, a total of 120.00 with an adult group and a child group
             // gives 60.00 per group line.
-            var passengers = currentBookingFile.Passengers.GroupBy(p => p.PassengerType).ToList();
-            double averagePrice = grandTotalOfBooking / passengers.Count;
-            foreach (var pass in passengers)
+            var passengerGroups = currentBookingFile.Passengers.GroupBy(p => p.PassengerType).ToList();
+            double averagePrice = grandTotalOfBooking / passengerGroups.Count;
+            foreach (var passengerGroup in passengerGroups)
             {
-                string passenger = pass.Key.ToCode(pass.First().SpecificPassengerTypeCode);
+                string passengerTypeCode = passengerGroup.Key.ToCode(passengerGroup.First().SpecificPassengerTypeCode);
                 // Each group line has the form SBLCCBIP#/type code/count/#, followed by the amount
                 // label.
-                string passengersPrefillString = string.Format($"SBLCCBIP#/{passenger}/{pass.Count()}/#");
+                string passengersPrefillString = string.Format($"SBLCCBIP#/{passengerTypeCode}/{passengerGroup.Count()}/#");
                 // Amounts are formatted with the invariant culture and two decimals, so a decimal
                 // comma is never produced.
                 members.Add(string.Format($"{passengersPrefillString}BASEFARE: {averagePrice.ToString("0.00", CultureInfo.InvariantCulture)} {currencyOfBooking}"));
@@ -2334,7 +2334,7 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.ViewModels
             return railStation.VendorStationCodes[vendorCode];
         }
 
-        private void ShowOperatingCarrierCommand()
+        private void ShowOperatingCarrier()
         {
             this.AdditionalInformationVisibility = true;
             ToggleExpansionDisplay("operatedBy", new List<string> { this.DecodedOperatedBy });

@@ -20,7 +20,7 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.Views
             this.InitializeComponent();
             // The handler is tied to Unloaded, so the view model is disposed every time this view
             // leaves the tree.
-            this.Unloaded += this.OnDispatcherShutDownStarted;
+            this.Unloaded += this.OnUnloaded;
             // The detail lines are a Span that the view model builds, and inlines cannot be bound,
             // so the view shows each new one itself.
             this.DataContextChanged += (sender, e) =>
@@ -41,7 +41,7 @@ namespace Fenvato.Smartpoint.PNRViewer.Module.ContentBroker.Views
             }
         }
 
-        private void OnDispatcherShutDownStarted(object sender, EventArgs eventArgs)
+        private void OnUnloaded(object sender, EventArgs eventArgs)
         {
             // A DataContext that is null or does not implement IDisposable is left alone.
             var dataContextToDispose = this.DataContext as IDisposable;
