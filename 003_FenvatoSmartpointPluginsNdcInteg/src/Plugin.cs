@@ -129,15 +129,15 @@ namespace Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin
         internal void TerminalCommunication_OnTerminalPreSend(object sender, TerminalEventArgs e)
         {
             NdcSegmentHelper ndcSegmentHelper = SmartpointContainer.Instance.Resolve<NdcSegmentHelper>();
-            BookingFile currentBF = ndcSegmentHelper.GetCurrentBookingFileInfo();
+            BookingFile currentBookingFile = ndcSegmentHelper.GetCurrentBookingFileInfo();
 
             // Blocks fare quotes on bookings with mixed segments, unless this entry is allowed for
             // the GDS. The fare quote follow-up entry is exempt even though it starts with the
             // fare quote prefix.
             if (e.TerminalEntry.StartsWith(UnlocalizableResources.FareQuote) &&
                 !e.TerminalEntry.Equals(UnlocalizableResources.FareQuoteFollow) &&
-                currentBF != null && currentBF.IsNdcBookingWithMixedSegments() &&
-                !currentBF.IsNdcFareQuoteWithoutMixedSegments(e.TEControl.Gds, e.TerminalEntry))
+                currentBookingFile != null && currentBookingFile.IsNdcBookingWithMixedSegments() &&
+                !currentBookingFile.IsNdcFareQuoteWithoutMixedSegments(e.TEControl.Gds, e.TerminalEntry))
             {
                 // Marking the entry handled and emptying it keeps the command from reaching the
                 // host.
@@ -146,7 +146,7 @@ namespace Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin
                 ndcSegmentHelper.ShowMessageOnPricing();
             }
 
-            if (e.TerminalEntry.StartsWith(UnlocalizableResources.Ticket) && currentBF != null && currentBF.IsNdcTicketingWithMixedSegments(e.TerminalEntry))
+            if (e.TerminalEntry.StartsWith(UnlocalizableResources.Ticket) && currentBookingFile != null && currentBookingFile.IsNdcTicketingWithMixedSegments(e.TerminalEntry))
             {
                 e.Handled = true;
                 e.TerminalEntry = string.Empty;
@@ -177,8 +177,8 @@ namespace Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin
                 // Handled even when the agent answers No, so the environment command never reaches
                 // the host.
                 e.Handled = true;
-                var rs = SmartpointContainer.Instance.Resolve<IUIHelperWrapper>().ShowResultMessageWithIcon(Resources.NdcSmartpointRestartPrompt, System.Windows.MessageBoxButton.YesNo, System.Windows.MessageBoxImage.Question);
-                if (rs.Equals(System.Windows.MessageBoxResult.Yes))
+                var answer = SmartpointContainer.Instance.Resolve<IUIHelperWrapper>().ShowResultMessageWithIcon(Resources.NdcSmartpointRestartPrompt, System.Windows.MessageBoxButton.YesNo, System.Windows.MessageBoxImage.Question);
+                if (answer.Equals(System.Windows.MessageBoxResult.Yes))
                 {
                     SmartpointContainer.Instance.Resolve<IEnvHelperWrapper>().ShowOrHideEnvironmentSelector(e.TerminalEntry);
                     CoreHelper.Instance.RestartSmartpoint();

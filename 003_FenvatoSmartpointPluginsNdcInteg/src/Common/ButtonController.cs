@@ -19,10 +19,10 @@ namespace Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin.Common
         private readonly IPnrHelperWrapper _pnrHelperWrapper;
         private readonly IUIHelperWrapper _uiHelperWrapper;
 
-        public ButtonController(IPnrHelperWrapper pnrHelperWrapper, IUIHelperWrapper uiCommonWrapper)
+        public ButtonController(IPnrHelperWrapper pnrHelperWrapper, IUIHelperWrapper uiHelperWrapper)
         {
             _pnrHelperWrapper = pnrHelperWrapper;
-            _uiHelperWrapper = uiCommonWrapper;
+            _uiHelperWrapper = uiHelperWrapper;
         }
 
         public void ShowNdcToolbarButton(NdcToolbarButtonViewModel ndcToolbarButtonViewModel)

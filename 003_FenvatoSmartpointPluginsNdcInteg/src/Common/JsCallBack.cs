@@ -18,10 +18,10 @@ namespace Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin.Common
         private readonly IUIHelperWrapper _uiHelperWrapper;
         private readonly Dispatcher _dispatcher;
         
-        public JsCallBack(IPnrHelperWrapper pnrHelperWrapper, IUIHelperWrapper uiCommonWrapper ,Dispatcher dispatcher)
+        public JsCallBack(IPnrHelperWrapper pnrHelperWrapper, IUIHelperWrapper uiHelperWrapper ,Dispatcher dispatcher)
         {
             _pnrHelperWrapper = pnrHelperWrapper;
-            _uiHelperWrapper = uiCommonWrapper;
+            _uiHelperWrapper = uiHelperWrapper;
             _dispatcher = dispatcher;
         }
     
@@ -43,7 +43,7 @@ namespace Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin.Common
                 if (browserWindow != null)
                 {
                     var ndcSegmentHelper = SmartpointContainer.Instance.Resolve<NdcSegmentHelper>();
-                    var convertionHelperWrapper = SmartpointContainer.Instance.Resolve<IConversionHelperWrapper>();
+                    var conversionHelperWrapper = SmartpointContainer.Instance.Resolve<IConversionHelperWrapper>();
                     NdcParameters ndcParameters = new NdcParameters(browserWindow.Address);
                     if (_uiHelperWrapper.IsPricing())
                     {
@@ -51,9 +51,9 @@ namespace Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin.Common
                     }
                     if (_uiHelperWrapper.IsFareShop())
                     {
-                        ndcParameters = ndcSegmentHelper.PopulateSearchFromShop(ndcParameters, convertionHelperWrapper.GetRoutingObject(_uiHelperWrapper.GetLastEntry()));
+                        ndcParameters = ndcSegmentHelper.PopulateSearchFromShop(ndcParameters, conversionHelperWrapper.GetRoutingObject(_uiHelperWrapper.GetLastEntry()));
                     }
-                    SmartpointContainer.Instance.Resolve<IPluginHelperWrapper>().PopulateSeachPanel(ndcParameters, (ChromiumWebBrowser)browserWindow);
+                    SmartpointContainer.Instance.Resolve<IPluginHelperWrapper>().PopulateSearchPanel(ndcParameters, (ChromiumWebBrowser)browserWindow);
                 }
             });
         }

@@ -21,10 +21,10 @@ namespace Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin.Common
         private readonly IUIHelperWrapper _uiHelperWrapper;
         private readonly IInfoHelperWrapper _infoHelperWrapper;
 
-        public NdcHelper(IInfoHelperWrapper infoHelperWrapper, IUIHelperWrapper uiCommonWrapper)
+        public NdcHelper(IInfoHelperWrapper infoHelperWrapper, IUIHelperWrapper uiHelperWrapper)
         {
             _infoHelperWrapper = infoHelperWrapper;
-            _uiHelperWrapper = uiCommonWrapper;
+            _uiHelperWrapper = uiHelperWrapper;
         }
 
         public void CreateNdcMenuItem(SmartpointUserControl smartpointUserControl)

@@ -18,11 +18,11 @@ namespace Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin.Common
         private readonly IUIHelperWrapper _uiHelperWrapper;
         private readonly IReferenceDataHelperWrapper _referenceDataHelperWrapper;
 
-        public NdcSegmentHelper(IPnrHelperWrapper pnrHelperWrapper, IReferenceDataHelperWrapper referenceDataHelperWrapper, IUIHelperWrapper uiCommonWrapper)
+        public NdcSegmentHelper(IPnrHelperWrapper pnrHelperWrapper, IReferenceDataHelperWrapper referenceDataHelperWrapper, IUIHelperWrapper uiHelperWrapper)
         {
             _pnrHelperWrapper = pnrHelperWrapper;
             _referenceDataHelperWrapper = referenceDataHelperWrapper;
-            _uiHelperWrapper = uiCommonWrapper;
+            _uiHelperWrapper = uiHelperWrapper;
         }
 
         public BookingFile GetCurrentBookingFileInfo()

@@ -27,7 +27,7 @@ namespace Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin.Extensions
                 {
                     // Carrier codes come from the air segments here, unlike
                     // IsNdcBookingNoSegments, which reads them from the vendor locators.
-                    if (NdcCarrierHelper.AnyNdcCarrier(bookingFile.AirSegments.Select(segments => segments.Carrier.Code).ToList()))
+                    if (NdcCarrierHelper.AnyNdcCarrier(bookingFile.AirSegments.Select(segment => segment.Carrier.Code).ToList()))
                     {
                         return bookingFile.IsVendorLocatorDataExists;
                     }
@@ -42,7 +42,7 @@ namespace Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin.Extensions
             // segments at all, but the vendor locators remain.
             if (!bookingFile.BookingFileContainsNoData && !bookingFile.AirSegments.Any(a => !a.FlightHaveBeenFlown) && bookingFile.HeaderLines != null && bookingFile.IsVendorLocatorDataExists)
             {
-                if (NdcCarrierHelper.AnyNdcCarrier(bookingFile.VendorLocators.Select(locators => locators.Vendor.Code).ToList()))
+                if (NdcCarrierHelper.AnyNdcCarrier(bookingFile.VendorLocators.Select(locator => locator.Vendor.Code).ToList()))
                 {
                     // Unlike IsNdcBooking this banner test does not upper-case the line, so it is
                     // case-sensitive.
@@ -91,7 +91,7 @@ namespace Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin.Extensions
             //Fare Quote with selected segment terminal entry : SV1.3 or SV1.4 or SV1.5
             const string SELECTED_SEGMENT_PATTERN = "^?[S][0-9]+(\\.[0-9]+)+";
 
-            var bookingFileAirSegments = new System.Collections.Generic.List<string>();
+            var selectedSegmentStatuses = new System.Collections.Generic.List<string>();
             //For single segment
             if (Regex.IsMatch(terminalEntry, SINGLE_SEGMENT_PATTERN) && !Regex.IsMatch(terminalEntry, RANGE_SEGMENT_PATTERN) && !Regex.IsMatch(terminalEntry,SELECTED_SEGMENT_PATTERN))
             {
@@ -100,44 +100,44 @@ namespace Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin.Extensions
             //For multiple segments
             if (Regex.IsMatch(terminalEntry, RANGE_SEGMENT_PATTERN))
             {
-                var selectedAirSegments = Regex.Split(Regex.Match(terminalEntry, RANGE_SEGMENT_PATTERN).Value.Replace("S", string.Empty), "\\p{Pd}")
+                var selectedSegmentNumbers = Regex.Split(Regex.Match(terminalEntry, RANGE_SEGMENT_PATTERN).Value.Replace("S", string.Empty), "\\p{Pd}")
                     .Select(int.Parse)
                     .ToList();
-                if (selectedAirSegments.Any())
+                if (selectedSegmentNumbers.Any())
                 {
                     // Expands the end points to every number between them, for example "S1-3"
                     // or "S3-1" gives 1, 2 and 3, which are all checked.
-                    selectedAirSegments =
-                        Enumerable.Range(Math.Min(selectedAirSegments.First(), selectedAirSegments.Last()),
-                                Math.Abs(selectedAirSegments.Last() - selectedAirSegments.First()) + 1)
+                    selectedSegmentNumbers =
+                        Enumerable.Range(Math.Min(selectedSegmentNumbers.First(), selectedSegmentNumbers.Last()),
+                                Math.Abs(selectedSegmentNumbers.Last() - selectedSegmentNumbers.First()) + 1)
                             .ToList();
 
-                    foreach (var segmentNumbersEnum in selectedAirSegments)
+                    foreach (var segmentNumber in selectedSegmentNumbers)
                     {
                         // FirstOrDefault gives null for a segment number not in the booking, whose
                         // status then counts as null.
-                        var airSegmentNumber = bookingFile.AirSegments.FirstOrDefault(airSegments => airSegments.SegmentNumber == segmentNumbersEnum);
-                        bookingFileAirSegments.Add(airSegmentNumber?.SegmentStatusCode);
+                        var airSegment = bookingFile.AirSegments.FirstOrDefault(s => s.SegmentNumber == segmentNumber);
+                        selectedSegmentStatuses.Add(airSegment?.SegmentStatusCode);
                     }
                 }
             }
             //For selected of air segments
             else if (Regex.IsMatch(terminalEntry, SELECTED_SEGMENT_PATTERN))
             {
-                var selectedAirSegments = Regex.Match(terminalEntry, SELECTED_SEGMENT_PATTERN).Value.Replace("S", string.Empty).Split('.').Select(int.Parse).ToList();
+                var selectedSegmentNumbers = Regex.Match(terminalEntry, SELECTED_SEGMENT_PATTERN).Value.Replace("S", string.Empty).Split('.').Select(int.Parse).ToList();
 
-                if (selectedAirSegments.Any())
+                if (selectedSegmentNumbers.Any())
                 {
-                    foreach (var segmentNumbersEnum in selectedAirSegments)
+                    foreach (var segmentNumber in selectedSegmentNumbers)
                     {
-                        var airSegmentNumber = bookingFile.AirSegments.FirstOrDefault(airSegments => airSegments.SegmentNumber == segmentNumbersEnum);
-                        bookingFileAirSegments.Add(airSegmentNumber?.SegmentStatusCode);
+                        var airSegment = bookingFile.AirSegments.FirstOrDefault(s => s.SegmentNumber == segmentNumber);
+                        selectedSegmentStatuses.Add(airSegment?.SegmentStatusCode);
                     }
                 }
             }
             // True only when every selected segment has the same status. An empty list gives a
             // count of 0, so it returns false.
-            if (bookingFileAirSegments.Distinct().ToList().Count == 1)
+            if (selectedSegmentStatuses.Distinct().ToList().Count == 1)
             {
                 return true;
             }

@@ -20,8 +20,7 @@ namespace Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin.Extensions
         {
             // This reads the file version of the assembly on disk, not its AssemblyVersion, so it
             // needs the assembly to have a file location.
-            var fileVersion = FileVersionInfo.GetVersionInfo(type.Assembly.Location).FileVersion;
-            return fileVersion;
+            return FileVersionInfo.GetVersionInfo(type.Assembly.Location).FileVersion;
         }
     }
 }

@@ -13,7 +13,7 @@ namespace Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin.Interfaces
         /// </summary>
         void ShowWindow(string routeOption, bool isFullScreen);
 
-        void PopulateSeachPanel(NdcParameters ndcParameters, ChromiumWebBrowser browser);
+        void PopulateSearchPanel(NdcParameters ndcParameters, ChromiumWebBrowser browser);
 
         void SubscribeOnKeyPress();
     }

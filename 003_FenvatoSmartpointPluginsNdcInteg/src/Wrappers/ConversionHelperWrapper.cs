@@ -23,7 +23,7 @@ namespace Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin.Wrappers
         /// </summary>
         public Collection<AirAvailabilitySearch> GetRoutingObject(string command)
         {
-            var ret = new Collection<AirAvailabilitySearch>();
+            var routing = new Collection<AirAvailabilitySearch>();
 
             // The command is always parsed with the Galileo factory, whatever GDS is current.
             ConversionFactory conversionFactory = new GalileoFactory();
@@ -33,11 +33,11 @@ namespace Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin.Wrappers
                 var lowFareSearch = conversionFactory.GetLowFareSearch(command, _pnrHelperWrapper.GetCurrentBookingFile(), out _);
                 if (lowFareSearch != null && lowFareSearch.Routing.Any())
                 {
-                    ret = lowFareSearch.Routing;
+                    routing = lowFareSearch.Routing;
                 }
             }
 
-            return ret;
+            return routing;
         }
     }
 }

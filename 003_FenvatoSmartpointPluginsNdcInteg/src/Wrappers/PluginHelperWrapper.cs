@@ -21,15 +21,15 @@ namespace Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin.Wrappers
         private readonly IInfoHelperWrapper _infoHelperWrapper;
         private readonly IPnrHelperWrapper _pnrHelperWrapper;
         private readonly IConversionHelperWrapper _conversionHelperWrapper;
-        private readonly IBrowserHelperWrapper _browserCommonWrapper;
+        private readonly IBrowserHelperWrapper _browserHelperWrapper;
 
-        public PluginHelperWrapper(IInfoHelperWrapper infoHelperWrapper, IPnrHelperWrapper pnrHelperWrapper, IConversionHelperWrapper conversionHelperWrapper, IUIHelperWrapper uiCommonWrapper, IBrowserHelperWrapper browserCommonWrapper)
+        public PluginHelperWrapper(IInfoHelperWrapper infoHelperWrapper, IPnrHelperWrapper pnrHelperWrapper, IConversionHelperWrapper conversionHelperWrapper, IUIHelperWrapper uiHelperWrapper, IBrowserHelperWrapper browserHelperWrapper)
         {
             _infoHelperWrapper = infoHelperWrapper;
             _pnrHelperWrapper = pnrHelperWrapper;
             _conversionHelperWrapper = conversionHelperWrapper;
-            _uiHelperWrapper = uiCommonWrapper;
-            _browserCommonWrapper = browserCommonWrapper;
+            _uiHelperWrapper = uiHelperWrapper;
+            _browserHelperWrapper = browserHelperWrapper;
         }
 
         public bool PreviousFullScreen { get; set; }
@@ -51,7 +51,7 @@ namespace Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin.Wrappers
             }
         }
 
-        public void PopulateSeachPanel(NdcParameters ndcParameters, ChromiumWebBrowser browser)
+        public void PopulateSearchPanel(NdcParameters ndcParameters, ChromiumWebBrowser browser)
         {
             // GetSearchPanelInfo is called before the null check on ndcParameters, so the ?.
             // operators below do not guard that call.
@@ -144,7 +144,7 @@ namespace Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin.Wrappers
                     },
                 };
 
-                _browserCommonWrapper.Open(ndcParameters, string.Empty, parametersDictionary, new JsCallBack(_pnrHelperWrapper, _uiHelperWrapper, _uiHelperWrapper.GetCurrentSmartTerminalWindow().Dispatcher));
+                _browserHelperWrapper.Open(ndcParameters, string.Empty, parametersDictionary, new JsCallBack(_pnrHelperWrapper, _uiHelperWrapper, _uiHelperWrapper.GetCurrentSmartTerminalWindow().Dispatcher));
 
                 /* telemetry for call to action */
                 SendClickTelemetry(routeOption);

@@ -35,13 +35,13 @@ namespace Fenvato.Smartpoint.Plugins.NdcIntegrationPlugin.Wrappers
                 {
                     try
                     {
-                        JavaScriptSerializer ser = new JavaScriptSerializer();
+                        JavaScriptSerializer serializer = new JavaScriptSerializer();
                         NdcCarrier[] carriers = null;
                         // Peek returns -1 on an empty stream; skipping deserialisation then avoids
                         // an exception on an empty body.
                         if (streamReader.Peek() > -1)
                         {
-                            carriers = ser.Deserialize<NdcCarrier[]>(streamReader.ReadToEnd());
+                            carriers = serializer.Deserialize<NdcCarrier[]>(streamReader.ReadToEnd());
                         }
 
                         if (carriers != null && carriers.Length > 0)
