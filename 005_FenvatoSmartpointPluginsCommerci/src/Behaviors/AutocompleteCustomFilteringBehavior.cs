@@ -21,11 +21,11 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Behaviors
           {
               // Filtering runs on a worker task while WaitWithPumping keeps the UI dispatcher
               // responsive until the result is ready.
-              var selectedItems = Task<IEnumerable<object>>.Factory.StartNew(() => GetSelectedItems(searchText, items, escapedItems, textSearchPath, textSearchMode));
-              selectedItems.WaitWithPumping();
-              return selectedItems.Result;
+              var matchingItemsTask = Task<IEnumerable<object>>.Factory.StartNew(() => GetMatchingItems(searchText, items, escapedItems, textSearchPath, textSearchMode));
+              matchingItemsTask.WaitWithPumping();
+              return matchingItemsTask.Result;
           }
-    private IEnumerable<object> GetSelectedItems(string searchText, IList items, IEnumerable<object> escapedItems, string textSearchPath, TextSearchMode textSearchMode)
+    private IEnumerable<object> GetMatchingItems(string searchText, IList items, IEnumerable<object> escapedItems, string textSearchPath, TextSearchMode textSearchMode)
     {
       List<object> results = new List<object>();
 

@@ -115,12 +115,12 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Helpers
         /// <returns></returns>
         public List<CardTypesModel> GetCardTypes(ref List<string> errors)
         {
-            string rail = string.Empty;
+            string requestBody = string.Empty;
             string uri = string.Empty;
             CommercialCardsFactory factory = new CommercialCardsFactory();
             // The card type list needs no request body or extra path, so both are sent empty.
             List<CardTypesModel> data = factory.GetDataFromService<List<CardTypesModel>>(
-                                            LicenseKey, rail, "GetCards", ref errors, uri, HttpVerb.POST);
+                                            LicenseKey, requestBody, "GetCards", ref errors, uri, HttpVerb.POST);
             return data;
         }
 
@@ -239,20 +239,20 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Helpers
         /// Gets the retrieve cards details request.
         /// </summary>
         /// <param name="cardReference">The card reference.</param>
-        /// <param name="voidEnterCardHolderDetailsViewModel">The void enter card holder details view model.</param>
+        /// <param name="cardHolderViewModel">The card holder view model.</param>
         /// <returns></returns>
-        private static RetrieveCardDetailsRequest GetRetrieveCardsDetailsRequest(string cardReference, BaseCardHolderViewModel voidEnterCardHolderDetailsViewModel)
+        private static RetrieveCardDetailsRequest GetRetrieveCardsDetailsRequest(string cardReference, BaseCardHolderViewModel cardHolderViewModel)
         {
             // With no view model no request is built, and null is passed on to
             // RetrieveCardDetails.
             RetrieveCardDetailsRequest request = null;
-            if (voidEnterCardHolderDetailsViewModel != null)
+            if (cardHolderViewModel != null)
             {
                 // The vendor name is the first supplier entry matching the selected code, ignoring
                 // case. It is null when none matches.
-                var vendorCodeName = voidEnterCardHolderDetailsViewModel.SuppliersCode
-                    .FirstOrDefault(code => code.Code.Equals(voidEnterCardHolderDetailsViewModel.SupplierCode, StringComparison.InvariantCultureIgnoreCase))?.Name;
-                request = GetRetrieveCardsDetailsRequest(cardReference, voidEnterCardHolderDetailsViewModel.SupplierCode, vendorCodeName, voidEnterCardHolderDetailsViewModel.DateOfBirth);
+                var vendorCodeName = cardHolderViewModel.SuppliersCode
+                    .FirstOrDefault(code => code.Code.Equals(cardHolderViewModel.SupplierCode, StringComparison.InvariantCultureIgnoreCase))?.Name;
+                request = GetRetrieveCardsDetailsRequest(cardReference, cardHolderViewModel.SupplierCode, vendorCodeName, cardHolderViewModel.DateOfBirth);
             }
 
             return request;
@@ -420,15 +420,13 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Helpers
         /// <returns></returns>
         public string DateTimeFormattedByCulture(string date)
         {
-            DateTime validFromDateTime;
+            DateTime parsedDate;
             // The input is parsed with the invariant culture and shown in the user's culture.
-            bool isValidFromDateParsed = DateTime.TryParse(date, CultureInfo.InvariantCulture, DateTimeStyles.None, out validFromDateTime);
-
-            if (isValidFromDateParsed)
+            if (DateTime.TryParse(date, CultureInfo.InvariantCulture, DateTimeStyles.None, out parsedDate))
             {
                 // A parsed minimum date stands for "no date" and is shown as the not-available
                 // text. An unparsable input gives an empty string.
-                if (validFromDateTime.Equals(DateTime.MinValue))
+                if (parsedDate.Equals(DateTime.MinValue))
                 {
                     return NonLocalizableResources.DATE_TIME_NOT_AVAIBLE;
                 }
@@ -438,7 +436,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Helpers
                 // A French user sees day first, an American user month first.
                 culture.DateTimeFormat.DateSeparator = "/";
 
-                return validFromDateTime.ToString("d", culture);
+                return parsedDate.ToString("d", culture);
             }
 
             return "";
@@ -452,17 +450,17 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Helpers
         /// <returns></returns>
         public CommercialCardsResponseModel GetCommercialCardsFromRCS(SearchCriteriaCommercialCardsModel request, ref List<string> errors)
         {
-            CommercialCardsResponseModel responseCreateFolder = null;
+            CommercialCardsResponseModel commercialCards = null;
             CommercialCardsFactory factory = new CommercialCardsFactory();
             CommercialCardsResponseModel data = factory.GetDataFromService<CommercialCardsResponseModel>(
                 LicenseKey, request, "GetCommercialCards", ref errors, string.Empty, HttpVerb.POST);
             // A null service result stays null.
             if (data != null)
             {
-                responseCreateFolder = data;
+                commercialCards = data;
             }
 
-            return responseCreateFolder;
+            return commercialCards;
         }
 
         /// <summary>
@@ -483,7 +481,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Helpers
             // The booking result, the chosen shop offer and the purchase screens are merged into
             // one card record. Several fields assume that their lists hold at least one entry and
             // that matches exist.
-            RailCommercialCard data1 = new RailCommercialCard
+            RailCommercialCard railCommercialCard = new RailCommercialCard
             {
                 NameOnCard = data.PassengerDetails.Surname,
                 AdditionalInfo = null,
@@ -529,15 +527,15 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Helpers
             // reference was typed. Otherwise they stay unset.
             if (enterCardHolderViewModel.SelectedCorporateCard != null && !string.IsNullOrEmpty(enterCardHolderViewModel.CorporateCardReferenceNumber))
             {
-                data1.CorporateCardReferenceNumber = enterCardHolderViewModel.CorporateCardReferenceNumber;
+                railCommercialCard.CorporateCardReferenceNumber = enterCardHolderViewModel.CorporateCardReferenceNumber;
             }
 
             if (enterCardHolderViewModel.SelectedDiscountCard != null && !string.IsNullOrEmpty(enterCardHolderViewModel.DiscountCardReferenceNumber))
             {
-                data1.DiscountCardReferenceNumber = enterCardHolderViewModel.DiscountCardReferenceNumber;
+                railCommercialCard.DiscountCardReferenceNumber = enterCardHolderViewModel.DiscountCardReferenceNumber;
             }
 
-            return data1;
+            return railCommercialCard;
         }
 
         private AuthorizationToken GetTokenFromXml(string tokenXml)
@@ -562,20 +560,18 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Helpers
         /// </summary>
         private string FormatDateString(string date, bool isDob = false)
         {
-            DateTime dtFormatted;
+            DateTime parsedDate;
 
-            bool isDobParsed = DateTime.TryParse(date, CultureInfo.InvariantCulture, DateTimeStyles.None, out dtFormatted);
-
-            if (isDobParsed)
+            if (DateTime.TryParse(date, CultureInfo.InvariantCulture, DateTimeStyles.None, out parsedDate))
             {
-                string dob = dtFormatted.Year.ToString() + "-" + dtFormatted.Month.ToString("00") + "-" + dtFormatted.Day.ToString("00");
+                string formattedDate = parsedDate.Year.ToString() + "-" + parsedDate.Month.ToString("00") + "-" + parsedDate.Day.ToString("00");
 
                 if (!isDob)
                 {
-                    dob = dob + "T" + dtFormatted.Hour.ToString("00") + ":" + dtFormatted.Minute.ToString("00") + ":" + dtFormatted.Second.ToString("00");
+                    formattedDate = formattedDate + "T" + parsedDate.Hour.ToString("00") + ":" + parsedDate.Minute.ToString("00") + ":" + parsedDate.Second.ToString("00");
                 }
 
-                return dob;
+                return formattedDate;
             }
 
             return "";

@@ -22,7 +22,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Helpers
 
         public Dictionary<string, ObservableCollection<SelectableItemModel>> FulfilmentDictionary { get; } = new Dictionary<string, ObservableCollection<SelectableItemModel>>();
 
-        public CommercialCardsResponseModel CardsDescriptionDictionary { get; set; }
+        public CommercialCardsResponseModel CardDefinitions { get; set; }
 
         /// <summary>
         /// The name of the vendor's discount card with this code; the code itself when none is
@@ -30,7 +30,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Helpers
         /// </summary>
         public string GetCardDescriptionFromCode(string vendorCode, string cardCode)
         {
-            return FindCardName(CardsDescriptionDictionary, vendorCode, cardCode);
+            return FindCardName(CardDefinitions, vendorCode, cardCode);
         }
 
         /// <summary>

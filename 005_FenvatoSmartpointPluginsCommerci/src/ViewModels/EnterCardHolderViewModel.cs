@@ -30,7 +30,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
         private CorporateCard selectedCorporateCard;
         private string vendorCode;
         private bool isEnabledControl;
-        private DateTime selectaableDateEnd;
+        private DateTime selectableDateEnd;
         /// <summary>
         /// Cache of responses keyed by string. It starts empty for each instance of this view
         /// model.
@@ -77,7 +77,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
             {
                 return
                     loadCommercialCardsCommand ??
-                    (loadCommercialCardsCommand = new RelayCommand(a => mainViewModel.LoadCommercialCardsAsync()));
+                    (loadCommercialCardsCommand = new RelayCommand(a => mainViewModel.LoadCommercialCards()));
             }
         }
         #endregion
@@ -116,11 +116,11 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
         {
             get
             {
-                return selectaableDateEnd;
+                return selectableDateEnd;
             }
             set
             {
-                selectaableDateEnd = value;
+                selectableDateEnd = value;
                 OnPropertyChanged("SelectableDateEnd");
             }
         }

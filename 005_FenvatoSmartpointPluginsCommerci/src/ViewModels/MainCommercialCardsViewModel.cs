@@ -289,7 +289,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
 
         public ICommand LoadCommercialCardsCommand
         {
-            get { return loadCommercialCardsCommand ?? (loadCommercialCardsCommand = new RelayCommand(a => { LoadCommercialCardsAsync(); })); }
+            get { return loadCommercialCardsCommand ?? (loadCommercialCardsCommand = new RelayCommand(a => { LoadCommercialCards(); })); }
         }
 
         #endregion
@@ -423,7 +423,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
             return errors;
         }
 
-        public void LoadCommercialCardsAsync()
+        public void LoadCommercialCards()
         {
             try
             {
@@ -561,10 +561,10 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
         {
             if (!enterCommercialCardsVM.CommercialCardsCache.ContainsKey(enterCardHolderVM.SupplierCode))
             {
-                var commercialCardsTask = GetCommercialCardsFromRCS(enterCardHolderVM.SupplierCode, ref errors);
+                var commercialCards = GetCommercialCardsFromRCS(enterCardHolderVM.SupplierCode, ref errors);
                 if (!errors.Any())
                 {
-                    enterCommercialCardsVM.CommercialCardsCache.Add(enterCardHolderVM.SupplierCode, commercialCardsTask);
+                    enterCommercialCardsVM.CommercialCardsCache.Add(enterCardHolderVM.SupplierCode, commercialCards);
                 }
                 else
                 {
@@ -590,7 +590,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                 var nextView = GetNextView();
                 if (nextView is SummaryPurchaseView)
                 {
-                    LoadSumaryPurchaseView(nextView);
+                    LoadSummaryPurchaseView(nextView);
                 }
                 else if (nextView is EnterCommercialSubscriptionView)
                 {
@@ -664,7 +664,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                 }
                 else if (nextView is DisplayShopView)
                 {
-                    LoadDisplaShopViewModel(nextView);
+                    LoadDisplayShopView(nextView);
                 }
                 else if (nextView is VoidSelectCardView)
                 {
@@ -713,7 +713,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
 
                 Dictionary<string, object> railCardObject = invokeResult;
 
-                RailCommercialCard railCardBodyType = FactoryHelper.Instance.BookResultToRailCommercialCard(
+                RailCommercialCard railCommercialCard = FactoryHelper.Instance.BookResultToRailCommercialCard(
                     bookResults,
                     nextDisplayShopViewModel.DisplayShopModel,
                     nextSummaryPurchaseViewModel,
@@ -724,8 +724,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                     // Only the first entry returned by the plugin command is used. Its value must
                     // be an XML string, because LoadXml throws on anything else and the exception
                     // leaves this method.
-                    XmlElement element = GetElement((string)railCardObject.First().Value);
-                    railCardBodyType.AdditionalInfo = element;
+                    railCommercialCard.AdditionalInfo = GetElement((string)railCardObject.First().Value);
                 }
                 XmlSerializer serializer = new XmlSerializer(typeof(RailCommercialCard));
                 var path = Settings.Default.APIRailCardBackOfficeFileLocation;
@@ -745,7 +744,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                 if (!warnings.Any())
                 {
                     TextWriter myStream = new StreamWriter(fileFullPath, false);
-                    serializer.Serialize(myStream, railCardBodyType);
+                    serializer.Serialize(myStream, railCommercialCard);
                     myStream.Close();
                 }
                 
@@ -776,13 +775,13 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
         /// </summary>
         private System.Collections.Generic.List<string> CheckWriteXmlFile(string path, string fileFullPath)
         {
-            var checkPermision = new System.Collections.Generic.List<string>();
+            var errors = new System.Collections.Generic.List<string>();
 
             #region path validate
 
             if (string.IsNullOrEmpty(path))
             {
-                checkPermision.Add(Resources.ERROR_FILE_PATH_EMPTY);
+                errors.Add(Resources.ERROR_FILE_PATH_EMPTY);
             }
             else
             {
@@ -791,25 +790,24 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                 {
                     try
                     {
-                        var hasPermission = UserSecurityHelper.Instance.HasAccess(pathDirectoryInfo, System.Security.AccessControl.FileSystemRights.Write); 
-                        if (!hasPermission)
+                        if (!UserSecurityHelper.Instance.HasAccess(pathDirectoryInfo, System.Security.AccessControl.FileSystemRights.Write))
                         {
-                            checkPermision.Add(string.Format(Resources.ERROR_FILE_PATH_NOT_PERMISSION, fileFullPath));
+                            errors.Add(string.Format(Resources.ERROR_FILE_PATH_NOT_PERMISSION, fileFullPath));
                         }
                     }
                     catch (Exception)
                     {
-                        checkPermision.Add(string.Format(Resources.ERROR_FILE_PATH_NOT_PERMISSION, fileFullPath));
+                        errors.Add(string.Format(Resources.ERROR_FILE_PATH_NOT_PERMISSION, fileFullPath));
                     }
                 }
                 else
                 {
-                    checkPermision.Add(string.Format(Resources.ERROR_FILE_PATH_NOT_EXIST, path, nameof(Settings.Default.APIRailCardBackOfficeFileLocation)));
+                    errors.Add(string.Format(Resources.ERROR_FILE_PATH_NOT_EXIST, path, nameof(Settings.Default.APIRailCardBackOfficeFileLocation)));
                 }
             }
             #endregion
 
-            return checkPermision;
+            return errors;
         }
 
         private static XmlElement GetElement(string xml)
@@ -906,7 +904,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
             return string.Join("\r\n", list);
         }
 
-        private void LoadDisplaShopViewModel(UserControl nextView)
+        private void LoadDisplayShopView(UserControl nextView)
         {
             BusyIndicatorMessage = Resources.MESSAGE_LOADING_COMMERCIALCARDS;
             IsBusy = true;
@@ -950,7 +948,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
             IsBusy = false;
         }
 
-        private void LoadSumaryPurchaseView(UserControl nextView)
+        private void LoadSummaryPurchaseView(UserControl nextView)
         {
             BusyIndicatorMessage = Resources.MESSAGE_LOADING_COMMERCIALCARDS;
             IsBusy = true;
@@ -1006,7 +1004,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                     summaryPurchaseModel.PassengerTypeCode = selectedDiscountCard.PassengerTypeCode;
                     summaryPurchaseModel.Price = selectedDiscountCard.OriginalPrice;
                     summaryPurchaseModel.Currency = selectedDiscountCard.Currency;
-                    summaryPurchaseModel.Discount =(decimal)selectedDiscountCard.OriginalPercentage;
+                    summaryPurchaseModel.Discount = selectedDiscountCard.OriginalPercentage;
                     // Payment and fulfilment lists are fetched once per supplier and cached, with
                     // supplier keys compared case-insensitively. A faulted fetch adds an error and
                     // leaves the cache without that supplier, so it is fetched again next time.
@@ -1038,7 +1036,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                     }
                     // Keeps the current card definitions where the trip quote step reads card
                     // descriptions by code.
-                    RailRestServicesHelper.Instance.CardsDescriptionDictionary = commercialCardsData;
+                    RailRestServicesHelper.Instance.CardDefinitions = commercialCardsData;
 
                     // The reference number is taken first from the subscription step. If that is
                     // empty, it comes from the first card returned by a card search. If that is
@@ -1099,13 +1097,13 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                         // both lists for this supplier. That is why they run only when errors is
                         // empty.
                         nextSummaryPurchaseVM.PaymentDictionary = FillSummaryPurchaseCollection(RailRestServicesHelper.Instance.PaymentDictionary.First(x => x.Key.Equals(summaryPurchaseModel.SupplierCode, StringComparison.InvariantCultureIgnoreCase)).Value);
-                        var dictonaryFufilment = RailRestServicesHelper.Instance.FulfilmentDictionary.First(x => x.Key.Equals(summaryPurchaseModel.SupplierCode, StringComparison.InvariantCultureIgnoreCase)).Value;
+                        var fulfilmentItems = RailRestServicesHelper.Instance.FulfilmentDictionary.First(x => x.Key.Equals(summaryPurchaseModel.SupplierCode, StringComparison.InvariantCultureIgnoreCase)).Value;
                         var fulfilmentList = " " + selectedDiscountCard.FulfilmentTypeCode + " ";
                         // FulfilmentTypeCode is a space-separated list, so both sides are padded
                         // with spaces to match whole codes only. For "PAH EML" the search text is
                         // " PAH EML ": code EML matches " EML ", while EM does not match because "
                         // EM " is not in it.
-                        nextSummaryPurchaseVM.FulfilmentDictionary = FillSummaryPurchaseCollection(dictonaryFufilment.Where(y => fulfilmentList.Contains(" " + y.Code + " ")).ToObservableCollection());
+                        nextSummaryPurchaseVM.FulfilmentDictionary = FillSummaryPurchaseCollection(fulfilmentItems.Where(y => fulfilmentList.Contains(" " + y.Code + " ")).ToObservableCollection());
                         // The text LoadData returns becomes the panel text, and NextStep treats
                         // any text as an error that blocks the move.
                         ValidationResultErrors = nextSummaryPurchaseVM.LoadData(summaryPurchaseModel, this, GetCarrierLogo(enterCardHolderVM?.SupplierCode), enterCommercialSubscriptionVM.CardReferenceNumber, nextSummaryPurchaseVM.CountryCode);
@@ -1135,11 +1133,11 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
         {
             BusyIndicatorMessage = Resources.MESSAGE_LOADING_COMMERCIALCARDS;
             IsBusy = true;
-            VoidSelectCardViewModel nextSummaryPurchaseVM = (VoidSelectCardViewModel)nextView.DataContext;
+            VoidSelectCardViewModel voidSelectCardVM = (VoidSelectCardViewModel)nextView.DataContext;
             UserControl predecessorView = CommercialCardsViews.First(v => v.GetType() == typeof(VoidEnterCardHolderDetailsView));
             VoidEnterCardHolderDetailsViewModel voidEnterCardHolderVM = (VoidEnterCardHolderDetailsViewModel)predecessorView.DataContext;
             var errors = new System.Collections.Generic.List<string>();
-            if (nextSummaryPurchaseVM == null || voidEnterCardHolderVM == null)
+            if (voidSelectCardVM == null || voidEnterCardHolderVM == null)
             {
                 summaryPurchaseModel = new SummaryPurchaseModel();
                 errors.Add(Resources.MESSAGE_INTERNAL_DATA_ERROR);
@@ -1152,10 +1150,10 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                     && summaryPurchaseModel.FirstName == voidEnterCardHolderVM.FirstName
                     && summaryPurchaseModel.DateOfBirth == (voidEnterCardHolderVM.DateOfBirth ?? DateTime.MinValue)
                     && summaryPurchaseModel.SupplierCode == voidEnterCardHolderVM.SupplierCode
-                    && nextSummaryPurchaseVM.VoidableCardDictionary.Count>1))
+                    && voidSelectCardVM.VoidableCardDictionary.Count>1))
                 {
-                    nextSummaryPurchaseVM.SelectedCard = null;
-                    nextSummaryPurchaseVM.VoidableCardDictionary = new ObservableCollection<SelectableItemSummaryModel>();
+                    voidSelectCardVM.SelectedCard = null;
+                    voidSelectCardVM.VoidableCardDictionary = new ObservableCollection<SelectableItemSummaryModel>();
 
                     this.summaryPurchaseModel = new SummaryPurchaseModel
                     {
@@ -1218,13 +1216,13 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                             }
                         });
 
-                        nextSummaryPurchaseVM.VoidableCardDictionary = voidableCardDictionary;
+                        voidSelectCardVM.VoidableCardDictionary = voidableCardDictionary;
                         // With exactly one card found, it is selected at once and its model
                         // becomes the current summary, so the user has nothing to pick.
                         if (voidableCardDictionary.Count == 1)
                         {
-                            nextSummaryPurchaseVM.SummaryPurchaseModel = summaryPurchaseModel = voidableCardDictionary.First().itemSummaryModel;
-                            nextSummaryPurchaseVM.SelectedCard = voidableCardDictionary.First().Code;
+                            voidSelectCardVM.SummaryPurchaseModel = summaryPurchaseModel = voidableCardDictionary.First().itemSummaryModel;
+                            voidSelectCardVM.SelectedCard = voidableCardDictionary.First().Code;
                         }
                     }
                 }
@@ -1240,7 +1238,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                 // Without a supplier an empty image is used, so the lookup never falls back to
                 // "*".
                 BitmapImage carrierLogo = !string.IsNullOrEmpty(summaryPurchaseModel?.SupplierCode) ? GetCarrierLogo(summaryPurchaseModel?.SupplierCode) : new BitmapImage();
-                ValidationResultErrors = nextSummaryPurchaseVM?.LoadData(summaryPurchaseModel, carrierLogo);
+                ValidationResultErrors = voidSelectCardVM?.LoadData(summaryPurchaseModel, carrierLogo);
             }
             IsBusy = false;
         }
@@ -1325,8 +1323,8 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
         public static string GetRealCarrierCode(string carrierCode)
         {
             var realCode = carrierCode;
-            var replaceDictionary = new[] { "BS", "NS" };
-            if (replaceDictionary.Any(cc => cc.Equals(carrierCode, StringComparison.InvariantCultureIgnoreCase)))
+            var codesSentAsBN = new[] { "BS", "NS" };
+            if (codesSentAsBN.Any(cc => cc.Equals(carrierCode, StringComparison.InvariantCultureIgnoreCase)))
             {
                 realCode = "BN";
             }
@@ -1375,19 +1373,19 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
             var errors = new System.Collections.Generic.List<string>();
             EnterCardHolderViewModel enterCardHolderVM = GetDataContextFromViewType<EnterCardHolderViewModel, EnterCardHolderView>();
             ResetSearchedCardInformation(enterCardHolderVM);
-            var commercialCardsLocalLoackTask = Task<CommercialCardsResponseModel>.Factory.StartNew(() => GetCommercialCardsFromRCS(enterCardHolderVM.SupplierCode, ref errors));
-            commercialCardsLocalLoackTask.WaitWithPumping();
+            var commercialCardsTask = Task<CommercialCardsResponseModel>.Factory.StartNew(() => GetCommercialCardsFromRCS(enterCardHolderVM.SupplierCode, ref errors));
+            commercialCardsTask.WaitWithPumping();
             // A faulted fetch becomes a warning rather than an error.
-            if (commercialCardsLocalLoackTask.IsFaulted)
+            if (commercialCardsTask.IsFaulted)
             {
-                warnings.Add(commercialCardsLocalLoackTask.Exception.Message);
+                warnings.Add(commercialCardsTask.Exception.Message);
             }
 
             if (!errors.Any())
             {
-                if (!commercialCardsLocalLoackTask.IsFaulted && !enterCardHolderVM.CommercialCardsCache.ContainsKey(enterCardHolderVM.SupplierCode))
+                if (!commercialCardsTask.IsFaulted && !enterCardHolderVM.CommercialCardsCache.ContainsKey(enterCardHolderVM.SupplierCode))
                 {
-                    enterCardHolderVM.CommercialCardsCache.Add(enterCardHolderVM.SupplierCode, commercialCardsLocalLoackTask.Result);
+                    enterCardHolderVM.CommercialCardsCache.Add(enterCardHolderVM.SupplierCode, commercialCardsTask.Result);
                 }
             }
             else
@@ -1455,7 +1453,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
             {
                 discountCards.Add(enterCardHolderViewModel.SelectedDiscountCard.DiscountCode, enterCardHolderViewModel.DiscountCardReferenceNumber);
             }
-            var suppCodes = enterCardHolderViewModel.SuppliersCode.First(s => s.Code.IsEqual(enterCardHolderViewModel.SupplierCode));
+            var selectedSupplier = enterCardHolderViewModel.SuppliersCode.First(s => s.Code.IsEqual(enterCardHolderViewModel.SupplierCode));
 
             // This changes the first step's view model. From here on DateOfBirth always has a
             // value, the looked-up holder's (DateTime.MinValue without one) when none was entered,
@@ -1486,7 +1484,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                     {
                         Code = "RCS",
                         Vendors = new System.Collections.Generic.List<Vendors> {
-                            new Vendors { SupplierCode = suppCodes.Code, VendorCode = suppCodes.Code, VendorShortName = suppCodes.Name }}
+                            new Vendors { SupplierCode = selectedSupplier.Code, VendorCode = selectedSupplier.Code, VendorShortName = selectedSupplier.Name }}
                     }
                 },
                 Cards = cards,
@@ -1574,8 +1572,8 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                             warnings.Add(ex.InnerException != null ? ex.InnerException.Message : ex.Message);
                         }
                         BookConfirmationDetailsViewModel nextBookConfirmationDetailsVM = (BookConfirmationDetailsViewModel)nextView.DataContext;
-                        ObservableCollection<SelectableItemModel> dictonaryFufilment = RailRestServicesHelper.Instance.FulfilmentDictionary.First(x => x.Key.Equals(summaryPurchaseModel.SupplierCode, StringComparison.InvariantCultureIgnoreCase)).Value;
-                        nextBookConfirmationDetailsVM.LoadData(bookCardTask.Result.BookResults,GetCarrierLogo(enterCardHolderViewModel?.SupplierCode), displayShopViewModel.DisplayShopModel, dictonaryFufilment);
+                        ObservableCollection<SelectableItemModel> fulfilmentItems = RailRestServicesHelper.Instance.FulfilmentDictionary.First(x => x.Key.Equals(summaryPurchaseModel.SupplierCode, StringComparison.InvariantCultureIgnoreCase)).Value;
+                        nextBookConfirmationDetailsVM.LoadData(bookCardTask.Result.BookResults,GetCarrierLogo(enterCardHolderViewModel?.SupplierCode), displayShopViewModel.DisplayShopModel, fulfilmentItems);
                     }
                 }
             }
@@ -1604,7 +1602,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
             SummaryPurchaseViewModel summaryPurchaseVM = GetDataContextFromViewType<SummaryPurchaseViewModel, SummaryPurchaseView>();
             EnterCommercialSubscriptionViewModel nextEnterCommercialSubscriptionVM = GetDataContextFromViewType<EnterCommercialSubscriptionViewModel, EnterCommercialSubscriptionView>();
 
-            var displayShopViewModel = displayShopVM.DisplayShopModel;
+            var displayShopModel = displayShopVM.DisplayShopModel;
             // Expects exactly one period to be marked selected on the shop step. First throws if
             // none is selected, and only the first is used if several are.
             var selectedDiscountCard = displayShopVM.PeriodContainers.SelectMany(x => x.Periods.Where(m => m.IsSelected)).ToList().First();
@@ -1618,7 +1616,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                 {
                     Code = "RCS",
                     Vendors = new System.Collections.Generic.List<Vendors> {
-                        new Vendors { SupplierCode = displayShopViewModel.VendorCode, VendorCode = displayShopViewModel.VendorCode, VendorShortName=displayShopViewModel.VendorDescription}}
+                        new Vendors { SupplierCode = displayShopModel.VendorCode, VendorCode = displayShopModel.VendorCode, VendorShortName=displayShopModel.VendorDescription}}
                 }
             };
 
@@ -1643,18 +1641,18 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
             {
                 Vendor = new CardVendor
                 {
-                    Code = displayShopViewModel.VendorCode,
-                    Description = displayShopViewModel.VendorDescription
+                    Code = displayShopModel.VendorCode,
+                    Description = displayShopModel.VendorDescription
                 },
                 Origin = new CardOrigin
                 {
-                    Code = displayShopViewModel.ZoneFromUcode,
-                    Description = displayShopViewModel.ZoneFrom
+                    Code = displayShopModel.ZoneFromUcode,
+                    Description = displayShopModel.ZoneFrom
                 },
                 Destination = new CardDestination
                 {
-                    Code = displayShopViewModel.ZoneToUcode,
-                    Description = displayShopViewModel.ZoneTo
+                    Code = displayShopModel.ZoneToUcode,
+                    Description = displayShopModel.ZoneTo
                 },
                 ValidFrom = PassengerHelper.GetFormattedDateForRequest(selectedDiscountCard.ValidFrom),
                 ExpirationDate = PassengerHelper.GetFormattedDateForRequest(selectedDiscountCard.ExpirationDate),
@@ -1663,7 +1661,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                 Type = new CardType
                 {
                     Code = nextEnterCommercialSubscriptionVM.SelectedDiscountCard.DiscountCode,
-                    Description = displayShopViewModel.CardTypeText
+                    Description = displayShopModel.CardTypeText
                 },
                 ReferenceNumber = displayShopVM.CardReferenceNumber,
                 PaymentType = summaryPurchaseVM.PaymentCode,
@@ -1761,7 +1759,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
             var displayShopViewModel = GetDataContextFromViewType<DisplayShopViewModel, DisplayShopView>();
             Period selectedDiscountCard = displayShopViewModel.PeriodContainers.SelectMany(x => x.Periods.Where(m => m.IsSelected)).ToList().First();
 
-            DateTime outboundTravelDate;
+            DateTime parsedDate;
             var formattedDepartureDateTime =enterBookConfirmationDetailsViewModel.BookResults.DepartureDateTime;
             var formattedArrivalDateTime = enterBookConfirmationDetailsViewModel.BookResults.ArrivalDateTime;
             var railCardOption = new RailCardOptionModel
@@ -1772,8 +1770,8 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                 VendorName = displayShopViewModel.DisplayShopModel.VendorDescription,
                 FromZoneName = enterBookConfirmationDetailsViewModel.BookResults.Origin.Description,
                 ToZoneName = enterBookConfirmationDetailsViewModel.BookResults.Destination.Description,
-                ValidFrom = DateTime.TryParse(formattedDepartureDateTime,CultureInfo.InvariantCulture,DateTimeStyles.None,out outboundTravelDate) ? outboundTravelDate : default(DateTime),
-                ValidTo = DateTime.TryParse(formattedArrivalDateTime,CultureInfo.InvariantCulture,DateTimeStyles.None,out outboundTravelDate) ? outboundTravelDate : default(DateTime),
+                ValidFrom = DateTime.TryParse(formattedDepartureDateTime,CultureInfo.InvariantCulture,DateTimeStyles.None,out parsedDate) ? parsedDate : default(DateTime),
+                ValidTo = DateTime.TryParse(formattedArrivalDateTime,CultureInfo.InvariantCulture,DateTimeStyles.None,out parsedDate) ? parsedDate : default(DateTime),
                 ClassName = selectedDiscountCard.ClassDescription,
                 ClassCode = enterBookConfirmationDetailsViewModel.BookResults.ClassCodeCode,
                 OperatedBy = selectedDiscountCard.OperatedBy,
@@ -1869,8 +1867,8 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                 .Where(a => (a.a.a.CarrierCode != null && a.a.Logo != null)
                        && (!a.a.a.CarrierCode.Value.Equals("XX", StringComparison.InvariantCultureIgnoreCase)) && (!a.a.a.CarrierCode.Value.Equals("ZZ", StringComparison.InvariantCultureIgnoreCase))
                              && (a.Type.Value.Equals("rail", StringComparison.InvariantCultureIgnoreCase)))
-                .Select(a => new { CarrrierCode = a.a.a.CarrierCode.Value, CarrierLogo = CreateCarrierLogo(a.a.Logo.Value) })
-                .ToDictionary(k => k.CarrrierCode, v => v.CarrierLogo);
+                .Select(a => new { CarrierCode = a.a.a.CarrierCode.Value, CarrierLogo = CreateCarrierLogo(a.a.Logo.Value) })
+                .ToDictionary(k => k.CarrierCode, v => v.CarrierLogo);
             return carrierLogos;
         }
 
