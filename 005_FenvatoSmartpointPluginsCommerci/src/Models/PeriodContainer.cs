@@ -10,7 +10,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.Models
     public class PeriodContainer : BindableBaseModel
     {
         public List<Period> Periods { get; set; }
-        public string PeridoContainerId { get; set; }
+        public string PeriodContainerId { get; set; }
         public string PeriodContainerDescription { get; set; }
         public string PeriodContainerWidth { get; set; }
         public string HexColor { get; set; }

@@ -79,9 +79,9 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
 
             if (vendors.Any())
             {
-                foreach(var commercialCardsConfigurationModel in vendors)
+                foreach(var vendor in vendors)
                 {
-                    if(commercialCardsConfigurationModel.IsPurchaseCardsEnabled() || commercialCardsConfigurationModel.IsVoidCardsEnabled())
+                    if(vendor.IsPurchaseCardsEnabled() || vendor.IsVoidCardsEnabled())
                     {
                         isVisible = true;
                         break;
@@ -103,10 +103,10 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
             bool isVisible = false;
             if (vendors.Any())
             {
-                foreach (var commercialCardsConfigurationModel in vendors)
+                foreach (var vendor in vendors)
                 {
-                    if ((action == NHCVendorAction.PURCHASECARDS && commercialCardsConfigurationModel.IsPurchaseCardsEnabled()) ||
-                        (action == NHCVendorAction.VOIDCARDS && commercialCardsConfigurationModel.IsVoidCardsEnabled()))
+                    if ((action == NHCVendorAction.PURCHASECARDS && vendor.IsPurchaseCardsEnabled()) ||
+                        (action == NHCVendorAction.VOIDCARDS && vendor.IsVoidCardsEnabled()))
                     {
                         isVisible = true;
                         break;

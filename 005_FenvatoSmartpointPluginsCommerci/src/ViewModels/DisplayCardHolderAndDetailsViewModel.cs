@@ -411,7 +411,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
         /// Loads from a retrieved card; a null response changes nothing except
         /// ShowPassengerDetails.
         /// </summary>
-        public void LoadData(RetrieveCardDetailsResponse response, MainCommercialCardsViewModel mainView, bool showPassengerDetails)
+        public void LoadData(RetrieveCardDetailsResponse response, MainCommercialCardsViewModel mainViewModel, bool showPassengerDetails)
         {
             this.ShowPassengerDetails = showPassengerDetails;
             if (response != null)
@@ -419,29 +419,28 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                 this.SupplierCode = response.CardDetails?.Vendor?.Code;
                 // The class dictionary is filled for this supplier before GetClassDescription
                 // looks up the class name below.
-                mainView.FillClassDictionary(this.SupplierCode);
+                mainViewModel.FillClassDictionary(this.SupplierCode);
                 this.SupplierName = response.CardDetails?.Vendor?.Description;
 
-                this.CarrierLogo = mainView.GetCarrierLogo(response.CardDetails?.Vendor?.Code);
+                this.CarrierLogo = mainViewModel.GetCarrierLogo(response.CardDetails?.Vendor?.Code);
 
                 this.CabinClassCode = response.CardDetails?.ClassCode?.Class;
                 // Codes and class names from the response can hold HTML entities, so they are
                 // decoded before display.
                 this.CabinClassCodeCode = WebUtility.HtmlDecode(response.CardDetails?.ClassCode?.Code);
-                this.CabinClassName = WebUtility.HtmlDecode(mainView.GetClassDescription(response.CardDetails?.ClassCode?.Class,this.SupplierCode));
+                this.CabinClassName = WebUtility.HtmlDecode(mainViewModel.GetClassDescription(response.CardDetails?.ClassCode?.Class,this.SupplierCode));
                 this.CardName = response.CardDetails?.Type?.Description;
                 this.CardTypeCode = response.CardDetails?.Type?.Code;
                 this.CardNumber = response.CardDetails?.ReferenceNumber;
                 if (!string.IsNullOrEmpty(response.PassengerDetails?.DateOfBirth))
                 {
-                    DateTime dateOfBirth;
+                    DateTime parsedDateOfBirth;
                     // Only the exact "MM/dd/yyyy" form parses; e.g. "03/15/1990" works, while
                     // "3/15/1990" falls back to the default.
-                    var parsed = DateTime.TryParseExact(response.PassengerDetails?.DateOfBirth, "MM/dd/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out dateOfBirth);                
-                    if (parsed)
+                    if (DateTime.TryParseExact(response.PassengerDetails?.DateOfBirth, "MM/dd/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out parsedDateOfBirth))
                     {
-                        this.DateOfBirth = dateOfBirth;
-                        this.PassengerTypeCode = PassengerHelper.Instance.GetPassengerTypeCode(dateOfBirth);
+                        this.DateOfBirth = parsedDateOfBirth;
+                        this.PassengerTypeCode = PassengerHelper.Instance.GetPassengerTypeCode(parsedDateOfBirth);
                     }
                     else
                     {
@@ -482,7 +481,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
         /// Loads from a purchase summary; cardNumber comes separately because the summary does not
         /// hold it.
         /// </summary>
-        public void LoadData(SummaryPurchaseModel summaryModel, MainCommercialCardsViewModel mainView, string cardNumber, bool showPassengerDetails)
+        public void LoadData(SummaryPurchaseModel summaryModel, MainCommercialCardsViewModel mainViewModel, string cardNumber, bool showPassengerDetails)
         {
             this.ShowPassengerDetails = showPassengerDetails;
             if (summaryModel != null)
@@ -514,14 +513,14 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                 this.Discount = summaryModel.Discount;
                 // The card type code is taken from the purchase type in this path.
                 this.CardTypeCode = summaryModel.PurchaseType;
-                // If the logo lookup throws, the default logo is shown instead; a null mainView
+                // If the logo lookup throws, the default logo is shown instead; a null mainViewModel
                 // leaves the logo null.
                 try
                 {
-                    this.CarrierLogo = mainView?.GetCarrierLogo(summaryModel.SupplierCode);
+                    this.CarrierLogo = mainViewModel?.GetCarrierLogo(summaryModel.SupplierCode);
                 }catch(Exception)
                 {
-                    this.CarrierLogo = mainView?.GetDefaultCarrierLogo();
+                    this.CarrierLogo = mainViewModel?.GetDefaultCarrierLogo();
                 }
             }
         }

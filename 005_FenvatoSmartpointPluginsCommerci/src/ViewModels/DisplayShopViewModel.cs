@@ -84,7 +84,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
             // Sizing and colouring both work on the model's containers, so they must run after the
             // model is generated. PeriodContainers is assigned only afterwards, so bindings see
             // final widths and colours.
-            CalcualtePeriodContainerSize(this.displayShopModel);
+            CalculatePeriodContainerSize(this.displayShopModel);
             CalculatePeriodContainerColors(this.displayShopModel);
             PeriodContainers = DisplayShopModel.PeriodContainers;
             FromValue = this.displayShopModel.ZoneFrom;
@@ -107,7 +107,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
         /// <summary>
         /// Calculates the Width of the period containers according to the number of periods inside it
         /// </summary>
-        private static void CalcualtePeriodContainerSize(DisplayShopModel displayShopModel)
+        private static void CalculatePeriodContainerSize(DisplayShopModel displayShopModel)
         {
             foreach (var periodContainer in displayShopModel.PeriodContainers)
             {
@@ -145,11 +145,11 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
             colors.Add(1, "#2191EB");
             colors.Add(2, "#0E4AC0");
             colors.Add(3, "#072C72");
-            var countProperty = 1;
+            var containerNumber = 1;
             foreach (var periodContainer in displayShopModel.PeriodContainers)
             {
-                periodContainer.HexColor = colors.First(m => m.Key == (countProperty - 1) % colors.Count + 1).Value;
-                countProperty++;
+                periodContainer.HexColor = colors.First(m => m.Key == (containerNumber - 1) % colors.Count + 1).Value;
+                containerNumber++;
             }
         }
 
@@ -362,7 +362,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                 // in a format that culture accepts.
                 var startDateService = Convert.ToDateTime(shopResult.ValidFrom);
                 var endDateService = Convert.ToDateTime(shopResult.ExpirationDate);
-                var periodCode = GetMonthDifference(startDateService, endDateService);
+                var periodCode = GetPeriodLabel(startDateService, endDateService);
 
                 var period = new Period()
                 {
@@ -402,7 +402,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                 {
                     var periodContainer = new PeriodContainer()
                     {
-                        PeridoContainerId = periodCode,
+                        PeriodContainerId = periodCode,
                         PeriodContainerDescription = periodCode,
                         Periods = new List<Period>()
                     };
@@ -412,7 +412,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                 }
                 else
                 {
-                    displayShopModel.PeriodContainers.First(x => x.PeridoContainerId.Equals(periodCode)).Periods.Add(period);
+                    displayShopModel.PeriodContainers.First(x => x.PeriodContainerId.Equals(periodCode)).Periods.Add(period);
                 }
             }
 
@@ -438,7 +438,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
         /// gives "10" plus the days label. From 15 Jan to 15 Feb is 31 days with one month apart,
         /// so it gives the monthly label. From 1 Jan to 1 Jul gives "6" plus the months label.
         /// </summary>
-        private static string GetMonthDifference(DateTime startDate, DateTime endDate)
+        private static string GetPeriodLabel(DateTime startDate, DateTime endDate)
         {
             // This counts calendar months only and ignores the day of month. Abs makes the order
             // of the two dates irrelevant here.
@@ -547,8 +547,8 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
         /// </summary>
         private string GetClassDescription(string classCode)
         {
-            var processedCLassCode = classCode;
-            if (!processedCLassCode.EndsWith(".SEG"))
+            var classDescription = classCode;
+            if (!classDescription.EndsWith(".SEG"))
             {
                 // Codes not ending in ".SEG" are rewritten from their last four characters as the
                 // first of them, then a dot, then the remaining three. For example, "X1ABC"
@@ -563,10 +563,10 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
 
             if (item != null)
             {
-                processedCLassCode = item.Name;
+                classDescription = item.Name;
             }
 
-            return processedCLassCode;
+            return classDescription;
         }
 
         private static string GetClassCode(string classCode)

@@ -518,10 +518,10 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                     // IsEligible counts as eligible.
                     List<DiscountCard> discountCardsFilter = vendorCodes.VendorDiscountCards.DiscountCard.Where(dc => dc.PtcAllowed.Any(ptc => ptc.Equals(this.passengerPTC, StringComparison.InvariantCultureIgnoreCase)) && (dc.IsEligible == null || dc.IsEligible == true) && dc.IssuerCode.Equals(this.vendorCode, StringComparison.InvariantCultureIgnoreCase)).ToList();
                     string cardTypeValue = ((int)this.commercialCardType).ToString();
-                    // An enum value that converts to "0" lets every card type through. Any other
+                    // Both lets every card type through. Any other
                     // value keeps only the cards whose CardType string equals it; for example, 2
                     // keeps cards with CardType "2".
-                    List<DiscountCard> discountCardsContains = cardTypeValue == "0" ? discountCardsFilter : discountCardsFilter.Where(dc => dc.CardType != null && dc.CardType.Equals(cardTypeValue)).ToList();
+                    List<DiscountCard> discountCardsContains = this.commercialCardType == CommercialCardType.Both ? discountCardsFilter : discountCardsFilter.Where(dc => dc.CardType != null && dc.CardType.Equals(cardTypeValue)).ToList();
 
                     // Check if the client already has cards
                     if (this.cardsResponse != null)
@@ -538,9 +538,9 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                             // Check cards without codes, to remove
                             if (this.cardsResponse.CardList.Any(card => card.Type.Code == null))
                             {
-                                foreach (Card cardWithouthCode in this.cardsResponse.CardList.Where(card => card.Type.Code == null))
+                                foreach (Card cardWithoutCode in this.cardsResponse.CardList.Where(card => card.Type.Code == null))
                                 {
-                                    errors.Add(string.Format(Properties.Resources.ERROR_NO_CODE_FOR_CARD, cardWithouthCode.ReferenceNumber));
+                                    errors.Add(string.Format(Properties.Resources.ERROR_NO_CODE_FOR_CARD, cardWithoutCode.ReferenceNumber));
                                 }
 
                                 // Held cards with no type code are reported once and then removed
@@ -576,11 +576,11 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
 
                 if (!string.IsNullOrEmpty(selectedDiscountCode))
                 {
-                    DiscountCard temp = this.DiscountCards.FirstOrDefault(dc => dc.DiscountCode.Equals(selectedDiscountCode, StringComparison.InvariantCultureIgnoreCase));
+                    DiscountCard previouslySelectedCard = this.DiscountCards.FirstOrDefault(dc => dc.DiscountCode.Equals(selectedDiscountCode, StringComparison.InvariantCultureIgnoreCase));
                     // The unassigned placeholder is always the first entry, so First() cannot fail
                     // here. It is also what the selection falls back to when the earlier card is
                     // no longer offered.
-                    this.SelectedDiscountCard = temp ?? this.DiscountCards.First();
+                    this.SelectedDiscountCard = previouslySelectedCard ?? this.DiscountCards.First();
                 }
                 else
                 {
@@ -643,8 +643,8 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                 // The current stations are captured before the lists are reloaded. The
                 // continuations can then select them again if the new lists still contain their
                 // codes.
-                RailStationModel originCode = this.SelectedOrigin;
-                RailStationModel destinationCode = this.SelectedDestination;
+                RailStationModel previousOrigin = this.SelectedOrigin;
+                RailStationModel previousDestination = this.SelectedDestination;
                 this.GetCardReferenceNumber();
 
                 int dayStart = 0;
@@ -673,7 +673,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                     }).ContinueWith(
                                 r =>
                                 {
-                                    this.SelectedOrigin = this.GetRailStationSelected(r.Result, originCode);
+                                    this.SelectedOrigin = this.GetRailStationSelected(r.Result, previousOrigin);
                                     this.OriginStations = new HashSet<RailStationModel>(r.Result);
                                     this.IsBusy = false;
                                 },
@@ -686,7 +686,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                     }).ContinueWith(
                                 r =>
                                 {
-                                    this.SelectedDestination = this.GetRailStationSelected(r.Result, destinationCode);
+                                    this.SelectedDestination = this.GetRailStationSelected(r.Result, previousDestination);
                                     this.DestinationStations = new HashSet<RailStationModel>(r.Result);
                                     this.IsBusy = false;
                                 },
@@ -734,16 +734,16 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
             List<RailStationModel> stations = new List<RailStationModel>();
             if (allowedStations != null && allowedStations.Any())
             {
-                allowedStations.ForEach(or =>
+                allowedStations.ForEach(stationCode =>
                 {
                     lock (this.railStations)
                     {
                         // Each station code is looked up through the helper at most once per view
                         // model. Later cards reuse the cached model. This code match is
                         // case-sensitive, unlike the selection match.
-                        if (!this.railStations.Any(r => ((TravelData.RailStation)r).Code.Equals(or)))
+                        if (!this.railStations.Any(r => ((TravelData.RailStation)r).Code.Equals(stationCode)))
                         {
-                            List<TravelData.RailStation> railStationList = TravelData.ContentBroker.Helpers.RailStationsHelper.Instance.GetStationsByUCode(or, this.vendorCode);
+                            List<TravelData.RailStation> railStationList = TravelData.ContentBroker.Helpers.RailStationsHelper.Instance.GetStationsByUCode(stationCode, this.vendorCode);
                             // Codes the helper cannot resolve are skipped, so the result can be
                             // shorter than the allowed list. Its order follows the allowed codes.
                             if (railStationList != null && railStationList.Any())
@@ -752,7 +752,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                             }
                         }
 
-                        var stationModel = this.railStations.FirstOrDefault(r => ((TravelData.RailStation)r).Code.Equals(or));
+                        var stationModel = this.railStations.FirstOrDefault(r => ((TravelData.RailStation)r).Code.Equals(stationCode));
                         if (stationModel != null)
                         {
                             stations.Add(stationModel);

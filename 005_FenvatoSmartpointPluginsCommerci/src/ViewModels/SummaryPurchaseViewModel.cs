@@ -27,7 +27,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
         private SummaryPurchaseModel summaryPurchaseModel;
         private string fullName;
         private int age;
-        private ObservableCollection<SelectableItemModel> country;
+        private ObservableCollection<SelectableItemModel> countries;
         private ObservableCollection<SelectableItemModel> fulfilmentDictionary;
         private ObservableCollection<SelectableItemModel> paymentDictionary;
         private string addressLine { get; set; }
@@ -189,10 +189,10 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
 
         public ObservableCollection<SelectableItemModel> Countries
         {
-            get { return country; }
+            get { return countries; }
             set
             {
-                country = value;
+                countries = value;
                 OnPropertyChanged("Countries");
             }
         }
@@ -401,13 +401,13 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
         /// empty or unassigned. The message therefore clears as soon as the user fills the field,
         /// without re-running Validate. An empty string means no error.
         /// </summary>
-        public string this[string value]
+        public string this[string columnName]
         {
             get
             {
                 var result = string.Empty;
 
-                if (validationErrors.ContainsKey("AddressLine") && value == "AddressLine")
+                if (validationErrors.ContainsKey("AddressLine") && columnName == "AddressLine")
                 {
                     if (string.IsNullOrEmpty(AddressLine))
                     {
@@ -415,21 +415,21 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                     }
 
                 }
-                else if (validationErrors.ContainsKey("City") && value == "City")
+                else if (validationErrors.ContainsKey("City") && columnName == "City")
                 {
                     if (string.IsNullOrEmpty(City))
                     {
                         return result = validationErrors["City"];
                     }
                 }
-                else if (validationErrors.ContainsKey("PostalCode") && value == "PostalCode")
+                else if (validationErrors.ContainsKey("PostalCode") && columnName == "PostalCode")
                 {
                     if (string.IsNullOrEmpty(PostalCode))
                     {
                         return result = validationErrors["PostalCode"];
                     }
                 }
-                else if (validationErrors.ContainsKey("CountryCode") && value == "CountryCode")
+                else if (validationErrors.ContainsKey("CountryCode") && columnName == "CountryCode")
                 {
                     // As in Validate, the unassigned code counts as missing.
                     if (String.IsNullOrEmpty(CountryCode) || String.Equals(NonLocalizableResources.UNASSIGNED_CODE, countryCode))
@@ -438,14 +438,14 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                     }
                     
                 }
-                else if (validationErrors.ContainsKey("EMail") && value == "EMail")
+                else if (validationErrors.ContainsKey("EMail") && columnName == "EMail")
                 {
                     if (string.IsNullOrEmpty(EMail))
                     {
                         return result = validationErrors["EMail"];
                     }
                 }
-                else if (validationErrors.ContainsKey("PaymentCode") && value == "PaymentCode")
+                else if (validationErrors.ContainsKey("PaymentCode") && columnName == "PaymentCode")
                 {
                     if (string.IsNullOrEmpty(PaymentCode) || String.Equals(NonLocalizableResources.UNASSIGNED_CODE, paymentCode))
                     {
@@ -453,7 +453,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                     }
                     
                 }
-                else if (validationErrors.ContainsKey("FulfilmentCode") && value == "FulfilmentCode")
+                else if (validationErrors.ContainsKey("FulfilmentCode") && columnName == "FulfilmentCode")
                 {
                     if (string.IsNullOrEmpty(FulfilmentCode) || String.Equals(NonLocalizableResources.UNASSIGNED_CODE, fulfilmentCode))
                     {
@@ -461,7 +461,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
                     }
                     
                 }
-                else if (validationErrors.ContainsKey("Telephone") && value == "Telephone")
+                else if (validationErrors.ContainsKey("Telephone") && columnName == "Telephone")
                 {
                     if (string.IsNullOrEmpty(Telephone))
                     {
@@ -569,13 +569,11 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
         /// </summary>
         private SelectableItemModel CreateUnAssignedItem()
         {
-            SelectableItemModel TourCodeUnAssignedItem = new SelectableItemModel()
+            return new SelectableItemModel()
             {
                 Code = NonLocalizableResources.UNASSIGNED_CODE,
                 Name = NonLocalizableResources.UNASSIGNED_TEXT
             };
-
-            return TourCodeUnAssignedItem;
         }
 
         #endregion

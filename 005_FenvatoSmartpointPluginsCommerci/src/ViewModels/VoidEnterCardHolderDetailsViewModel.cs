@@ -14,7 +14,7 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
     /// </summary>
     public class VoidEnterCardHolderDetailsViewModel : BaseCardHolderViewModel
     {
-        DateTime selectaableDateEnd;
+        DateTime selectableDateEnd;
 
         public VoidEnterCardHolderDetailsViewModel()
         {
@@ -49,10 +49,10 @@ namespace Fenvato.Smartpoint.Plugins.CommercialCards.ViewModels
 
         public DateTime SelectableDateEnd
         {
-            get { return selectaableDateEnd; }
+            get { return selectableDateEnd; }
             set
             {
-                selectaableDateEnd = value;
+                selectableDateEnd = value;
                 OnPropertyChanged("SelectableDateEnd");
             }
         }
